@@ -1,0 +1,9 @@
+using Selvania.Common;
+using Selvania.Model;
+using Selvania.IDAL;
+namespace Selvania.DAL
+{
+    public partial class CommissionDAL : ICommissionDAL
+    {
+    }
+}

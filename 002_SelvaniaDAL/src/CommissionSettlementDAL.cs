@@ -1,0 +1,10 @@
+using Selvania.Common;
+using Selvania.Model;
+using Selvania.IDAL;
+using System.Data.SQLite;
+namespace Selvania.DAL
+{
+    public partial class CommissionSettlementDAL : ICommissionSettlementDAL
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Selvania.Model;
+using Selvania.IDAL;
+using Newtonsoft.Json;
+using Selvania.Common.Http;
+
+namespace Selvania.DAL
+{
+    public partial class GiftsmsRecordDAL : IGiftsmsRecordDAL
+    {
+    }
+}

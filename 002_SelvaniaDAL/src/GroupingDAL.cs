@@ -1,0 +1,9 @@
+using Selvania.Model;
+using Selvania.IDAL;
+
+namespace Selvania.DAL
+{
+    public partial class GroupingDAL : IGroupingDAL
+    {
+    }
+}

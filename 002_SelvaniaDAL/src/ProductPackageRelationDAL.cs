@@ -1,0 +1,10 @@
+using Selvania.IDAL;
+using Selvania.Model;
+
+
+namespace Selvania.DAL
+{
+    public partial class ProductPackageRelationDAL : IProductPackageRelationDAL
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Selvania.IDAL;
+using Selvania.Model;
+namespace Selvania.DAL
+{
+    public partial class SalesclerkDAL : ISalesclerkDAL
+    {
+    }
+}

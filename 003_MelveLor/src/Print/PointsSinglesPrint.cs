@@ -1,0 +1,14 @@
+namespace MelveLor.Print
+{
+    /// <summary>
+    /// 积分流水条据打印
+    /// </summary>
+    public class PointsSinglesPrint
+    {
+        public PointsSinglesPrint()
+        {
+
+        }
+        
+    }
+}
