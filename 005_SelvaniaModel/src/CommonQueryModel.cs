@@ -6,7 +6,7 @@ namespace Selvania.Model
     /// <summary>
     /// 数据过滤模型类
     /// </summary>
-    public class CommonDataFilterModel
+    public class CommonQueryModel
     {
         /// <summary>
         /// 页码

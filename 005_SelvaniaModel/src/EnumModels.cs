@@ -604,4 +604,40 @@ namespace Selvania.Model
         充值 = 0,
         充次 = 1
     }
+    /// <summary>
+    /// 菜谱使用状态
+    /// </summary>
+    public enum EnumCookBookUsingStateModel
+    {
+    }
+    /// <summary>
+    /// 口味关联类型
+    /// </summary>
+    public enum EnumTasteRelationTypeModel
+    {
+    }
+    /// <summary>
+    /// 外卖平台类型
+    /// </summary>
+    public enum EnumTakeOutFoodType
+    {
+    }
+    /// <summary>
+    /// 挂单支付方式
+    /// </summary>
+    public enum EnumWithOrderPaymentType
+    {
+    }
+    /// <summary>
+    /// 排序方式
+    /// </summary>
+    public enum OrderModeModel
+    {
+    }
+    /// <summary>
+    /// 查询类型
+    /// </summary>
+    public enum QueryTypeModel
+    {
+    }
 }
