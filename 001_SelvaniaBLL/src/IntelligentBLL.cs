@@ -5,7 +5,7 @@ using Selvania.IBLL;
 using Selvania.IDAL;
 using Selvania.DAL;
 using Selvania.Model;
-using Selvania.Common.Global;
+using static Selvania.Common.Global;
 using Selvania.Common;
 
 namespace Selvania.BLL

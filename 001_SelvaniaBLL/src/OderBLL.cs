@@ -3,7 +3,7 @@ using Selvania.IBLL;
 using Selvania.IDAL;
 using Selvania.DAL;
 using Selvania.Model;
-using Selvania.Common.Global;
+using static Selvania.Common.Global;
 
 namespace Selvania.BLL
 {

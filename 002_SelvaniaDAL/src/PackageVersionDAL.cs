@@ -1,4 +1,4 @@
-using Selvania.Common.Global;
+using static Selvania.Common.Global;
 using Selvania.IDAL;
 using Selvania.Model;
 using Selvania.Model.Map;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Selvania.IDAL;
 using Selvania.Model;
-using Selvania.Common.Global;
+using static Selvania.Common.Global;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Text;

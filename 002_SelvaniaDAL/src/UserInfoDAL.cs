@@ -1,5 +1,5 @@
 using DAL;
-using Selvania.Common.Global;
+using static Selvania.Common.Global;
 using Selvania.IDAL;
 using Selvania.Model;
 using Newtonsoft.Json;

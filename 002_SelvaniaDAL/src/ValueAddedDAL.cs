@@ -1,6 +1,6 @@
 using Selvania.IDAL;
 using Selvania.Model;
-using Selvania.Common.Global;
+using static Selvania.Common.Global;
 
 namespace Selvania.DAL
 {

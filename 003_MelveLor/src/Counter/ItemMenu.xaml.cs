@@ -8,7 +8,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using Selvania.Common.Global;
+using static Selvania.Common.Global;
 using Selvania.Model;
 using MelveLor.Print;
 using Selvania.IBLL;

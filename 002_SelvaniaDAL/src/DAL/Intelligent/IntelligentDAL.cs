@@ -1,7 +1,7 @@
 using DAL;
 using Selvania.IDAL.Intelligent;
 using Selvania.Model;
-using Selvania.Common.Global;
+using static Selvania.Common.Global;
 using Newtonsoft.Json;
 
 namespace DAL.Intelligent
