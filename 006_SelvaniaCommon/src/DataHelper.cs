@@ -85,5 +85,34 @@ namespace Selvania.Common
         }
 
         #endregion
+
+        #region 沽清
+
+        /// <summary>
+        /// 商品是否受沽清数量控制
+        /// </summary>
+        public static bool CanMinqing(int productId)
+        {
+            var product = Global.Setting.Products.FirstOrDefault(q => q.OnlineId == productId);
+            return product != null && product.IsMinqing;
+        }
+
+        /// <summary>
+        /// 按订单行的数量调整商品的沽清剩余数量, 并通知商品列表已变更
+        /// </summary>
+        /// <param name="product">订单行</param>
+        /// <param name="add">true: 退回 (剩余数量增加); false: 售出 (剩余数量减少)</param>
+        /// <param name="settled">已结算: 沽清总数量同样调整</param>
+        public static void SetMinqing(order_product product, bool add = true, bool settled = false)
+        {
+            if (product == null || !CanMinqing(product.product_id)) return;
+            var item = Global.Setting.Products.First(q => q.OnlineId == product.product_id);
+            var quantity = (decimal)product.product_num * (add ? 1 : -1);
+            item.QuantityOfMinqing = System.Math.Max(0M, item.QuantityOfMinqing + quantity);
+            if (settled) item.TotalQuantityOfMinqing = System.Math.Max(0M, item.TotalQuantityOfMinqing + quantity);
+            Global.Setting.Products = Global.Setting.Products.ToList();
+        }
+
+        #endregion
     }
 }

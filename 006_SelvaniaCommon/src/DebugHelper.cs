@@ -6,12 +6,8 @@ namespace Selvania.Common
     public static class DebugHelper
     {
         /// <summary>
-        /// 为 true 时异常继续抛出 (调试版本)
+        /// 为 true 时业务层把捕获的异常继续抛出 (调试时设置); 默认 false, 异常写入日志并以结果返回
         /// </summary>
-#if DEBUG
-        public static bool debug_flag = true;
-#else
         public static bool debug_flag = false;
-#endif
     }
 }
