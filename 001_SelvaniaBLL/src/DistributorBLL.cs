@@ -5,7 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using System.Text;
-using Selvania.Model.PublicEnum;
+using static Selvania.Model.PublicEnum;
 using Selvania.Common;
 
 namespace Selvania.BLL
@@ -153,12 +153,12 @@ namespace Selvania.BLL
                 if (num > 0)
                 {
                     result.succeed = false;
-                    result.errmsg = Distributor.检测到重复手机号码;
+                    result.errmsg = Distributor.手机号码重复;
                 }
                 else
                 {
                     result.succeed = true;
-                    result.errmsg = Distributor.未检测到重复手机号码;
+                    result.errmsg = Distributor.手机号码不重复;
                 }
             }
             catch (Exception ex)

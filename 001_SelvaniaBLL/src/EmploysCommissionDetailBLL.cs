@@ -75,7 +75,7 @@ namespace Selvania.BLL
                             {
                                 var childdetailinfo = new sv_CommissionSumInfoModel();
                                 
-                                if (!string.IsNullOrWhiteSpace(commission.commission))
+                                if (!string.IsNullOrWhiteSpace(commission.commission?.ToString()))
                                 {
                                     // The employee match is a plain substring test on the
                                     // comma-separated id list. Id 1 also matches rows listing 12
@@ -136,7 +136,7 @@ namespace Selvania.BLL
                             foreach (var commission in item.ChildList)
                             {
                                 var childdetailinfo = new sv_CommissionSumInfoModel();
-                                if (!string.IsNullOrWhiteSpace(commission.commission))
+                                if (!string.IsNullOrWhiteSpace(commission.commission?.ToString()))
                                 {
                                     var commissioninfodata = commissioninfolist.Where(x => x.sv_recordtable == commission.sv_configcode && (x.sv_commissionemployes != null && x.sv_commissionemployes.Contains(employee_id.ToString()))).ToList();
                                     if (commission.sv_configcode == "sv_memberrechargerecord" && commission.sv_configid == 8)
@@ -194,7 +194,7 @@ namespace Selvania.BLL
                                 // This filtered list is never read. The calls below pass
                                 // commissioninfolist instead.
                                 var commissioninfodata = commissioninfolist.Where(x => x.sv_recordtable == commission.sv_configcode).ToList();                             
-                                if (!string.IsNullOrWhiteSpace(commission.commission))
+                                if (!string.IsNullOrWhiteSpace(commission.commission?.ToString()))
                                 {
                                     
                                     if (commission.sv_configcode == "sv_memberrechargerecord" && commission.sv_configid == 12)
@@ -762,7 +762,7 @@ namespace Selvania.BLL
                 if (Opencardinfo != null)
                 {
                     commissionmodel.commissiontype = Opencardinfo.sv_configname;
-                    if (!string.IsNullOrWhiteSpace(Opencardinfo.commission))
+                    if (!string.IsNullOrWhiteSpace(Opencardinfo.commission?.ToString()))
                     {
                         List<sv_CommissionModel> commissionlist = JsonConvert.DeserializeObject<List<sv_CommissionModel>>(Opencardinfo.commission.ToString());
                         if (commissionlist != null && commissionlist.Count() > 0)

@@ -51,7 +51,7 @@ namespace Selvania.BLL
         /// <param name="epoiId">美团门店编号</param>
         /// <param name="data_type">分配模式，加商户模式</param>
         /// <returns>外卖配置实体</returns>
-        public TakeOutFoodConfigModel GetTakeOutFoodConfigModelByEpoiId(string epoiId,EnumTakeOutFoodConfig data_type=EnumTakeOutFoodConfig.美团商户配置)
+        public TakeOutFoodConfigModel GetTakeOutFoodConfigModelByEpoiId(string epoiId,EnumTakeOutFoodConfig data_type=EnumTakeOutFoodConfig.MeiTuan)
         {
             // The default data_type is 美团商户配置, so a lookup for any other mode must pass it
             // explicitly.

@@ -36,11 +36,11 @@ namespace Selvania.BLL
                 {
                     case 1:
                         check.succeed = true;
-                        check.errmsg = PublicEnum.UserFunction.Operate_UserFunctionPackage_Succeed;
+                        check.errmsg = PublicEnum.UserFunction.操作会员功能套餐成功;
                         break;
                     case 0:
                         check.succeed = false;
-                        check.errmsg = PublicEnum.UserFunction.Operate_UserFunctionPackage_Fail;
+                        check.errmsg = PublicEnum.UserFunction.操作会员功能套餐失败;
                         break;
                 }
             }
@@ -50,7 +50,7 @@ namespace Selvania.BLL
                     throw new Exception(ex.Message);
 
                 check.succeed = false;
-                check.errmsg = PublicEnum.UserFunction.Operate_UserFunctionPackage_Incorrect;
+                check.errmsg = PublicEnum.UserFunction.操作会员功能套餐异常;
                 AppLogger.Error("操作会员功能套餐异常", ex);
             }
 
@@ -74,11 +74,11 @@ namespace Selvania.BLL
                 {
                     case 1:
                         check.succeed = true;
-                        check.errmsg = PublicEnum.UserFunction.Operate_UserFunctionPackage_Succeed;
+                        check.errmsg = PublicEnum.UserFunction.操作会员功能套餐成功;
                         break;
                     case 0:
                         check.succeed = false;
-                        check.errmsg = PublicEnum.UserFunction.Operate_UserFunctionPackage_Fail;
+                        check.errmsg = PublicEnum.UserFunction.操作会员功能套餐失败;
                         break;
                 }
             }
@@ -88,7 +88,7 @@ namespace Selvania.BLL
                     throw new Exception(ex.Message);
 
                 check.succeed = false;
-                check.errmsg = PublicEnum.UserFunction.Operate_UserFunctionPackage_Incorrect;
+                check.errmsg = PublicEnum.UserFunction.操作会员功能套餐异常;
                 AppLogger.Error("操作会员功能套餐异常", ex);
             }
 
@@ -112,11 +112,11 @@ namespace Selvania.BLL
                 {
                     case 1:
                         check.succeed = true;
-                        check.errmsg = PublicEnum.UserFunction.Operate_UserFunctionPackage_Succeed;
+                        check.errmsg = PublicEnum.UserFunction.操作会员功能套餐成功;
                         break;
                     case 0:
                         check.succeed = false;
-                        check.errmsg = PublicEnum.UserFunction.Operate_UserFunctionPackage_Fail;
+                        check.errmsg = PublicEnum.UserFunction.操作会员功能套餐失败;
                         break;
                 }
             }
@@ -126,7 +126,7 @@ namespace Selvania.BLL
                     throw new Exception(ex.Message);
 
                 check.succeed = false;
-                check.errmsg = PublicEnum.UserFunction.Operate_UserFunctionPackage_Incorrect;
+                check.errmsg = PublicEnum.UserFunction.操作会员功能套餐异常;
                 AppLogger.Error("操作会员功能套餐异常", ex);
             }
 
@@ -156,7 +156,7 @@ namespace Selvania.BLL
                 sv_userfunctionpackage ufp = this.dal.GetUFPDetail(package_id);
 
                 check.succeed = true;
-                check.errmsg = PublicEnum.UserFunction.Get_UserFunctionPackage_Succeed;
+                check.errmsg = PublicEnum.UserFunction.获取功能套餐详情成功;
                 check.values = ufp;
             }
             catch (Exception ex)
@@ -165,7 +165,7 @@ namespace Selvania.BLL
                     throw new Exception(ex.Message);
 
                 check.succeed = false;
-                check.errmsg = PublicEnum.UserFunction.Get_UserFunctionPackage_Fail;
+                check.errmsg = PublicEnum.UserFunction.获取功能套餐详情异常;
                 AppLogger.Error("获取功能套餐详情异常", ex);
             }
 
@@ -189,7 +189,7 @@ namespace Selvania.BLL
                 sv_userfunctionpackage_total ufp_total = this.dal.GetUFPList(name, status, page, count);
 
                 check.succeed = true;
-                check.errmsg = PublicEnum.UserFunction.Get_UserFunctionPackageList_Succeed;
+                check.errmsg = PublicEnum.UserFunction.获取功能套餐列表成功;
                 check.values = ufp_total;
             }
             catch (Exception ex)
@@ -198,7 +198,7 @@ namespace Selvania.BLL
                     throw new Exception(ex.Message);
 
                 check.succeed = false;
-                check.errmsg = PublicEnum.UserFunction.Get_UserFunctionPackageList_Fail;
+                check.errmsg = PublicEnum.UserFunction.获取功能套餐列表异常;
                 AppLogger.Error("获取功能套餐列表异常", ex);
             }
 
@@ -222,11 +222,11 @@ namespace Selvania.BLL
                 {
                     case 1:
                         check.succeed = true;
-                        check.errmsg = PublicEnum.UserFunction.Retrieve_UserFunction_Succeed;
+                        check.errmsg = PublicEnum.UserFunction.恢复功能成功;
                         break;
                     case 0:
                         check.succeed = false;
-                        check.errmsg = PublicEnum.UserFunction.Retrieve_UserFunction_Fail;
+                        check.errmsg = PublicEnum.UserFunction.恢复功能失败;
                         break;
                 }
             }
@@ -236,7 +236,7 @@ namespace Selvania.BLL
                     throw new Exception(ex.Message);
 
                 check.succeed = false;
-                check.errmsg = PublicEnum.UserFunction.Retrieve_UserFunction_Incorrect;
+                check.errmsg = PublicEnum.UserFunction.恢复功能异常;
                 AppLogger.Error("恢复功能异常", ex);
             }
 
@@ -260,11 +260,11 @@ namespace Selvania.BLL
                 {
                     case 1:
                         check.succeed = true;
-                        check.errmsg = PublicEnum.UserFunction.Delete_UserFunction_Succeed;
+                        check.errmsg = PublicEnum.UserFunction.删除功能成功;
                         break;
                     case 0:
                         check.succeed = false;
-                        check.errmsg = PublicEnum.UserFunction.Delete_UserFunction_Fail;
+                        check.errmsg = PublicEnum.UserFunction.删除功能失败;
                         break;
                 }
             }
@@ -274,7 +274,7 @@ namespace Selvania.BLL
                     throw new Exception(ex.Message);
 
                 check.succeed = false;
-                check.errmsg = PublicEnum.UserFunction.DeleteUserFunction_Incorrect;
+                check.errmsg = PublicEnum.UserFunction.删除功能异常;
                 AppLogger.Error("删除功能异常", ex);
             }
 
@@ -295,7 +295,7 @@ namespace Selvania.BLL
                 sv_userfunction uf = this.dal.GetUserFunctionDetail(userfunction_id);
 
                 check.succeed = true;
-                check.errmsg = PublicEnum.UserFunction.Get_UserFunction_Succeed;
+                check.errmsg = PublicEnum.UserFunction.获取功能详情成功;
                 check.values = uf;
             }
             catch (Exception ex)
@@ -304,7 +304,7 @@ namespace Selvania.BLL
                     throw new Exception(ex.Message);
 
                 check.succeed = false;
-                check.errmsg = PublicEnum.UserFunction.Get_UserFunction_Fail;
+                check.errmsg = PublicEnum.UserFunction.获取功能详情异常;
                 AppLogger.Error("获取功能详情异常", ex);
             }
 
@@ -328,7 +328,7 @@ namespace Selvania.BLL
                 sv_userfunction_total uf_total = this.dal.GetUserFunctionList(name, status, page, count);
 
                 check.succeed = true;
-                check.errmsg = PublicEnum.UserFunction.Get_UserFunctionList_Succeed;
+                check.errmsg = PublicEnum.UserFunction.获取功能列表成功;
                 check.values = uf_total;
             }
             catch (Exception ex)
@@ -337,7 +337,7 @@ namespace Selvania.BLL
                     throw new Exception(ex.Message);
 
                 check.succeed = false;
-                check.errmsg = PublicEnum.UserFunction.Get_UserFunctionList_Fail;
+                check.errmsg = PublicEnum.UserFunction.获取功能列表异常;
                 AppLogger.Error("获取功能列表异常", ex);
             }
 
@@ -367,12 +367,12 @@ namespace Selvania.BLL
                 {
                     case "succeed":
                         check.succeed = true;
-                        check.errmsg = PublicEnum.UserFunction.Operate_UserFunction_Succeed;
+                        check.errmsg = PublicEnum.UserFunction.操作会员功能成功;
                         check.values = arr[1];
                         break;
                     case "fail":
                         check.succeed = false;
-                        check.errmsg = PublicEnum.UserFunction.Operate_UserFunction_Fail;
+                        check.errmsg = PublicEnum.UserFunction.操作会员功能失败;
                         break;
                 }
             }
@@ -382,7 +382,7 @@ namespace Selvania.BLL
                     throw new Exception(ex.Message);
 
                 check.succeed = false;
-                check.errmsg = PublicEnum.UserFunction.Operate_UserFunction_Incorrect;
+                check.errmsg = PublicEnum.UserFunction.操作会员功能异常;
                 AppLogger.Error("操作会员功能异常", ex);
             }
 

@@ -5,7 +5,7 @@ using Selvania.IDAL;
 
 namespace Selvania.DAL
 {
-    public class CateringTasteDAL : ICateringTasteDAL
+    public partial class CateringTasteDAL : ICateringTasteDAL
     {
         /// <summary>
         /// 根据菜品信息查询菜品的口味/分量 做法信息，

@@ -15,7 +15,7 @@ namespace Selvania.DAL
             CheckResult result = HttpUtils.Get("/System/GetSalesclerkPageList?user_id=" + Common.Global.Setting.UserInfo.user_id + "&page=" + 1 + "&pagesize =" + 100);
             if (result.succeed && result.Result != null)
             {
-                return Newtonsoft.Json.JsonConvert.DeserializeObject<List<SalesclerkModel>>(result.Result);
+                return Newtonsoft.Json.JsonConvert.DeserializeObject<List<SalesclerkModel>>(result.Result.ToString());
             }
             return new List<SalesclerkModel>();
         }

@@ -33,7 +33,7 @@ namespace Selvania.DAL
                     result.Msg = "查询员工信息失败" + resule.ToErrorMsg();
                     return result;
                 }
-                JArray j = resule.values;
+                JArray j = (JArray)resule.values;
                 result.Data = ModelConvertHelper.ParseJson<Employee>(j);
                 result.IsSucc = true;
             }

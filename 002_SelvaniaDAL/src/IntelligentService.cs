@@ -98,7 +98,7 @@ namespace Selvania.DAL
                     return result;
                 }
 
-                JArray alyItems = js.values;
+                JArray alyItems = (JArray)js.values;
                 // "[*]" selects every element of the array, so each row maps to one model.
                 result.Data = JsonEx.GetValues<ProductCategoryAnalysisModel>(alyItems, "[*]");
                 result.IsSucc = true;
@@ -154,7 +154,7 @@ namespace Selvania.DAL
                     return result;
                 }
 
-                JObject salesList = js.values;
+                JObject salesList = (JObject)js.values;
                 result.Data = salesList.ToObject<IntelligentSalesModel>();
                 result.IsSucc = true;
                 return result;

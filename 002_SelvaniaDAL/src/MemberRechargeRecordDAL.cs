@@ -74,7 +74,7 @@ namespace Selvania.DAL
             CheckResult res = HttpUtils.Post("/api/intelligent/SavingsExportExecl", JsonConvert.SerializeObject(list), Global.ImagesUrl);
             // Whatever the server returns as values is passed straight to the caller, with no
             // check that the post succeeded.
-            return res.values;
+            return res.values?.ToString();
 		}
     }
 }

@@ -35,7 +35,7 @@ namespace Selvania.DAL
             // On success the response body is itself a serialized CheckResult, so it replaces the
             // outer result. Callers then see the service's own succeed flag, not just the HTTP
             // status.
-            result = Newtonsoft.Json.JsonConvert.DeserializeObject<CheckResult>(result.values);
+            result = Newtonsoft.Json.JsonConvert.DeserializeObject<CheckResult>(result.values.ToString());
             return result;
         }
         public CheckResult Replacecardno(MemberRegisterModel model, out int msg)
@@ -50,19 +50,19 @@ namespace Selvania.DAL
             // replaced, -2 means no permission, and -3 means the member cannot be served at
             // another store. Any other value is returned unchanged, so callers still see the raw
             // value on success or for codes not listed.
-            if (result.values == 3)
+            if (result.values?.ToString() == "3")
             {
                 result.values = "补卡失败。此卡号已存在,请查询卡号信息重新操作补卡";
             }
-            else if (result.values == 2)
+            else if (result.values?.ToString() == "2")
             {
                 result.values = "补卡失败,此卡无效,当前会员已补过此卡号，请重新补卡";
             }
-            else if (result.values == -2)
+            else if (result.values?.ToString() == "-2")
             {
                 result.values = "你没有该操作权限";
             }
-            else if (result.values == -3)
+            else if (result.values?.ToString() == "-3")
             {
                 result.values = "当前会员不支持跨店操作";
             }

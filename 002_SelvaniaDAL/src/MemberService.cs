@@ -77,7 +77,7 @@ namespace Selvania.DAL
                     return result;
                 }
 
-                JObject json = checkResult.values;
+                JObject json = (JObject)checkResult.values;
                 var list = json.GetValues<MemberRegisterModel>("list[*]");
                 // The reported total is pageSize times the server's total. For example, a page
                 // size of 20 and a server total of 3 give 60.
@@ -121,7 +121,7 @@ namespace Selvania.DAL
                     result.Msg = "查询会员失败" + checkResult.ToErrorMsg();
                     return result;
                 }
-                JObject json = checkResult.values;
+                JObject json = (JObject)checkResult.values;
                 // The whole values object maps directly onto Member_statistics.
                 result.Data = json.ToObject<Member_statistics>();
                 result.IsSucc = true;

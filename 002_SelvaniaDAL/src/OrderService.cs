@@ -42,7 +42,7 @@ namespace Selvania.DAL
 
                 // values is assigned to a JArray here and to a JObject in other methods, so its
                 // declared type must fit both shapes of payload.
-                JArray array = userInfo.values;
+                JArray array = (JArray)userInfo.values;
                 // Each element of the values array becomes one without_list row; an empty array
                 // gives an empty page with IsSucc still true.
                 var data = array.GetValues<without_list>("[*]");
@@ -104,7 +104,7 @@ namespace Selvania.DAL
                 }
 
 
-                JArray array = userInfo.values;
+                JArray array = (JArray)userInfo.values;
                 var data = array.GetValues<OrderListExtendModel>("[*]");
                 // The total count travels in errmsg, the same as for in-store orders;
                 // Convert.ToInt32 gives 0 for null and throws on non-numeric text, which the catch
@@ -145,7 +145,7 @@ namespace Selvania.DAL
                     return result;
                 }
 
-                JObject jobject = userInfo.values;
+                JObject jobject = (JObject)userInfo.values;
                 // ToObject throws if the payload is not an object shaped like the model; the catch
                 // turns that into a failure result.
                 result.Data = jobject.ToObject<TakeOutFoodOrderInfoAPIModel>();
@@ -470,7 +470,7 @@ namespace Selvania.DAL
                     return result;
                 }
 
-                JObject jobject = userInfo.values;
+                JObject jobject = (JObject)userInfo.values;
                 result.Data = jobject.ToObject<order_list>();
                 result.IsSucc = true;
                 return result;
@@ -513,7 +513,7 @@ namespace Selvania.DAL
                     return result;
                 }
 
-                JObject jobject = userInfo.values;
+                JObject jobject = (JObject)userInfo.values;
                 // Unlike the in-store order list, this reply carries the total inside the object
                 // (Total) together with the rows (DataList), and the tuple puts the count first.
                 var data = jobject.ToObject<CommonResultModel<without_list>>();

@@ -155,7 +155,7 @@ namespace Selvania.DAL{
 			if (result.succeed && result.values != null)
 			{
 				//转换
-				List<Model.sv_product_extend> list = JsonConvert.DeserializeObject<List<Model.sv_product_extend>>(result.values);
+				List<Model.sv_product_extend> list = JsonConvert.DeserializeObject<List<Model.sv_product_extend>>(result.values.ToString());
 				return list;
 			}
 			return null;

@@ -220,7 +220,7 @@ namespace Selvania.DAL
                 // values is assigned straight to a long through dynamic conversion; a value that
                 // cannot convert throws, and since this method has no try/catch the exception
                 // reaches the caller.
-                result.Data = checkResult.values;
+                result.Data = Convert.ToInt64(checkResult.values);
                 result.IsSucc = true;
                 return result;
             }

@@ -9,7 +9,7 @@ namespace Selvania.DAL
     /// <summary>
     /// Only binds the type to IStoreStockGoodsAllotDAL; no members are declared.
     /// </summary>
-    public class StoreStockGoodsAllotDAL: IStoreStockGoodsAllotDAL
+    public partial class StoreStockGoodsAllotDAL: IStoreStockGoodsAllotDAL
     {
     }
 }

@@ -7,7 +7,7 @@ namespace Selvania.DAL
     /// No members of its own; any ITakeOutFoodConfigDAL members must come from elsewhere in the
     /// class.
     /// </summary>
-    public class TakeOutFoodConfigDAL : ITakeOutFoodConfigDAL
+    public partial class TakeOutFoodConfigDAL : ITakeOutFoodConfigDAL
     {
     }
 }

@@ -16,7 +16,7 @@ namespace Selvania.DAL
     /// Saves a shop's module settings through the web API, authenticated by the session token in
     /// the query string.
     /// </summary>
-    public class UserConfigDAL : IUserConfigDAL
+    public partial class UserConfigDAL : IUserConfigDAL
     {
         public int SaveConfigdetailList(UserModuleConfigdetailModel configdetailModel)
         {

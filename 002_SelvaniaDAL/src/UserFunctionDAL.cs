@@ -7,7 +7,7 @@ namespace Selvania.DAL
     /// <summary>
     /// Declares no members of its own; it only binds the type to IUserFunctionDAL.
     /// </summary>
-    public class UserFunctionDAL : IUserFunctionDAL
+    public partial class UserFunctionDAL : IUserFunctionDAL
     {
     }
 }

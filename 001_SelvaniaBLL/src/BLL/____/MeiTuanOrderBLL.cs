@@ -55,7 +55,7 @@ namespace BLL.订单管理
         /// <param name="courierName">配送员姓名</param>
         /// <param name="courierPhone">配送员电话</param>
         /// <returns>确认订单为配送状态</returns>
-        public CheckResult DeliveringOrderByOrderId(string orderId, string courierName, string courierPhone, EnumTakeOutFoodConfig dataType = EnumTakeOutFoodConfig.饿了么)
+        public CheckResult DeliveringOrderByOrderId(string orderId, string courierName, string courierPhone, EnumTakeOutFoodConfig dataType = EnumTakeOutFoodConfig.EleMe)
         {
             // dataType defaults to 饿了么, not 美团, so 美团 callers must pass it explicitly.
             return iMeiTuanOrderDAL.DeliveringOrderByOrderId(orderId, courierName, courierPhone, dataType);
@@ -97,7 +97,7 @@ namespace BLL.订单管理
         /// </summary>
         /// <param name="orderId">订单Id</param>
         /// <returns>取消配送</returns>
-        public CheckResult CancelDispatchByOrderId(string orderId, EnumTakeOutFoodConfig dataType = EnumTakeOutFoodConfig.饿了么)
+        public CheckResult CancelDispatchByOrderId(string orderId, EnumTakeOutFoodConfig dataType = EnumTakeOutFoodConfig.EleMe)
         {
             // Also defaults to 饿了么.
             return iMeiTuanOrderDAL.CancelDispatchByOrderId(orderId, dataType);

@@ -66,7 +66,7 @@ namespace DAL.订单相关
         /// <param name="courierPhone">配送员电话</param>
         /// <param name="dataType">枢纽标识</param>
         /// <returns></returns>
-        public CheckResult DeliveringOrderByOrderId(string orderId, string courierName, string courierPhone, EnumTakeOutFoodConfig dataType = EnumTakeOutFoodConfig.美团外卖)
+        public CheckResult DeliveringOrderByOrderId(string orderId, string courierName, string courierPhone, EnumTakeOutFoodConfig dataType = EnumTakeOutFoodConfig.MeiTuan)
         {
             // The enum is sent by its member name, not its number, so renaming an
             // EnumTakeOutFoodConfig member changes the value the service receives.
@@ -121,7 +121,7 @@ namespace DAL.订单相关
         /// <param name="orderId"></param>
         /// <param name="dataType"></param>
         /// <returns></returns>
-        public CheckResult CancelDispatchByOrderId(string orderId, EnumTakeOutFoodConfig dataType = EnumTakeOutFoodConfig.美团外卖)
+        public CheckResult CancelDispatchByOrderId(string orderId, EnumTakeOutFoodConfig dataType = EnumTakeOutFoodConfig.MeiTuan)
         {
             CheckResult result = HttpUtils.Post("/api/TakeOutFood/CancelDispatchByOrderId?orderId=" + orderId + "&dataType=" + dataType + "&key=" + Global.Setting.Token, "", "");
             return result;
