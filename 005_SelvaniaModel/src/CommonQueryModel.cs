@@ -4,9 +4,45 @@ using System.Collections.Generic;
 namespace Selvania.Model
 {
     /// <summary>
-    /// 数据过滤模型类
+    /// 分页查询条件基类
     /// </summary>
     public class CommonQueryModel
+    {
+        /// <summary>
+        /// 页码
+        /// </summary>
+        public int pageIndex { get; set; }
+
+        /// <summary>
+        /// 每页大小
+        /// </summary>
+        public int pageSize { get; set; }
+
+        /// <summary>
+        /// 查询条件
+        /// </summary>
+        public string seachStr { get; set; }
+
+        /// <summary>
+        /// 日期查询类型
+        /// </summary>
+        public EnumQueryDayTypeModel queryDayType { get; set; }
+
+        /// <summary>
+        /// 开始日期
+        /// </summary>
+        public DateTime beginDate { get; set; }
+
+        /// <summary>
+        /// 结束日期
+        /// </summary>
+        public DateTime endDate { get; set; }
+    }
+
+    /// <summary>
+    /// 数据过滤模型类
+    /// </summary>
+    public class CommonDataFilterModel
     {
         /// <summary>
         /// 页码

@@ -272,6 +272,7 @@ namespace Selvania.Model
     }
     public enum EnumChargingAddType
     {
+        全部 = -1,
         Charging = 0,
         Spec = 1
     }

@@ -1,0 +1,9 @@
+namespace Selvania.Model
+{
+    /// <summary>
+    /// 商品收藏
+    /// </summary>
+    public class ProductCollectModel
+    {
+    }
+}
