@@ -55,7 +55,7 @@ namespace Selvania.DAL
         /// <param name="userId">当前用户ID</param>
         /// <param name="seachStr">查询条件</param>
         /// <returns></returns>
-        public int GetCateringChargingTotal(string userId, string seachStr,EnumChargingAddType queryType=EnumChargingAddType.All)
+        public int GetCateringChargingTotal(string userId, string seachStr,EnumChargingAddType queryType=EnumChargingAddType.全部)
         {
             // Throws before queryType or seachStr are used, so no count is ever produced.
             throw new Exception();
@@ -70,7 +70,7 @@ namespace Selvania.DAL
         /// <param name="pageSize">页面大小</param>
         /// <param name="seachStr">查询条件</param>
         /// <returns>菜单减费集合</returns>
-        public List<CateringChargingModel> GetCateringChargingPageListByUserId(string userId, int pageIndex, int pageSize, string seachStr, EnumChargingAddType queryType = EnumChargingAddType.All)
+        public List<CateringChargingModel> GetCateringChargingPageListByUserId(string userId, int pageIndex, int pageSize, string seachStr, EnumChargingAddType queryType = EnumChargingAddType.全部)
         {
             // Throws for any page arguments, including a pageIndex of 0 or a pageSize of 0.
             throw new Exception();

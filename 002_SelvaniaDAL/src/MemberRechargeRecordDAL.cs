@@ -7,6 +7,7 @@ using Newtonsoft.Json;
 using SQLiteHelp;
 using System.Collections.Generic;
 using System.Data.SQLite;
+using System;
 
 namespace Selvania.DAL
 {
@@ -76,5 +77,127 @@ namespace Selvania.DAL
             // check that the post succeeded.
             return res.values?.ToString();
 		}
+
+        public List<sv_memberrechargerecord> GetSavingsList(string where, int page)
+        {
+            CheckResult result = HttpUtils.Get("/api/MemberRechargeRecord/GetSavingsList?key=" + Global.Setting.Token + "&where=" + where + "&page=" + page);
+            return result.succeed && result.values != null ? JsonConvert.DeserializeObject<List<sv_memberrechargerecord>>(result.values.ToString()) : new List<sv_memberrechargerecord>();
+        }
+
+        public List<sv_membercardrecharge> GetChargeList(string where, int page)
+        {
+            CheckResult result = HttpUtils.Get("/api/MemberRechargeRecord/GetChargeList?key=" + Global.Setting.Token + "&where=" + where + "&page=" + page);
+            return result.succeed && result.values != null ? JsonConvert.DeserializeObject<List<sv_membercardrecharge>>(result.values.ToString()) : new List<sv_membercardrecharge>();
+        }
+
+        public int GetChargeCount(string where)
+        {
+            CheckResult result = HttpUtils.Get("/api/MemberRechargeRecord/GetChargeCount?key=" + Global.Setting.Token + "&where=" + where);
+            return result.succeed && result.values != null ? Convert.ToInt32(result.values) : 0;
+        }
+
+        public int GetSavingsCount(string where)
+        {
+            CheckResult result = HttpUtils.Get("/api/MemberRechargeRecord/GetSavingsCount?key=" + Global.Setting.Token + "&where=" + where);
+            return result.succeed && result.values != null ? Convert.ToInt32(result.values) : 0;
+        }
+
+        public bool User_acharge(sv_membercardrecharge model)
+        {
+            return HttpUtils.Post("/api/MemberRechargeRecord/User_acharge?key=" + Global.Setting.Token, JsonConvert.SerializeObject(model)).succeed;
+        }
+
+        public List<sv_membercardcount> Getacharge(string where)
+        {
+            CheckResult result = HttpUtils.Get("/api/MemberRechargeRecord/Getacharge?key=" + Global.Setting.Token + "&where=" + where);
+            return result.succeed && result.values != null ? JsonConvert.DeserializeObject<List<sv_membercardcount>>(result.values.ToString()) : new List<sv_membercardcount>();
+        }
+
+        public Member_statistics GetUserTool(string User_id)
+        {
+            CheckResult result = HttpUtils.Get("/api/MemberRechargeRecord/GetUserTool?key=" + Global.Setting.Token + "&User_id=" + User_id);
+            return result.succeed && result.values != null ? JsonConvert.DeserializeObject<Member_statistics>(result.values.ToString()) : null;
+        }
+
+        public int GetSavingsCountview(string where)
+        {
+            CheckResult result = HttpUtils.Get("/api/MemberRechargeRecord/GetSavingsCountview?key=" + Global.Setting.Token + "&where=" + where);
+            return result.succeed && result.values != null ? Convert.ToInt32(result.values) : 0;
+        }
+
+        public int cancel_top_up(int id)
+        {
+            CheckResult result = HttpUtils.Get("/api/MemberRechargeRecord/cancel_top_up?key=" + Global.Setting.Token + "&id=" + id);
+            return result.succeed && result.values != null ? Convert.ToInt32(result.values) : 0;
+        }
+
+        public int cancel_jici(int id)
+        {
+            CheckResult result = HttpUtils.Get("/api/MemberRechargeRecord/cancel_jici?key=" + Global.Setting.Token + "&id=" + id);
+            return result.succeed && result.values != null ? Convert.ToInt32(result.values) : 0;
+        }
+
+        public intellit_ToolTop getSumtop_up(string id)
+        {
+            CheckResult result = HttpUtils.Get("/api/MemberRechargeRecord/getSumtop_up?key=" + Global.Setting.Token + "&id=" + id);
+            return result.succeed && result.values != null ? JsonConvert.DeserializeObject<intellit_ToolTop>(result.values.ToString()) : null;
+        }
+
+        public intellit_ToolTop getSumtop_up(string id, string beginDate, string endDate, string user_id, string key)
+        {
+            CheckResult result = HttpUtils.Get("/api/MemberRechargeRecord/getSumtop_up?key=" + Global.Setting.Token + "&id=" + id + "&beginDate=" + beginDate + "&endDate=" + endDate + "&user_id=" + user_id + "&key=" + key);
+            return result.succeed && result.values != null ? JsonConvert.DeserializeObject<intellit_ToolTop>(result.values.ToString()) : null;
+        }
+
+        public List<inteligemeteringlog> GetchanfreListview(string where, int page)
+        {
+            CheckResult result = HttpUtils.Get("/api/MemberRechargeRecord/GetchanfreListview?key=" + Global.Setting.Token + "&where=" + where + "&page=" + page);
+            return result.succeed && result.values != null ? JsonConvert.DeserializeObject<List<inteligemeteringlog>>(result.values.ToString()) : new List<inteligemeteringlog>();
+        }
+
+        public int[] GetchanfreCountview(string where)
+        {
+            CheckResult result = HttpUtils.Get("/api/MemberRechargeRecord/GetchanfreCountview?key=" + Global.Setting.Token + "&where=" + where);
+            return result.succeed && result.values != null ? JsonConvert.DeserializeObject<int[]>(result.values.ToString()) : null;
+        }
+
+        public List<sv_membercardcount> GetOverdueMemberCardreCharge(string user_id, DateTime Startdate, DateTime Enddate, int strtype)
+        {
+            CheckResult result = HttpUtils.Get("/api/MemberRechargeRecord/GetOverdueMemberCardreCharge?key=" + Global.Setting.Token + "&user_id=" + user_id + "&Startdate=" + Startdate + "&Enddate=" + Enddate + "&strtype=" + strtype);
+            return result.succeed && result.values != null ? JsonConvert.DeserializeObject<List<sv_membercardcount>>(result.values.ToString()) : new List<sv_membercardcount>();
+        }
+
+        public bool AddMemberRechargeTemp(MemberRechargeTempModel model)
+        {
+            return HttpUtils.Post("/api/MemberRechargeRecord/AddMemberRechargeTemp?key=" + Global.Setting.Token, JsonConvert.SerializeObject(model)).succeed;
+        }
+
+        public MemberRechargeTempModel GetMemberRechargeTempInfoByOrderNumber(string orderNumber)
+        {
+            CheckResult result = HttpUtils.Get("/api/MemberRechargeRecord/GetMemberRechargeTempInfoByOrderNumber?key=" + Global.Setting.Token + "&orderNumber=" + orderNumber);
+            return result.succeed && result.values != null ? JsonConvert.DeserializeObject<MemberRechargeTempModel>(result.values.ToString()) : null;
+        }
+
+        public bool UpdateMemberRechargeTempInfo(string orderNumber)
+        {
+            return HttpUtils.Get("/api/MemberRechargeRecord/UpdateMemberRechargeTempInfo?key=" + Global.Setting.Token + "&orderNumber=" + orderNumber).succeed;
+        }
+
+        public Merchants_cfModel GetMerchants_cfByOrderNumber(string orderNumber)
+        {
+            CheckResult result = HttpUtils.Get("/api/MemberRechargeRecord/GetMerchants_cfByOrderNumber?key=" + Global.Setting.Token + "&orderNumber=" + orderNumber);
+            return result.succeed && result.values != null ? JsonConvert.DeserializeObject<Merchants_cfModel>(result.values.ToString()) : null;
+        }
+
+        public bool UpdateTimedelayDate(sv_membercardcount model)
+        {
+            return HttpUtils.Post("/api/MemberRechargeRecord/UpdateTimedelayDate?key=" + Global.Setting.Token, JsonConvert.SerializeObject(model)).succeed;
+        }
+
+        public List<sv_membercardrecharge> GetChargeList(string userId, string memberId, int pageIndex, int pageSize)
+        {
+            CheckResult result = HttpUtils.Get("/api/MemberRechargeRecord/GetChargeList?key=" + Global.Setting.Token + "&userId=" + userId + "&memberId=" + memberId + "&pageIndex=" + pageIndex + "&pageSize=" + pageSize);
+            return result.succeed && result.values != null ? JsonConvert.DeserializeObject<List<sv_membercardrecharge>>(result.values.ToString()) : new List<sv_membercardrecharge>();
+        }
     }
 }
