@@ -5,5 +5,14 @@ namespace Selvania.Model
     /// </summary>
     public class ProductCollectModel
     {
+        /// <summary>
+        /// 收藏的商城用户ID
+        /// </summary>
+        public int sv_shop_user_id { get; set; }
+
+        /// <summary>
+        /// 商品ID
+        /// </summary>
+        public int product_id { get; set; }
     }
 }
