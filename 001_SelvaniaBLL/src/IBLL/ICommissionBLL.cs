@@ -1,0 +1,9 @@
+namespace Selvania.IBLL
+{
+    /// <summary>
+    /// 提成业务接口
+    /// </summary>
+    public interface ICommissionBLL
+    {
+    }
+}

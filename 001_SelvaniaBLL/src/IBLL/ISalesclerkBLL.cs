@@ -1,0 +1,9 @@
+namespace Selvania.IBLL
+{
+    /// <summary>
+    /// 营业员业务接口
+    /// </summary>
+    public interface ISalesclerkBLL
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Selvania.IBLL
+{
+    /// <summary>
+    /// 短信订单业务接口
+    /// </summary>
+    public interface ISnsOrderBLL
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Selvania.IBLL
+{
+    /// <summary>
+    /// 验证码业务接口
+    /// </summary>
+    public interface IVerificAtionBLL
+    {
+    }
+}
