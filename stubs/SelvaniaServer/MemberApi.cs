@@ -1,0 +1,170 @@
+// Stand-in for the shop's cloud server, which can't be had here: members (MemberRegisterModel) and their messages.
+using System.Text.Json.Nodes;
+
+namespace SelvaniaServer;
+
+static class MemberApi
+{
+    // PublicEnum.UserMenber
+    const int CardTaken = 11001, MobileTaken = 11003, NoName = 11005;
+    // Replacecardno's codes: card in use, member already has it, no permission, member of another shop.
+    const int CardInUse = 3, SameCard = 2, NoPermission = -2, OtherShop = -3;
+
+    public static void Map(WebApplication app, Store store)
+    {
+        // One page of members: values {total: number of pages, list}; sectkey searches name, mobile and card,
+        // cardno is exact, birthday 1 = this month, 2 = next three days, 3 = next week.
+        app.MapGet("/api/user/GetMemberList", (HttpRequest request) => store.Keyed(request, s =>
+        {
+            int page = request.Int("page", 1), top = Math.Max(1, request.Int("top", 20));
+            int birthday = request.Int("birthday", 0);
+            string search = request.Str("sectkey"), card = request.Str("cardno");
+            var rows = Members(store, s).Where(m =>
+                (string.IsNullOrEmpty(card) || (string)m["sv_mr_cardno"] == card) &&
+                (string.IsNullOrEmpty(search) || new[] { "sv_mr_name", "sv_mr_mobile", "sv_mr_cardno" }
+                    .Any(f => ((string)m[f] ?? "").Contains(search))) &&
+                (birthday <= 0 || BirthdayWithin(m, birthday == 1 ? 0 : birthday == 2 ? 3 : 7))).ToList();
+            return Http.Ok(new JsonObject
+            {
+                ["total"] = (rows.Count + top - 1) / top,
+                ["list"] = Http.Copy(rows.Skip((page - 1) * top).Take(top))
+            });
+        }));
+
+        // Member_statistics.
+        app.MapGet("/api/user/GetUser_Coutnt", (HttpRequest request) => store.Keyed(request, s =>
+        {
+            var members = Members(store, s).ToList();
+            return Http.Ok(new JsonObject
+            {
+                ["usercount"] = members.Count,
+                ["bircount"] = members.Count(m => BirthdayWithin(m, 1)),
+                ["mbircount"] = members.Count(m => BirthdayWithin(m, 0)),
+                ["blanceamount"] = members.Sum(m => (double?)m["sv_mw_availableamount"] ?? 0)
+            });
+        }));
+
+        app.MapGet("/api/user/{memberId}", (string memberId, HttpRequest request) => store.Keyed(request, s =>
+        {
+            var member = Members(store, s).FirstOrDefault(m => (string)m["member_id"] == memberId);
+            return member == null ? Http.Fail("会员不存在") : Http.Ok(member.DeepClone());
+        }));
+
+        // Add: the key is the last path segment; values is the new member_id.
+        app.MapPost("/api/User/{token}", async (string token, HttpRequest request) =>
+        {
+            var body = await Http.Body(request) as JsonObject;
+            return store.Keyed(token, s =>
+            {
+                if (string.IsNullOrEmpty((string)body?["sv_mr_name"])) return Http.Fail(NoName);
+                var refused = Taken(store, s, body, null);
+                if (refused != null) return refused;
+                var member = body.DeepClone().AsObject();
+                member["member_id"] = Store.NextId(store.Table("members"), "member_id").ToString();
+                member["user_id"] = s.UserId;
+                member["sv_mr_adddate"] = DateTime.Now;
+                member["sv_isdelete"] = false;
+                store.Table("members").Add(member);
+                return Http.Ok(member["member_id"].DeepClone());
+            });
+        });
+
+        // Update by member_id; the key is the last path segment.
+        app.MapPut("/api/User/{token}", async (string token, HttpRequest request) =>
+        {
+            var body = await Http.Body(request) as JsonObject;
+            return store.Keyed(token, s =>
+            {
+                var members = store.Table("members");
+                var old = Members(store, s).FirstOrDefault(m => (string)m["member_id"] == (string)body?["member_id"]);
+                if (old == null) return Http.Fail("会员不存在");
+                var refused = Taken(store, s, body, old);
+                if (refused != null) return refused;
+                var member = body.DeepClone().AsObject();
+                foreach (var kept in new[] { "user_id", "sv_mr_adddate", "sv_isdelete" }) member[kept] = old[kept]?.DeepClone();
+                members[members.IndexOf(old)] = member;
+                return Http.Ok(member["member_id"].DeepClone());
+            });
+        });
+
+        // A new card for a member (body: member_id and the new sv_mr_cardno); values 1, or the refusal's code.
+        app.MapPost("/api/User/Replacecardno", async (HttpRequest request) =>
+        {
+            var body = await Http.Body(request) as JsonObject;
+            return store.Keyed(request, s =>
+            {
+                string id = (string)body?["member_id"], card = (string)body?["sv_mr_cardno"];
+                var member = store.Table("members").OfType<JsonObject>().FirstOrDefault(m => (string)m["member_id"] == id);
+                if (member == null) return Http.Fail("会员不存在");
+                if (s.Clerk != null && (bool?)JsonNode.Parse((string)s.Clerk["sp_grouping_privilege"])?["Member"]?["ChangingTheCard"] != true)
+                    return Http.Fail(NoPermission, NoPermission);
+                if ((string)member["user_id"] != s.UserId) return Http.Fail(OtherShop, OtherShop);
+                if ((string)member["sv_mr_cardno"] == card) return Http.Fail(SameCard, SameCard);
+                if (Members(store, s).Any(m => (string)m["sv_mr_cardno"] == card)) return Http.Fail(CardInUse, CardInUse);
+                member["sv_mr_cardno"] = card;
+                member["sv_mr_status"] = 0;
+                return Http.Ok(1);
+            });
+        });
+
+        // One field of a member (body FormModel {name, value}), e.g. sv_mr_status = 1 when the card is lost.
+        app.MapPost("/api/User/Updatememberregister", async (HttpRequest request) =>
+        {
+            var body = await Http.Body(request);
+            return store.Keyed(request, s =>
+            {
+                var member = Members(store, s).FirstOrDefault(m => (string)m["member_id"] == request.Str("memberId"));
+                var name = (string)body?["name"];
+                if (member == null || string.IsNullOrEmpty(name)) return Http.Fail("会员不存在");
+                member[name] = body["value"]?.DeepClone();
+                return Http.Ok(true);
+            });
+        });
+
+        app.MapPost("/api/user/DeleteMember", (HttpRequest request) => store.Keyed(request, s =>
+        {
+            var member = Members(store, s).FirstOrDefault(m => (string)m["member_id"] == request.Str("memberId"));
+            if (member == null) return Http.Fail("会员不存在");
+            member["sv_isdelete"] = true;
+            member["sv_mr_modifier"] = request.Str("sv_mr_modifier");
+            return Http.Ok(true);
+        }));
+
+        // A member's text messages (sms_smslist), newest first; beginDate / endDate / state narrow them when given.
+        app.MapGet("/api/user/GetGetSmsSmsTotal", (HttpRequest request) => store.Keyed(request, s =>
+        {
+            int page = request.Int("pageIndex", 1), size = Math.Max(1, request.Int("pageSize", 20)), state = request.Int("state", 0);
+            DateTime? begin = DateTime.TryParse(request.Str("beginDate"), out var b) ? b : null;
+            DateTime? end = DateTime.TryParse(request.Str("endDate"), out var e) ? e : null;
+            var rows = store.Rows("sms", s).Where(m => (string)m["member_id"] == request.Str("memberId")
+                    && (state == 0 || (int)m["member_sate"] == state)
+                    && (begin == null || (DateTime)m["sms_smslistdate"] >= begin)
+                    && (end == null || (DateTime)m["sms_smslistdate"] <= end))
+                .OrderByDescending(m => (DateTime)m["sms_smslistdate"]);
+            return Http.Ok(Http.Copy(rows.Skip((page - 1) * size).Take(size)));
+        }));
+    }
+
+    static IEnumerable<JsonObject> Members(Store store, Session session) =>
+        store.Rows("members", session).Where(m => (bool?)m["sv_isdelete"] != true);
+
+    /// <summary>Refuses a card number or mobile that another member of the shop holds.</summary>
+    static IResult Taken(Store store, Session session, JsonObject member, JsonObject self)
+    {
+        var others = Members(store, session).Where(m => m != self).ToList();
+        string card = (string)member?["sv_mr_cardno"], mobile = (string)member?["sv_mr_mobile"];
+        if (!string.IsNullOrEmpty(card) && others.Any(m => (string)m["sv_mr_cardno"] == card)) return Http.Fail(CardTaken);
+        if (!string.IsNullOrEmpty(mobile) && others.Any(m => (string)m["sv_mr_mobile"] == mobile)) return Http.Fail(MobileTaken);
+        return null;
+    }
+
+    /// <summary>Whether the birthday falls in the next <paramref name="days"/> days (0: in this month).</summary>
+    static bool BirthdayWithin(JsonNode member, int days)
+    {
+        if (!DateTime.TryParse(member["sv_mr_birthday"]?.ToString(), out var birthday)) return false;
+        var today = DateTime.Today;
+        return days == 0
+            ? birthday.Month == today.Month
+            : Enumerable.Range(0, days).Select(i => today.AddDays(i)).Any(d => d.Month == birthday.Month && d.Day == birthday.Day);
+    }
+}

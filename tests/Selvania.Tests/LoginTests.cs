@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using Selvania.Common;
+using Selvania.DAL;
+using Xunit;
+
+namespace Selvania.Tests
+{
+    [Collection("server")]
+    public class LoginTests
+    {
+        private readonly ServerFixture server;
+
+        public LoginTests(ServerFixture server) => this.server = server;
+
+        [Fact]
+        public void LoginGivesAKeyThatReadsTheShopsSettings()
+        {
+            var login = server.Login();
+            Assert.True(login.IsSucc, login.Msg);
+            Assert.Equal("10001", login.Data.Item1.user_id);
+
+            var config = LoginService.GetUserConfig(Global.Setting.Token);
+            Assert.True(config.IsSucc, config.Msg);
+            Assert.Equal("Selvania 示范店", config.Data.sv_us_name);
+            Assert.NotEmpty(config.Data.moduleConfigList);
+        }
+
+        [Fact]
+        public void WrongPasswordIsRefusedWithItsCode()
+        {
+            var login = server.Login(password: "000000");
+            Assert.False(login.IsSucc);
+            Assert.Contains(nameof(LoginEnum.密码错误), login.Msg);
+        }
+
+        [Fact]
+        public void UnknownKeyIsRefused()
+        {
+            Assert.False(LoginService.GetUserConfig("not-a-key").IsSucc);
+            Assert.False(MemberService.GetMemberList("not-a-key", 1, 20, null).IsSucc);
+        }
+
+        [Fact]
+        public void SavedSettingsAreReadBack()
+        {
+            server.Login();
+            Assert.True(LoginService.UpdateUserConfigValue(Global.Setting.Token, "WpfShortcuts", "WpfShortcuts", "F5").IsSucc);
+            Assert.True(LoginService.UpdateUserConfigIsEnable(Global.Setting.Token, "WpfShortcuts", "WpfShortcuts", true).IsSucc);
+            var saved = LoginService.UpdateUserConfigsValue(Global.Setting.Token, new List<Tuple<string, string, string>>
+            {
+                Tuple.Create("ReceptionCashierSet", "IsAlertClearTable", "3"),
+                Tuple.Create("PrintMasterSwitchInTheKitchen", "PrintMasterSwitchInTheKitchen", "2")
+            });
+            Assert.True(saved.IsSucc, saved.Msg);
+
+            Global.Setting.UserInfo = LoginService.GetUserConfig(Global.Setting.Token).Data;
+            Assert.Equal("F5", DataHelper.GetUserConfigValue("WpfShortcuts", "WpfShortcuts"));
+            Assert.True(DataHelper.GetUserConfigIsEnable("WpfShortcuts", "WpfShortcuts"));
+            Assert.Equal("3", DataHelper.GetUserConfigValue("ReceptionCashierSet", "IsAlertClearTable"));
+            Assert.Equal("2", DataHelper.GetUserConfigValue("PrintMasterSwitchInTheKitchen", "PrintMasterSwitchInTheKitchen"));
+        }
+    }
+}
