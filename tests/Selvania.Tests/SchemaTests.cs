@@ -40,7 +40,7 @@ namespace Selvania.Tests
             RoundTrip(new PrinterAssociation { PrinterId = 1, CategoryIdJson = "1,2" });
 
             var printLog = new CateringKitchenPrinterDAL();
-            Assert.True(printLog.AddPrintLog(new PrinterData { Ip = "192.168.1.201", Port = 9100, Name = "热菜厨房" }));
+            Assert.True(printLog.AddPrintLog(new PrinterData { Ip = "127.0.0.1", Port = 9100, Name = "热菜厨房" }));
             Assert.True(printLog.UpdatePrintLogListStatus());
             var pending = printLog.GetPendingPrintData().Single();
             Assert.True(printLog.UpdatePrintLogStatus(pending.Id, (int)LogStatus.PrintSuccess));
