@@ -158,11 +158,11 @@ namespace Selvania.DAL
             var model = info.Data;
             if (!model.succeed || model.values == null)
             {
-                // Each server error code is mapped to a LoginEnum name where it parses. Codes that
+                // Each server error code is mapped to a PublicEnum.Login name where it parses. Codes that
                 // do not parse add an empty string.
                 result.Msg = "登陆错误" + model.ToErrorMsg(msg =>
                 {
-                    LoginEnum login;
+                    PublicEnum.Login login;
                     return Enum.TryParse(msg, out login) ? login.ToString() : string.Empty;
                 });
                 return result;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Selvania.Common;
+using Selvania.Model;
 using Selvania.DAL;
 using Xunit;
 
@@ -31,7 +32,7 @@ namespace Selvania.Tests
         {
             var login = server.Login(password: "000000");
             Assert.False(login.IsSucc);
-            Assert.Contains(nameof(LoginEnum.密码错误), login.Msg);
+            Assert.Contains(nameof(PublicEnum.Login.密码错误), login.Msg);
         }
 
         [Fact]
