@@ -43,6 +43,26 @@ namespace Selvania.Tests
         }
 
         [Fact]
+        public void UnreachableServerIsReportedInTheResult()
+        {
+            var serverUrl = Global.ServerUrl;
+            Global.ServerUrl = "http://127.0.0.1:1/";
+            try
+            {
+                var login = server.Login();
+                Assert.False(login.IsSucc);
+                Assert.False(string.IsNullOrEmpty(login.Msg));
+                var reply = global::DAL.HttpUtils.Get("/api/Login/Islogin");
+                Assert.False(reply.succeed);
+                Assert.False(string.IsNullOrEmpty(reply.errmsg as string));
+            }
+            finally
+            {
+                Global.ServerUrl = serverUrl;
+            }
+        }
+
+        [Fact]
         public void SavedSettingsAreReadBack()
         {
             server.Login();

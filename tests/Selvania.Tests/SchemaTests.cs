@@ -51,7 +51,11 @@ namespace Selvania.Tests
             using (var db = new DataBase())
             {
                 Assert.Equal(1, db.Add(entity));
-                Assert.Single(db.Set<T>().Where(q => q.OfflineId == entity.OfflineId));
+                entity.Remarks = "changed";
+                Assert.Equal(1, db.Update(entity));
+                Assert.Equal("changed", db.Set<T>().Single(q => q.OfflineId == entity.OfflineId).Remarks);
+                Assert.Equal(1, db.Delete(entity));
+                Assert.Empty(db.Set<T>().Where(q => q.OfflineId == entity.OfflineId));
             }
         }
     }
