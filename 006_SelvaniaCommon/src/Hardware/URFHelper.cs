@@ -119,29 +119,7 @@ namespace Selvania.Common
 
         private static IC4442Result Run(short port, int baud, Func<int, IC4442Result> action)
         {
-            int icdev = -1;
-            try
-            {
-                icdev = rf_init(port, baud);
-                if (icdev < 0) return Fail("连接读卡器失败");
-                return action(icdev);
-            }
-            catch (Exception ex)
-            {
-                AppLogger.Error(ex.Message, ex);
-                return Fail("读卡器错误：" + ex.Message);
-            }
-            finally
-            {
-                try
-                {
-                    if (icdev >= 0) rf_exit(icdev);
-                }
-                catch (Exception ex)
-                {
-                    AppLogger.Error(ex.Message, ex);
-                }
-            }
+            return IC4442Result.Run(() => rf_init(port, baud), icdev => rf_exit(icdev), action);
         }
 
         private static IC4442Result Ok(string message)
