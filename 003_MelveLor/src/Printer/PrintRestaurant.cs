@@ -3,6 +3,7 @@ using Selvania.Common.Config;
 using Selvania.Common.Print;
 using Model;
 using Model.Map;
+using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -12,8 +13,10 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
+
 
 namespace MelveLor.Printer
 {
@@ -493,7 +496,8 @@ namespace MelveLor.Printer
                     {
                         // Lines with TableTop 0 move to the end. The widths passed to body() are
                         // read after this reorder, so body field i is wrapped to the width of
-                        // whatever title now sits at index i.
+                        // whatever title now sits at index i. The body lines are then replaced by
+                        // the wrapped lines, one per printed row.
                         var header = Data.TitleList[c];
                         if (header.TableTop == 0)
                         {
