@@ -197,7 +197,7 @@ namespace Selvania.DAL
                 int effectCount = 0;
                 using (var db = new DataBase())
                 {
-                     var lst = db.Set<LoginHistory>().Where(q => q.Account == user.Account && q.UserId == q.UserId)
+                     var lst = db.Set<LoginHistory>().Where(q => q.Account == user.Account && q.UserId == user.UserId)
                           .OrderByDescending(q => q.LastLoginTime).ToList();
                      // With no matching record the user is inserted, otherwise the existing row is
                      // updated. Success means at least one row was affected.
@@ -207,6 +207,7 @@ namespace Selvania.DAL
                      }
                      else
                      {
+                         user.OfflineId = lst[0].OfflineId;
                          effectCount = db.Update(user);
                      }
                 }

@@ -691,7 +691,7 @@ public static List<System.Windows.Controls.TextBlock> editLabelList = new List<S
                             {
                                 // Orders with no detail record or empty detail JSON are skipped
                                 // entirely, so nothing prints for them.
-                                var takeOutFoodOrderInfoAPIModel = new OderBLL().GetTakeOutFoodAPIInfoByOrderId(Convert.ToInt64(orderlist.order_id));
+                                var takeOutFoodOrderInfoAPIModel = new OderBLL().GetTakeOutFoodAPIInfoByOrderId(Convert.ToInt64(orderlist.order_id), string.Empty);
                                 if (takeOutFoodOrderInfoAPIModel == null) continue;
                                 List<MeiTuanOrderProductModel> meiTuanOrderProductModelList = new List<MeiTuanOrderProductModel>();
                                 if (!string.IsNullOrEmpty(takeOutFoodOrderInfoAPIModel.detail))
@@ -878,9 +878,9 @@ public static List<System.Windows.Controls.TextBlock> editLabelList = new List<S
 
                                         //做法
                                         List<CateringTasteModel> Tastelist = null;
-                                        if (!string.IsNullOrEmpty(product.CateringChargingJson))
+                                        if (!string.IsNullOrEmpty(product.CateringChargingJson?.ToString()))
                                         {
-                                            Tastelist = JsonConvert.DeserializeObject<List<CateringTasteModel>>(product.CateringChargingJson);
+                                            Tastelist = JsonConvert.DeserializeObject<List<CateringTasteModel>>(product.CateringChargingJson.ToString());
                                             if (Tastelist != null && Tastelist.Count > 0)
                                             {
                                                 foreach (var item in Tastelist)
@@ -1261,9 +1261,9 @@ public static List<System.Windows.Controls.TextBlock> editLabelList = new List<S
 
                         //做法
                         List<CateringTasteModel> Tastelist = null;
-                        if (!string.IsNullOrEmpty(product.CateringChargingJson))
+                        if (!string.IsNullOrEmpty(product.CateringChargingJson?.ToString()))
                         {
-                            Tastelist = JsonConvert.DeserializeObject<List<CateringTasteModel>>(product.CateringChargingJson);
+                            Tastelist = JsonConvert.DeserializeObject<List<CateringTasteModel>>(product.CateringChargingJson.ToString());
                             if (Tastelist != null && Tastelist.Count > 0)
                             {
                                 foreach (var taste in Tastelist)

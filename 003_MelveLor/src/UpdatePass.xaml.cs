@@ -37,7 +37,7 @@ namespace MelveLor
                 return;
             }
             var result = userBLL.ChangePwd(oldPassword.InputValue, newPassword.InputValue);
-            PublicResources.MainGrid.Children.Add(new TextPrompt(result.values));
+            PublicResources.MainGrid.Children.Add(new TextPrompt(result.values?.ToString()));
             if (result.succeed)
             {
                 PublicResources.MainGrid.Children.Remove(this);

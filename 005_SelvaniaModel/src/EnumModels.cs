@@ -92,6 +92,55 @@ namespace Selvania.Model
         /// 已下单点击结算 ，但未结清的桌台状态
         /// </summary>
         SettlementForNotCleared = 3,
+
+        /// <summary>
+        /// 空闲（未开台）
+        /// </summary>
+        Free = FreeState,
+        /// <summary>
+        /// 空闲（换台时可选的桌台）
+        /// </summary>
+        IDLE = FreeState,
+        /// <summary>
+        /// 空闲（桌台块显示）
+        /// </summary>
+        NoUsed = FreeState,
+        /// <summary>
+        /// 已开台，等待点菜
+        /// </summary>
+        Occupy = WaitForState,
+        /// <summary>
+        /// 已开台等待点餐（桌台块显示）
+        /// </summary>
+        Reservation = WaitForState,
+        /// <summary>
+        /// 已开台，直接下单（带服务费）
+        /// </summary>
+        直接下单 = WaitForState,
+        /// <summary>
+        /// 用餐中（已下单）
+        /// </summary>
+        Normal = InUseState,
+        /// <summary>
+        /// 正在使用中
+        /// </summary>
+        Used = InUseState,
+        /// <summary>
+        /// 使用中（并台时可选的桌台）
+        /// </summary>
+        BUSY = InUseState,
+        /// <summary>
+        /// 就餐中
+        /// </summary>
+        就餐中 = InUseState,
+        /// <summary>
+        /// 已结算，待清桌
+        /// </summary>
+        ClearTheTable = SettlementForNotCleared,
+        /// <summary>
+        /// 反结账单（只在收银端桌台图的反结区使用）
+        /// </summary>
+        FailureToSettle = 4,
     }
 
     /// <summary>
@@ -122,7 +171,24 @@ namespace Selvania.Model
         /// <summary>
         /// 合台
         /// </summary>
-        AndCateringTable
+        AndCateringTable,
+
+        /// <summary>
+        /// 开台
+        /// </summary>
+        OpenTable = OpenCateringTable,
+        /// <summary>
+        /// 清桌（待清桌的桌台）
+        /// </summary>
+        ClearTable = CloseCateringTable,
+        /// <summary>
+        /// 清桌（已开台未点菜的桌台）
+        /// </summary>
+        ClearCateringTable = CloseCateringTable,
+        /// <summary>
+        /// 点菜（加菜）
+        /// </summary>
+        OrderDishes = OrderCateringTable
     }
 
     /// <summary>
@@ -279,6 +345,29 @@ namespace Selvania.Model
 
 
     /// <summary>
+    /// 订单菜品口味大类（OrderProductTasteModel.sv_taste_data_type）
+    /// </summary>
+    public enum EnumBigTasteType
+    {
+        /// <summary>
+        /// 口味
+        /// </summary>
+        Taste = 0,
+        /// <summary>
+        /// 加料
+        /// </summary>
+        Charging = 1,
+        /// <summary>
+        /// 规格
+        /// </summary>
+        Spe = 2,
+        /// <summary>
+        /// 打包
+        /// </summary>
+        Pack = 3
+    }
+
+    /// <summary>
     /// The values start at 1, so a default of 0 matches no edition.
     /// </summary>
     public enum EnumSoftVersionId
@@ -293,7 +382,24 @@ namespace Selvania.Model
     public enum EnumPricingMethod
     {
         计件 = 0,
-        计重 = 1
+        计重 = 1,
+
+        /// <summary>
+        /// 统一价格（计件）
+        /// </summary>
+        统一价格 = 计件,
+        /// <summary>
+        /// 计重商品
+        /// </summary>
+        计重商品 = 计重,
+        /// <summary>
+        /// 称重（计重）
+        /// </summary>
+        Weigh = 计重,
+        /// <summary>
+        /// 按设置称重（计重）
+        /// </summary>
+        WeightBySetting = 计重
     }
     /// <summary>
     /// 配送方式

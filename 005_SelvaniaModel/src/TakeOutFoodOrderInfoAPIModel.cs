@@ -5,5 +5,9 @@ namespace Selvania.Model
     /// </summary>
     public class TakeOutFoodOrderInfoAPIModel
     {
+        /// <summary>
+        /// 订单商品明细 (MeiTuanOrderProductModel 列表的 JSON)
+        /// </summary>
+        public string detail { get; set; }
     }
 }

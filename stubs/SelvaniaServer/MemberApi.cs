@@ -1,4 +1,5 @@
-// Stand-in for the shop's cloud server, which can't be had here: members (MemberRegisterModel) and their messages.
+// Stand-in for the shop's cloud server, which can't be had here: members (MemberRegisterModel), their top-ups and their
+// messages.
 using System.Text.Json.Nodes;
 
 namespace SelvaniaServer;
@@ -40,7 +41,7 @@ static class MemberApi
                 ["usercount"] = members.Count,
                 ["bircount"] = members.Count(m => BirthdayWithin(m, 1)),
                 ["mbircount"] = members.Count(m => BirthdayWithin(m, 0)),
-                ["blanceamount"] = members.Sum(m => (double?)m["sv_mw_availableamount"] ?? 0)
+                ["blanceamount"] = members.Sum(m => Row.Dec(m["sv_mw_availableamount"]))
             });
         }));
 
@@ -129,6 +130,39 @@ static class MemberApi
             member["sv_mr_modifier"] = request.Str("sv_mr_modifier");
             return Http.Ok(true);
         }));
+
+        // Body sv_memberrechargerecord: the member's stored value grows by sv_mrr_money + sv_mrr_present and the top-up is
+        // kept; AppRecharge (WeChat / Alipay) needs the customer's payment code (authcode).
+        foreach (var path in new[] { "/rechargeable", "/rechargeable/AppRecharge" })
+            app.MapPost(path, async (HttpRequest request) =>
+            {
+                var body = await Http.Body(request) as JsonObject;
+                return store.Keyed(request, s =>
+                {
+                    var member = Members(store, s).FirstOrDefault(m => (string)m["member_id"] == (string)body?["member_id"]);
+                    if (member == null) return Http.Fail("会员不存在");
+                    decimal money = Row.Dec(body["sv_mrr_money"]), present = Row.Dec(body["sv_mrr_present"]);
+                    if (money <= 0 || present < 0) return Http.Fail("充值金额有误");
+                    if (path.EndsWith("AppRecharge") && string.IsNullOrEmpty((string)body["authcode"])) return Http.Fail("付款码不能为空");
+                    var before = Row.Dec(member["sv_mw_availableamount"]);
+                    member["sv_mw_availableamount"] = before + money + present;
+                    var record = body.DeepClone().AsObject();
+                    record["recharge_id"] = Store.NextId(store.Table("recharges"), "recharge_id");
+                    record["user_id"] = s.UserId;
+                    record["sv_mrr_amountbefore"] = before;
+                    record["sv_mrr_amountafter"] = before + money + present;
+                    record["sv_mrr_date"] = DateTime.Now;
+                    record["sv_mrr_state"] = true;
+                    foreach (var field in new[] { "sv_mr_cardno", "sv_mr_mobile", "sv_mr_name" }) record[field] = member[field]?.DeepClone();
+                    store.Table("recharges").Add(record);
+                    return Http.Ok(true);
+                });
+            });
+
+        // A member's top-ups (intellitop_up), newest first, 20 a page.
+        app.MapGet("/intelligent/GetSavingsList", (HttpRequest request) => store.Keyed(request, s =>
+            Http.Ok(Row.Page(store.Rows("recharges", s).Where(r => (string)r["member_id"] == request.Str("member_id"))
+                .OrderByDescending(r => (int)r["recharge_id"]), request.Int("page", 1), 20).Page)));
 
         // A member's text messages (sms_smslist), newest first; beginDate / endDate / state narrow them when given.
         app.MapGet("/api/user/GetGetSmsSmsTotal", (HttpRequest request) => store.Keyed(request, s =>

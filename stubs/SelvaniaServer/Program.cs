@@ -38,6 +38,10 @@ public static class Program
         LoginApi.Map(app, store);
         CatalogApi.Map(app, store);
         MemberApi.Map(app, store);
+        TableApi.Map(app, store);
+        OrderApi.Map(app, store);
+        ReportApi.Map(app, store);
+        OnlineApi.Map(app, store);
         app.Start();
         var address = app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First();
         return (app, address);

@@ -112,6 +112,22 @@ namespace Selvania.Tests
             Assert.Empty(new MemberBLL().GetMemberList(null, null, null, null, null, null, 0, null, 0, 0, 1, 20, out total, "T6001"));
         }
 
+        /// <summary>
+        /// MemberPrepaid: a top-up with a bonus, listed on the 储值 tab; a top-up for nobody is refused.
+        /// </summary>
+        [Fact]
+        public void TopUpRaisesStoredValueAndIsListed()
+        {
+            var member = Add("沈阳", "T7001", "13600007001");
+            var recharge = new memberrechargerecord();
+            Assert.True(recharge.User_Siblings(new sv_memberrechargerecord { member_id = member.member_id, sv_mrr_money = 100, sv_mrr_present = 20, sv_mrr_payment = "现金" }));
+            Assert.Equal(120, register.GetUserModel(member.member_id, "").sv_mw_availableamount);
+
+            var top = recharge.GetSavingsListview(member.member_id, 1).Single();
+            Assert.Equal((0m, 120m, "T7001"), (top.sv_mrr_amountbefore, top.sv_mrr_amountafter, top.sv_mr_cardno));
+            Assert.False(recharge.User_Siblings(new sv_memberrechargerecord { member_id = "999", sv_mrr_money = 100, sv_mrr_payment = "现金" }));
+        }
+
         [Fact]
         public void MessagesOfAMemberAreListed()
         {

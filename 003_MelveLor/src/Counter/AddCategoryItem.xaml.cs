@@ -133,7 +133,7 @@ namespace MelveLor.Counter
             // DispatcherHelper.
             ThreadHelper.CreateThread(() =>
             {
-                IProductBLL blProduct = new BLL.ProductBLL();
+                IProductBLL blProduct = new Selvania.BLL.ProductBLL();
                 CheckResult cr = blProduct.OperateProductCategory(pc);
                 DispatcherHelper.Invoke(() =>
                 {

@@ -4,7 +4,7 @@ using Selvania.IBLL;
 using Selvania.Model;
 using Selvania.Model.Map;
 using MelveLor.Counter.Table;
-using MelveLor.Model.Table;
+using MelveLor.Counter.Table;
 using MelveLor.View.Controls;
 using MelveLor.Xml;
 using Model;
@@ -651,6 +651,29 @@ namespace MelveLor.Counter
             var resp = PublicResources.CanAddProduct(product_id, 0);
             return resp.IsSucc;
         }
+        /// <summary>
+        /// 点击已选套餐菜品名称，打开口味选择
+        /// </summary>
+        private void selectPro_MouseDown(object sender, MouseButtonEventArgs e)
+        {
+            if (chooseLb == null || !chooseLb.IsChoose)
+                return;
+            var model = (sv_combination_barcode)chooseLb.Model;
+            var lable = chooseLb;
+            ThreadHelper.CreateThread(() =>
+            {
+                var taste = _iCateringTasteBLL.GetCashierTasteInfoQueryByProductId(model.product_list_id, model.productcategory_id == null ? 0 : Convert.ToInt32(model.productcategory_id));
+                DispatcherHelper.Invoke(() =>
+                {
+                    SelectTaste selectTaste = new SelectTaste();
+                    selectTaste.selectChooseLable = lable;
+                    selectTaste.model = taste;
+                    selectTaste.FromOK += (s, a) => CalculateAddPrice();
+                    PublicResources.MainGrid.Children.Add(selectTaste);
+                }, DispatcherPriority.Normal);
+            }, System.Threading.ThreadPriority.Normal);
+        }
+
         private void Grid_MouseDown(object sender, MouseButtonEventArgs e)
         {
             PublicResources.remove(this);

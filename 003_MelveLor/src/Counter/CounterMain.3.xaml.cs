@@ -79,7 +79,7 @@ namespace MelveLor.Counter
                     }
 
                     CashierTasteInfoQueryModel chargingflavourSpe = new CashierTasteInfoQueryModel();
-                    List<CateringChargingModel> charglist = string.IsNullOrEmpty(v.CateringChargingJson) ? null : JsonConvert.DeserializeObject<List<CateringChargingModel>>(v.CateringChargingJson);
+                    List<CateringChargingModel> charglist = string.IsNullOrEmpty(v.CateringChargingJson?.ToString()) ? null : JsonConvert.DeserializeObject<List<CateringChargingModel>>(v.CateringChargingJson.ToString());
                     List<CashierTasteInfoModel> list1 = new List<CashierTasteInfoModel>();
                     List<CashierTasteInfoModel> list2 = new List<CashierTasteInfoModel>();
                     if (charglist != null)
@@ -135,7 +135,7 @@ namespace MelveLor.Counter
                     chargingflavourSpe.SpecList = list2;
 
                     List<CashierTasteInfoModel> listTaste = new List<CashierTasteInfoModel>();
-                    List<CateringTasteModel> tasteList = string.IsNullOrEmpty(v.ProductTasteJson) ? null : JsonConvert.DeserializeObject<List<CateringTasteModel>>(v.ProductTasteJson);
+                    List<CateringTasteModel> tasteList = string.IsNullOrEmpty(v.ProductTasteJson?.ToString()) ? null : JsonConvert.DeserializeObject<List<CateringTasteModel>>(v.ProductTasteJson.ToString());
                     if (tasteList != null)
                     {
                         listTaste.Clear();

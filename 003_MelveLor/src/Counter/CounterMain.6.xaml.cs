@@ -1,6 +1,6 @@
 using MelveLor.Print;
 using MelveLor.View.Controls;
-using MelveLor.Window;
+using System.Windows;
 using System;
 using System.Collections.Generic;
 using System.Dynamic;
@@ -274,7 +274,7 @@ namespace MelveLor.Counter
                 resultInfo.Msg = "请输入正整数";
                 return resultInfo;
             }
-            var resultInfo2 = PublicResources.CanAddProduct(p.entity.info.product_id, 0);
+            var resultInfo2 = PublicResources.CanAddProduct(p.entity.orderProduct.product_id, 0);
             if (!resultInfo2.IsSucc)
             {
                 resultInfo.Msg = resultInfo2.Msg;

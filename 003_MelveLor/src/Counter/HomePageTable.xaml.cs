@@ -57,11 +57,11 @@ namespace MelveLor.Counter
                         return;
                     }
 
-                    result.Data = r.values;
+                    result.Data = (CashierRegionTableInfoModel)r.values;
 
                     int count = 0;
                     //增加接单任务
-                    listAntiSettlement = _orderBLL.GetWithoutList(true, 0, 1000, 1, ref count,-1);
+                    listAntiSettlement = _orderBLL.GetWithoutList(true, 0, 1000, 1, out count,-1);
 
                     // Success depends only on the table data; a null bill list just adds no
                     // reopened entries.

@@ -211,7 +211,7 @@ namespace MelveLor.Member
                 try
                 {
                     this.listData = this.imemberBLL.GetMemberList(null, null, null, seckKey, null, null
-                                , birthday, null, 0, 0, this.currPage, this.pagesize, ref this.total, "");
+                                , birthday, null, 0, 0, this.currPage, this.pagesize, out this.total, "");
                     #region 获取会员统计信息
                     m = this.imemberBLL.GetUser_Coutnt("");
                     #endregion

@@ -8,6 +8,7 @@ using Selvania.BLL;
 using Selvania.Common;
 using Selvania.IBLL;
 using Selvania.Model;
+using MelveLor.View.Controls;
 
 
 namespace MelveLor.Member

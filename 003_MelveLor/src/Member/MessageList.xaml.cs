@@ -43,13 +43,13 @@ namespace MelveLor.Member
             ThreadHelper.CreateThread(() =>
             {
                 //获得数据列表
-                List<Selvania.Model.sms_smslist> _list = _iSmsTemplateBLL.GetSmsSmsListByMemberId("", memberId, 1, 1000);
+                List<Selvania.Model.sms_smslist> _list = _iSmsTemplateBLL.GetSmsSmsListByMemberId("", memberId, 1, 1000, "", "");
                 // The whole result is added in one UI-thread pass after the fetch returns.
                 DispatcherHelper.Invoke(new Action(() =>
                 {
                     foreach (var item in _list)
                     {
-                        MessageListItem _tempItem = new MessageListItem()
+                        MessageListItem _tempItem = new MessageListItem(item)
                         {
                             Margin = new Thickness(4)
                         };

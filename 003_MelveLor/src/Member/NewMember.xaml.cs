@@ -455,14 +455,14 @@ namespace MelveLor.Member
                                     if (uploadResult != null && uploadResult.values != null && uploadResult.succeed)
                                     {
 
-                                        memberRegisterModel.sv_mr_headimg = uploadResult.values; //头像地址
+                                        memberRegisterModel.sv_mr_headimg = uploadResult.values.ToString(); //头像地址
                                     }
                                     else
                                     {
                                         // A failed upload does not stop the save. Its message is
                                         // carried in UploadState and appended to the success
                                         // prompt.
-                                        UploadState = uploadResult.errmsg;
+                                        UploadState = uploadResult.errmsg?.ToString();
                                         
                                     }
                                 }
@@ -544,7 +544,7 @@ namespace MelveLor.Member
                             // Replacement goes to Replacecardno. Otherwise a member with neither
                             // an offline id nor a member_id is added as new, and anything else is
                             // updated.
-                            if (operType == 2)  checkResult = imemberBLL.Replacecardno(memberRegisterModel, ref statu);
+                            if (operType == 2) { checkResult = imemberBLL.Replacecardno(memberRegisterModel, out statu); result.Msg = checkResult.values?.ToString(); }
                             else
                             {
                                 // 本地会员号为空的时候 执行 添加会员 成员号不为空 执行更新会员信息

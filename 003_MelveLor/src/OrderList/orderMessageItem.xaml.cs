@@ -4,7 +4,7 @@ namespace MelveLor.OrderList
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Documents;
-    using MelveLor.Model.orderList;
+    using Selvania.Model;
     using Selvania.Model;
     using Selvania.Common;
     using Model.Insterface;

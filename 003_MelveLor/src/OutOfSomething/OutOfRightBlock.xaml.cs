@@ -128,6 +128,7 @@ namespace MelveLor.OutOfSomething
             {
                 MoreAdd(row.Name, row.OnlineId, 2);
             }
+            MoreAdd("添加分类", -2, 2);
         }
 
         private void SubLable_ChooseItem(object sender, EventArgs e)
@@ -211,7 +212,7 @@ namespace MelveLor.OutOfSomething
             logining.Show();
             ThreadHelper.CreateThread(() =>
             {
-                CheckResult cr = _productbll.GetMoveHotProductList(classMenuVa + "," + asun, page, pageSize, sreachString, ref totalPage, "");//加载分类菜品数据
+                CheckResult cr = _productbll.GetMoveHotProductList(classMenuVa + "," + asun, page, pageSize, sreachString, out totalPage, "");//加载分类菜品数据
                 DispatcherHelper.Invoke(() =>
                 {
                     logining.Close();
@@ -220,7 +221,7 @@ namespace MelveLor.OutOfSomething
                         TextPrompt.Show("查询失败：" + cr.values);
                         return;
                     }
-                    List<sv_product> plist = cr.values ?? new List<sv_product>();
+                    List<sv_product> plist = cr.values as List<sv_product> ?? new List<sv_product>();
                     if (plist.Count == 0)
                     {
                         TextPrompt.Show(Selvania.Model.TextInfo.NO_RESULT_MESSAGE, 1000);

@@ -1,6 +1,6 @@
 namespace MelveLor.Print
 {
-    using MelveLor.Model;
+    using Selvania.Model;
     using MelveLor.Printer;
     using System;
     using System.Collections.Generic;

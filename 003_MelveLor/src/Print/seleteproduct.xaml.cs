@@ -106,7 +106,7 @@ namespace MelveLor.Print
             {
                 // The filter is sent as "category,subcategory", where -1 means no choice at that
                 // level. totalPage is written here and read later by Next_Page_MouseDown.
-                CheckResult cr = _productbll.GetMoveHotProductList(classMenuVa + "," + asun, page, pageSize, sreachString, ref totalPage, "");
+                CheckResult cr = _productbll.GetMoveHotProductList(classMenuVa + "," + asun, page, pageSize, sreachString, out totalPage, "");
                 DispatcherHelper.Invoke(() =>
                 {
                     logining.Close();

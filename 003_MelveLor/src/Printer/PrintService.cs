@@ -1,5 +1,5 @@
 using Selvania.Model.Map;
-using MelveLor.Model;
+using Selvania.Model;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

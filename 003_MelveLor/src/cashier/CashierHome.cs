@@ -1129,9 +1129,9 @@ namespace MelveLor.cashier
                             {
                                 imageBrush2.ImageSource = new BitmapImage(new Uri("pack://application:,,,/MelveLor;component/image/cashier/员工默认头像.png", UriKind.Absolute));
                             }
-                            if (!string.IsNullOrEmpty(l[0].membertag))
+                            if (!string.IsNullOrEmpty(l[0].membertag + ""))
                             {
-                                List<sv_tagadd> TWLIST = JsonConvert.DeserializeObject<List<sv_tagadd>>(l[0].membertag);
+                                List<sv_tagadd> TWLIST = JsonConvert.DeserializeObject<List<sv_tagadd>>(l[0].membertag + "");
                                 if (TWLIST != null)
                                 {
                                     foreach (sv_tagadd twm in TWLIST)
@@ -1299,7 +1299,7 @@ namespace MelveLor.cashier
                     integral += ol.deserved;
 
                 JArray jarg = null;
-                if (Global.Setting.UserInfo.userconfig == null || string.IsNullOrEmpty(Global.Setting.UserInfo.userconfig.sv_uc_pointtocashset))
+                if (Global.Setting.UserInfo.userconfig == null || string.IsNullOrEmpty(Global.Setting.UserInfo.userconfig.sv_uc_pointtocashset + ""))
                 {
                     jarg = new JArray()
                     {
@@ -1309,7 +1309,7 @@ namespace MelveLor.cashier
                 }
                 else
                 {
-                    jarg = JArray.Parse(Global.Setting.UserInfo.userconfig.sv_uc_pointtocashset);
+                    jarg = JArray.Parse(Global.Setting.UserInfo.userconfig.sv_uc_pointtocashset + "");
                 }
                 decimal prices = jarg.GetValue<decimal>("[0]");
                 decimal integrals = jarg.GetValue<decimal>("[1]");
@@ -1394,12 +1394,12 @@ namespace MelveLor.cashier
                         result.Msg = "获取流水号失败" + obj.ToErrorMsg();
                         return;
                     }
-                    ol.everyday_serialnumber = obj.values;
+                    ol.everyday_serialnumber = obj.values + "";
 
                     if (!ol.IsAntiSettlement && ol.sv_without_list_id == 0)//反结时不考虑
                     {
                         sv_userconfig model = _productbll.GetUserPage();
-                        PointtoCashSetModel numbers2 = JsonConvert.DeserializeObject<PointtoCashSetModel>(model.sv_uc_serialnumberset);
+                        PointtoCashSetModel numbers2 = JsonConvert.DeserializeObject<PointtoCashSetModel>(model.sv_uc_serialnumberset + "");
                         ol.order_running_id = numbers2.nomber;
                     }
 
@@ -1611,8 +1611,8 @@ namespace MelveLor.cashier
             //积分计算
             if (Global.Setting.UserInfo != null && Global.Setting.UserInfo.userconfig != null)
             {
-                string intd = JsonConvert.DeserializeObject<JArray>(Global.Setting.UserInfo.userconfig.sv_uc_pointtocashset)[0] + "";
-                string intc = JsonConvert.DeserializeObject<JArray>(Global.Setting.UserInfo.userconfig.sv_uc_pointtocashset)[1] + "";
+                string intd = JsonConvert.DeserializeObject<JArray>(Global.Setting.UserInfo.userconfig.sv_uc_pointtocashset + "")[0] + "";
+                string intc = JsonConvert.DeserializeObject<JArray>(Global.Setting.UserInfo.userconfig.sv_uc_pointtocashset + "")[1] + "";
                 decimal integral = 0;
                 if (ol.MembershipGradeGroupingIsON)
                 {
@@ -2004,10 +2004,10 @@ namespace MelveLor.cashier
             integralMonery = 0;
             integral = 0;
             jiFenDiXian.Visibility = Visibility.Collapsed;
-            if (memberRegisterModel == null || Global.Setting.UserInfo.userconfig == null || string.IsNullOrEmpty(Global.Setting.UserInfo.userconfig.sv_uc_dixian) || sumMonery <= 0)
+            if (memberRegisterModel == null || Global.Setting.UserInfo.userconfig == null || string.IsNullOrEmpty(Global.Setting.UserInfo.userconfig.sv_uc_dixian + "") || sumMonery <= 0)
                 return;
 
-            var x = JsonConvert.DeserializeObject<JObject>(Global.Setting.UserInfo.userconfig.sv_uc_dixian);
+            var x = JsonConvert.DeserializeObject<JObject>(Global.Setting.UserInfo.userconfig.sv_uc_dixian + "");
             decimal auto = x.GetValue<decimal>("auto");
             if (!x.GetValue<bool>("whether") || memberRegisterModel.sv_mw_availablepoint <= 0 || auto <= 0)
                 return;
@@ -2028,10 +2028,10 @@ namespace MelveLor.cashier
         private void WipeZero()
         {
             if (sumMonery < 0) return;
-            string value = Global.Setting.UserInfo.userconfig.sv_uc_saletozeroset;
+            string value = Global.Setting.UserInfo.userconfig.sv_uc_saletozeroset + "";
             if (string.IsNullOrEmpty(value))
                 return;
-            var a = JsonConvert.DeserializeObject<sv_uc_saletozeroset>(Global.Setting.UserInfo.userconfig.sv_uc_saletozeroset);
+            var a = JsonConvert.DeserializeObject<sv_uc_saletozeroset>(Global.Setting.UserInfo.userconfig.sv_uc_saletozeroset + "");
             if (!a.whether || a.auto == null)
                 return;
             //0 分角 元 自动抹零至角 

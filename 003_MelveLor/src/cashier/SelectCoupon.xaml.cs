@@ -5,8 +5,8 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using MelveLor.common;
-using MelveLor.BLL;
-using MelveLor.Model;
+using Selvania.BLL;
+using Selvania.Model;
 using Selvania.Model;
 using Newtonsoft.Json;
 namespace MelveLor.cashier

@@ -353,7 +353,7 @@ namespace MelveLor.View.Behaviors
             }
             // The box most recently made visible is the one that regains focus.
             var input1 = inputs.Last();
-            var focused = Keyboard.FocusedElement;
+            var focused = System.Windows.Input.Keyboard.FocusedElement;
 
             if (focused == null)
             {

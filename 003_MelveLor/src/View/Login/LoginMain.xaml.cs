@@ -1,4 +1,8 @@
 using MahApps.Metro.Controls;
+using MelveLor.View.More.Synchronize;
+using Newtonsoft.Json.Linq;
+using Selvania.DAL;
+using System;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -31,6 +35,87 @@ namespace MelveLor.View.Login
                     Content = new LoadOfCatering();
                     break;
             }
+        }
+
+        /// <summary>
+        /// 读取上次登录的用户, 有记录时在界面线程回调
+        /// </summary>
+        public static void GetLastUser(Action<LoginHistory> loaded)
+        {
+            ThreadHelper.CreateThread(() =>
+            {
+                var result = LoginService.GetLastUser();
+                if (result.IsSucc && result.Data != null)
+                    DispatcherHelper.Invoke(() => loaded(result.Data));
+            });
+        }
+
+        /// <summary>
+        /// 登录: 成功后更新本地数据库和登录记录, 开始同步数据, 打开主界面并关闭登录窗口; 失败时在界面线程回调错误信息
+        /// </summary>
+        /// <param name="user">登录账号 (Account, Password, IsSave)</param>
+        /// <param name="failed">失败回调</param>
+        public void Login(LoginHistory user, Action<string> failed)
+        {
+            ThreadHelper.CreateThread(() =>
+            {
+                string msg = null;
+                try
+                {
+                    var result = LoginService.Userlogin(new L_LoginBasis { userName = user.Account, md5PassWord = EncryptHelper.MD5Encrypt(user.Password) });
+                    if (!result.IsSucc)
+                    {
+                        msg = result.Msg;
+                        return;
+                    }
+                    var check = result.Data.Item2;
+                    Global.Setting.Token = check.access_token;
+                    Global.Setting.UserInfo = result.Data.Item1;
+                    Global.Setting.Account = user.Account;
+                    Global.Setting.Salesclerk = new SalesclerkInfo
+                    {
+                        SalesclerkId = check.salesclerk_id,
+                        SalesclerkName = check.sv_employee_name,
+                        Permission = check.sp_salesclerk_privilege == null ? null : JObject.Parse(check.sp_salesclerk_privilege)
+                    };
+                    // 餐饮版按桌台 (正餐) 模式运行
+                    Global.Setting.IsCatering = Global.IndustryType == IndustryType.Food;
+                    Global.Setting.IsDinner = Global.Setting.IsCatering;
+
+                    // 本地表 (含 LoginHistory) 由 UpdateDatabase 建立, 所以先更新数据库再写登录记录
+                    var database = LoginService.UpdateDatabase();
+                    if (!database.IsSucc)
+                    {
+                        msg = database.Msg;
+                        return;
+                    }
+                    user.UserId = result.Data.Item1.user_id;
+                    LoginService.UpdateLoginHistory(user);
+
+                    DataSynchronize.Instance.BeginAll();
+                }
+                catch (Exception ex)
+                {
+                    AppLogger.Error(ex.Message, ex);
+                    msg = "登录期间，应用程序发生错误";
+                }
+                finally
+                {
+                    DispatcherHelper.Invoke(() =>
+                    {
+                        if (msg != null)
+                        {
+                            failed(msg);
+                            return;
+                        }
+                        var mainWindow = new MainWindow();
+                        // 应用程序在主窗口关闭时退出, 所以先把主界面设为主窗口再关闭登录窗口
+                        Application.Current.MainWindow = mainWindow;
+                        mainWindow.Show();
+                        Close();
+                    });
+                }
+            });
         }
     }
 }

@@ -10,6 +10,7 @@ using Selvania.DAL;
 using Selvania.Model;
 using System.Threading;
 using MelveLor.View.More.Synchronize;
+using MelveLor.View.Controls;
 
 namespace MelveLor.View.Minqing
 {

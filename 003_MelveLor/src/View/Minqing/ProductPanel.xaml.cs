@@ -156,7 +156,7 @@ namespace MelveLor.View.Minqing
                 do
                 {
                     pageIndex = PageIndex;
-                    var ret = DataSynchronize.Instance.SyncProduct.GetAndUpdate(pageIndex, blockSize, CategoryIdOfFirst: CategoryIdOfFirst, Search: Search);
+                    var ret = DataSynchronize.Instance.SyncProduct.GetAndUpdate(pageIndex, blockSize, categoryIdOfFirst: CategoryIdOfFirst, search: Search);
                     if (!ret.IsSucc)
                     {
                         result.Msg = ret.Msg;
@@ -206,7 +206,7 @@ namespace MelveLor.View.Minqing
                 {
                     pageIndex = PageIndex;
 
-                    var ret = DataSynchronize.Instance.SyncProduct.GetAndUpdate(pageIndex, blockSize, CategoryIdOfFirst: CategoryIdOfFirst, Search: Search);
+                    var ret = DataSynchronize.Instance.SyncProduct.GetAndUpdate(pageIndex, blockSize, categoryIdOfFirst: CategoryIdOfFirst, search: Search);
                     if (!ret.IsSucc)
                     {
                         result.Msg = ret.Msg;

@@ -81,7 +81,7 @@ namespace MelveLor.ViewModel.Bill
                     loginIng.Close();
                     if (!res.succeed)
                     {
-                        TextPrompt.Show(res.errmsg);
+                        TextPrompt.Show(res.errmsg?.ToString());
                         return;
                     }
 
@@ -223,7 +223,7 @@ namespace MelveLor.ViewModel.Bill
                 var res_products = Selvania.DAL.IntelligentService.GetProductAnalysis(Global.Setting.Token, 4, begin.ToString("yyyy-MM-dd HH:mm:ss"), end.ToString("yyyy-MM-dd HH:mm:ss"));
                 if (!res_products.succeed)
                 {
-                    result.Msg = res_products.errmsg;
+                    result.Msg = res_products.errmsg?.ToString();
                     return;
                 }
 

@@ -183,7 +183,7 @@ namespace MelveLor.ViewModel.Counter
 
             Product.PrinterId = printer.sv_printer_id;
             Product.PrinterIp = printer.sv_printer_ip;
-            Product.PrinterPort = printer.sv_printer_port;
+            Product.PrinterPort = printer.sv_printer_port.ToObject<int>();
         }
 
         /// <summary>

@@ -1,0 +1,119 @@
+using Selvania.Common;
+using Selvania.DAL;
+using Selvania.Model;
+using MelveLor.Command;
+using MelveLor.View.Controls;
+using MelveLor.View.Order;
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Windows.Input;
+
+namespace MelveLor.ViewModel.Order
+{
+    /// <summary>
+    /// 店内订单（扫码点餐）详情对应的控制器
+    /// </summary>
+    public sealed class OrderOfShopController : ViewModelBase
+    {
+        private OrderOfShop element;
+
+        public OrderOfShopController(OrderOfShop element, without_list order)
+        {
+            this.element = element;
+            Order = order;
+            Products = order.prlist ?? new List<order_product>();
+        }
+
+        #region ICommand
+
+        /// <summary>
+        /// 送菜命令
+        /// </summary>
+        public ICommand DeliverCommand { get; private set; }
+
+        protected override void InitCommand()
+        {
+            base.InitCommand();
+            DeliverCommand = new DelegateCommand(obj => DeliverExecute());
+        }
+
+        /// <summary>
+        /// 加载订单明细
+        /// </summary>
+        protected override void LoadedExecute(object obj)
+        {
+            base.LoadedExecute(obj);
+            if (string.IsNullOrEmpty(Order.sv_order_list_id) || Order.sv_order_list_id == "0") return;
+            var orderId = Order.sv_order_list_id;
+            ThreadHelper.CreateThread(() =>
+            {
+                var result = OrderService.GetOrderListByOrderId(Global.Setting.Token, orderId);
+                DispatcherHelper.Invoke(() =>
+                {
+                    if (!result.IsSucc)
+                    {
+                        TextPrompt.Show(result.Msg, 1000);
+                        return;
+                    }
+                    if (result.Data.prlist != null)
+                        Products = result.Data.prlist;
+                });
+            }, ThreadPriority.Normal);
+        }
+
+        #endregion
+
+        private void DeliverExecute()
+        {
+            var orderId = Order.sv_without_list_id;
+            var loading = new Loading();
+            loading.Show();
+            ThreadHelper.CreateThread(() =>
+            {
+                ResultInfo<bool> result;
+                try
+                {
+                    result = OrderService.HandleCateringOrderDeliverGoodsByOrderId(Global.Setting.Token, orderId);
+                }
+                catch (Exception ex)
+                {
+                    AppLogger.Error(ex.Message, ex);
+                    result = new ResultInfo<bool> { Msg = "送菜期间，应用程序发生错误" };
+                }
+                DispatcherHelper.Invoke(() =>
+                {
+                    if (loading.IsCancel) return;
+                    loading.Close();
+                    if (!result.IsSucc)
+                    {
+                        TextPrompt.Show(result.Msg, 1000);
+                        return;
+                    }
+                    TextPrompt.Show("操作成功", 1000);
+                    element.ReloadAction?.Invoke();
+                    OrderFlyoutController.Instance.Close();
+                });
+            }, ThreadPriority.Normal);
+        }
+
+        #region 属性
+
+        /// <summary>
+        /// 订单
+        /// </summary>
+        public without_list Order { get; private set; }
+
+        private List<order_product> products;
+        /// <summary>
+        /// 订单商品
+        /// </summary>
+        public List<order_product> Products
+        {
+            get { return products; }
+            set { Set(ref products, value); }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Newtonsoft.Json;
+using Selvania.BLL;
+using Selvania.Common;
+using Selvania.DAL;
+using Selvania.Model;
+using Xunit;
+
+namespace Selvania.Tests
+{
+    /// <summary>
+    /// Reports of the clerk 李四 (id 2), whose orders only these tests settle.
+    /// </summary>
+    [Collection("server")]
+    public class ReportTests
+    {
+        private const string Clerk = "2";
+        private static readonly string Begin = DateTime.Today.ToString("yyyy-MM-dd HH:mm:ss"), End = DateTime.Today.AddDays(1).AddSeconds(-1).ToString("yyyy-MM-dd HH:mm:ss");
+
+        public ReportTests(ServerFixture server) => server.Login("lisi", "888888");
+
+        private static inteligemetemyzd Summary()
+        {
+            var result = IntelligentService.GetToolDian(Global.Setting.Token, Clerk, Begin, End, 1);
+            Assert.True(result.IsSucc, result.Msg);
+            return result.Data;
+        }
+
+        private static decimal Sold(string name)
+        {
+            var analysis = IntelligentService.GetProductAnalysis(Global.Setting.Token, 4, Begin, End);
+            return (decimal)(JsonConvert.DeserializeObject<ProductAnalysisModel>(analysis.values.ToString()).ProList.SingleOrDefault(q => q.sv_mr_name == name)?.count ?? 0);
+        }
+
+        [Fact]
+        public void ShiftSummaryAddsUpTheDaysOrdersByPayment()
+        {
+            var before = Summary();
+            Shop.Sell("现金", "0", Shop.Dish(101, "宫保鸡丁", 38));
+            Shop.Sell("银联", "1", Shop.Dish(103, "拍黄瓜", 12));
+
+            var after = Summary();
+            Assert.Equal(before.OrderNumber + 2, after.OrderNumber);
+            Assert.Equal(before.GeneralIncome + 50, after.GeneralIncome);
+            Assert.Equal(before.sxreceivable + 38, after.sxreceivable);
+            Assert.Equal(12, after.MemberSalesCustormPayment.Single(q => q.Payment == "银联").Amount - (before.MemberSalesCustormPayment.SingleOrDefault(q => q.Payment == "银联")?.Amount ?? 0));
+        }
+
+        [Fact]
+        public void ProductAnalysisCountsWhatWasSold()
+        {
+            var before = Sold("卤牛肉");
+            Shop.Sell("现金", "0", Shop.Dish(104, "卤牛肉", 98, 1.5));
+            Assert.Equal(before + 1.5m, Sold("卤牛肉"));
+        }
+
+        [Fact]
+        public void CategoryAnalysisSumsByCategory()
+        {
+            decimal Cold() => IntelligentService.GetProductCategoryAnalysis(Global.Setting.Token, 1, Begin, End, "2").Data.Single().total_amount;
+            var before = Cold();
+            Shop.Sell("现金", "0", Shop.Dish(103, "拍黄瓜", 12, 2), Shop.Dish(101, "宫保鸡丁", 38));
+            Assert.Equal(before + 24, Cold());
+        }
+
+        /// <summary>
+        /// The sales report through IntelligentService (by order number) and IntelligentBLL (by member, with the shop's name).
+        /// </summary>
+        [Fact]
+        public void SalesListFindsOrdersByNumberAndMember()
+        {
+            var number = (string)Shop.Sell("现金", "2", Shop.Dish(102, "白切鸡", 58)).Result;
+            var byNumber = IntelligentService.GetIntelligentSalesList(Global.Setting.Token, "", "4", "4", "", number, Begin, End, "-1", Clerk);
+            Assert.True(byNumber.IsSucc, byNumber.Msg);
+            Assert.Single(byNumber.Data.OrderList.Single().prlist);
+            Assert.Equal(58, byNumber.Data.TotalAmount);
+
+            var byMember = new IntelligentBLL().GetIntelligentSalesList("4", "", "4", "", "", Begin, End, "-1", Clerk, "", 1, 10, "2");
+            Assert.Equal(number, byMember.OrderList.Single().order_running_id);
+            Assert.Equal("Selvania 示范店", byMember.OrderList.Single().consumeusername);
+        }
+
+        [Fact]
+        public void HandoverIsRecordedForAValidShift()
+        {
+            Assert.True(IntelligentService.SuccessionAndExit(Global.Setting.Token, Clerk, Begin, End).succeed);
+            Assert.Equal("交班时间有误", IntelligentService.SuccessionAndExit(Global.Setting.Token, Clerk, End, Begin).errmsg);
+        }
+
+        [Fact]
+        public void ExportAnswersWithTheFilesAddress()
+        {
+            var bll = new IntelligentBLL();
+            Assert.Matches(@"^http://127\.0\.0\.1:\d+/export/Sales\d+\.xls$", bll.ReportExport(new List<ReportExportModel> { new ReportExportModel() }, 1));
+            Assert.Equal("", bll.ReportExport(new List<ReportExportModel>(), 1));
+        }
+    }
+}
