@@ -44,6 +44,18 @@ static class CatalogApi
             });
         }));
 
+        // The tastes (type 0), extras (1) and specs (2) of product prdouct_id: its own and its category's
+        // (CashierTasteInfoQueryModel).
+        app.MapGet("/product/GetCashierTasteInfoQueryByProductId", (HttpRequest request) => store.Keyed(request, s =>
+        {
+            int id = request.Int("prdouct_id", 0);
+            var product = store.Rows("products", s).FirstOrDefault(p => (int)p["product_id"] == id);
+            if (product == null) return Http.Fail("商品不存在");
+            var tastes = store.Rows("tastes", s).Where(t => (int?)t["product_id"] == id || t["product_id"] == null && (int?)t["productcategory_id"] == (int)product["productcategory_id"]).ToList();
+            JsonArray Of(int type) => Http.Copy(tastes.Where(t => (int)t["sv_taste_data_type"] == type));
+            return Http.Ok(new JsonObject { ["ProductId"] = id, ["UserId"] = s.UserId, ["TasteList"] = Of(0), ["ChargingList"] = Of(1), ["SpecList"] = Of(2) });
+        }));
+
         // Sold-out (沽清) products.
         app.MapGet("/product/GetSelectList", (HttpRequest request) => store.Keyed(request, s =>
             Http.Ok(Http.Copy(store.Rows("products", s).Where(p => (bool?)p["sv_is_select"] == true)))));

@@ -1,5 +1,5 @@
 // Stand-in for the shop's cloud server, which can't be had here: members (MemberRegisterModel), their top-ups and their
-// messages.
+// messages, and uploaded pictures.
 using System.Text.Json.Nodes;
 
 namespace SelvaniaServer;
@@ -163,6 +163,37 @@ static class MemberApi
         app.MapGet("/intelligent/GetSavingsList", (HttpRequest request) => store.Keyed(request, s =>
             Http.Ok(Row.Page(store.Rows("recharges", s).Where(r => (string)r["member_id"] == request.Str("member_id"))
                 .OrderByDescending(r => (int)r["recharge_id"]), request.Int("page", 1), 20).Page)));
+
+        // Body {FileName, UploadFileType, UserId, ImagesBytes (base64)} on the images address: the picture is kept and
+        // the reply is its path (plain text), under which it is served.
+        app.MapPost("/api/UploadImg/UpLoadKindeditorImgStream", async (HttpRequest request) =>
+        {
+            var body = await Http.Body(request);
+            string name = Path.GetFileName((string)body?["FileName"] ?? ""), bytes = (string)body?["ImagesBytes"];
+            if (name == "" || string.IsNullOrEmpty(bytes)) return Results.BadRequest("没有图片");
+            var path = "/images/" + (string)body["UserId"] + "/" + name;
+            lock (store.Gate) (store.Data["images"] ??= new JsonObject())[path] = bytes;
+            return Results.Text(path);
+        });
+        // multipart/form-data: the picture (the field named after the file), userId, uploadFileType; values its path.
+        app.MapPost("/api/UploadImg/CommonImg", async (HttpRequest request) =>
+        {
+            var form = await request.ReadFormAsync();
+            var file = form.Files.FirstOrDefault();
+            if (file == null || file.Length == 0) return Http.Fail("没有图片");
+            using var bytes = new MemoryStream();
+            await file.CopyToAsync(bytes);
+            var path = "/images/" + form["userId"] + "/" + Guid.NewGuid().ToString("N") + Path.GetExtension(file.FileName);
+            lock (store.Gate) (store.Data["images"] ??= new JsonObject())[path] = Convert.ToBase64String(bytes.ToArray());
+            return Http.Ok(path);
+        }).DisableAntiforgery();
+        app.MapGet("/images/{user}/{name}", (string user, string name) =>
+        {
+            lock (store.Gate)
+                return store.Data["images"]?["/images/" + user + "/" + name] is JsonNode bytes
+                    ? Results.Bytes(Convert.FromBase64String((string)bytes), "image/" + Path.GetExtension(name).TrimStart('.'))
+                    : Results.NotFound();
+        });
 
         // A member's text messages (sms_smslist), newest first; beginDate / endDate / state narrow them when given.
         app.MapGet("/api/user/GetGetSmsSmsTotal", (HttpRequest request) => store.Keyed(request, s =>

@@ -35,6 +35,14 @@ public static class Program
         if (Directory.Exists(updates))
             app.UseStaticFiles(new StaticFileOptions { FileProvider = new PhysicalFileProvider(updates), ServeUnknownFileTypes = true });
 
+        // Addresses joined as ImagesUrl + "/api/..." carry a double slash; they name the same endpoint.
+        app.Use((context, next) =>
+        {
+            context.Request.Path = new PathString(System.Text.RegularExpressions.Regex.Replace(context.Request.Path.Value ?? "", "/{2,}", "/"));
+            return next();
+        });
+        app.UseRouting();
+
         LoginApi.Map(app, store);
         CatalogApi.Map(app, store);
         MemberApi.Map(app, store);

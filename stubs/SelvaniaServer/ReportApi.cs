@@ -117,12 +117,24 @@ static class ReportApi
             return Http.Ok(true);
         }));
 
-        // Export: the rows posted become a file; values is its path (the client prefixes http://).
+        // Export: the rows posted become a file (tab-separated, a header of the field names) served under the path in
+        // values (the client prefixes http:// and downloads it).
         app.MapPost("/api/intelligent/{report}ExportExecl", async (string report, HttpRequest request) =>
         {
-            var rows = await Http.Body(request) as JsonArray;
-            return rows == null || rows.Count == 0 ? Http.Fail("数据不能为空")
-                : Http.Ok(request.Host + "/export/" + report + DateTime.Now.ToString("yyyyMMddHHmmssfff") + ".xls");
+            var rows = (await Http.Body(request) as JsonArray)?.OfType<JsonObject>().ToList();
+            if (rows == null || rows.Count == 0) return Http.Fail("数据不能为空");
+            var fields = rows[0].Select(f => f.Key).ToList();
+            var text = string.Join("\r\n", new[] { string.Join("\t", fields) }.Concat(rows.Select(r => string.Join("\t", fields.Select(f => Row.Text(r[f]))))));
+            var path = "/export/" + report + DateTime.Now.ToString("yyyyMMddHHmmssfff") + ".xls";
+            lock (store.Gate) (store.Data["exports"] ??= new JsonObject())[path] = text;
+            return Http.Ok(request.Host + path);
+        });
+        app.MapGet("/export/{name}", (string name) =>
+        {
+            lock (store.Gate)
+                return store.Data["exports"]?["/export/" + name] is JsonNode text
+                    ? Results.Text((string)text, "application/vnd.ms-excel", System.Text.Encoding.UTF8)
+                    : Results.NotFound();
         });
 
         // The shops (sv_usershop) of user ids joined with "','"; here only the shop itself.

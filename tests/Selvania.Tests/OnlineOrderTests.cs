@@ -10,7 +10,7 @@ using Xunit;
 namespace Selvania.Tests
 {
     /// <summary>
-    /// Takeaway orders of the delivery platforms (9001-9004 in the seed) and the phone order M0001 on 兰花厅.
+    /// Takeaway orders of the delivery platforms (9001-9005 in the seed) and the phone orders M0001 (on 兰花厅) and M0002.
     /// </summary>
     [Collection("server")]
     public class OnlineOrderTests
@@ -37,7 +37,7 @@ namespace Selvania.Tests
         public void TakeoutOrdersArePagedAndSearched()
         {
             var page = OrderService.GetTakeOutFoodOrderPageListByUserId(token, new QueryTakeOutFoodInfoModel { pageIndex = 2, pageSize = 1, MeiTuanStatus = EnumMeiTuanStatus.NoQuery, endDate = new DateTime(2099, 1, 1) });
-            Assert.Equal((9003L, 4), (page.Data.Item1.Single().order_id, page.Data.Item2));
+            Assert.Equal((9003L, 5), (page.Data.Item1.Single().order_id, page.Data.Item2));
             Assert.Equal(9001, Takeouts(EnumMeiTuanStatus.NoQuery, "黄磊").Single().order_id);
             Assert.NotNull(new OderBLL().GetTakeOutFoodAPIInfoByOrderId(9001, null));
             Assert.Null(new OderBLL().GetTakeOutFoodAPIInfoByOrderId(9999, null));
@@ -62,10 +62,9 @@ namespace Selvania.Tests
         public void ConfirmedMeituanOrderIsSentOutForDeliveryOnce()
         {
             Assert.False(new global::BLL.订单管理.MeiTuanOrderBLL().PrepareZbDispatchByOrderId(9003, 5, 2).succeed);
-            OrderService.ConfirmOrderByOrderId(token, EnumTakeOutFoodConfig.MeiTuan, "9001");
-            Assert.True(new global::BLL.订单管理.MeiTuanOrderBLL().PrepareZbDispatchByOrderId(9001, 5, 2).succeed);
-            Assert.Equal(5, Takeouts(EnumMeiTuanStatus.NoQuery, "黄磊").Single().shipping_fee);
-            Assert.False(OrderService.PrepareZbDispatchByOrderId(token, 9001, 5, 2).IsSucc);
+            Assert.True(new global::BLL.订单管理.MeiTuanOrderBLL().PrepareZbDispatchByOrderId(9005, 5, 2).succeed);
+            Assert.Equal(5, Takeouts(EnumMeiTuanStatus.NoQuery, "邓超").Single().shipping_fee);
+            Assert.False(OrderService.PrepareZbDispatchByOrderId(token, 9005, 5, 2).IsSucc);
         }
 
         [Fact]

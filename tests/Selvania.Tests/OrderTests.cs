@@ -33,6 +33,19 @@ namespace Selvania.Tests
             Assert.True(string.CompareOrdinal(next, number) > 0);
         }
 
+        /// <summary>
+        /// Combination: the tastes, extras and specs offered with a dish.
+        /// </summary>
+        [Fact]
+        public void DishOffersItsCategorysTastesAndItsOwnSpecs()
+        {
+            var chicken = new CateringTasteBLL().GetCashierTasteInfoQueryByProductId(101, 1);
+            Assert.Equal(new[] { "微辣", "特辣" }, chicken.TasteList.Select(q => q.Name));
+            Assert.Equal(2m, chicken.ChargingList.Single().Price);
+            Assert.Equal("大份", chicken.SpecList.Single().Name);
+            Assert.Empty(new CateringTasteBLL().GetCashierTasteInfoQueryByProductId(102, 1).SpecList);
+        }
+
         [Fact]
         public void HeldOrderIsStoredOnItsTableAndTakesMoreDishes()
         {
@@ -86,6 +99,9 @@ namespace Selvania.Tests
             Assert.Equal(new[] { 38m }, orders.GetWithoutList(false, 0, 1000, 1, out _).Single(q => q.sv_without_list_id == dish.sv_without_list_id).prlist.Select(q => q.product_total));
         }
 
+        /// <summary>
+        /// CounterMain 整单退菜: catering returns every dish, retail drops the bill.
+        /// </summary>
         [Fact]
         public void WholeOrderReturnReturnsEveryDish()
         {
@@ -94,6 +110,10 @@ namespace Selvania.Tests
             Assert.True(orders.CancelWithOrderWithTable(Global.Setting.UserInfo.user_id, bill.sv_without_list_id).succeed);
             Assert.All(Read(bill).prlist, q => Assert.Equal(2, q.sv_return_status));
             Assert.False(orders.CancelWithOrderWithTable(Global.Setting.UserInfo.user_id, 999999).succeed);
+
+            Global.Setting.IsCatering = false;
+            Assert.True(orders.CancelWithOrderWithTable(Global.Setting.UserInfo.user_id, bill.sv_without_list_id).succeed);
+            Assert.DoesNotContain(orders.GetWithoutList(false, 0, 1000, 1, out _), q => q.sv_without_list_id == bill.sv_without_list_id);
         }
 
         [Fact]

@@ -6,7 +6,9 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
+using Newtonsoft.Json.Linq;
 using Selvania.Common;
+using Selvania.DAL;
 using Selvania.Model;
 using Xunit;
 
@@ -22,6 +24,10 @@ namespace Selvania.Tests
             Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
             Gbk = Encoding.GetEncoding("gbk");
         }
+
+        private readonly ServerFixture server;
+
+        public PrintTemplateTests(ServerFixture server) => this.server = server;
 
         private static order_list Order() => new order_list
         {
@@ -110,6 +116,23 @@ namespace Selvania.Tests
             {
                 listener.Stop();
             }
+        }
+
+        /// <summary>
+        /// PageInfo.SaveTemplate's path: the template is stored under the edited type in the user config and read back when
+        /// a printed type that shares it (结账单 prints with the 结账单 editor's template) is built, also after logging in again.
+        /// </summary>
+        [Fact]
+        public void SavedTemplateIsReadBackForTheTypesThatPrintIt()
+        {
+            server.Login();
+            var value = PrintTemplateStore.Merge(PrinterTemplateType.SettleBill, new { PageWidth = 80 });
+            Assert.True(LoginService.UpdateUserConfigValue(Global.Setting.Token, PrintTemplateStore.ModuleCode, PrintTemplateStore.ConfigCode, value).IsSucc);
+            Assert.Equal(80, (int)PrintTemplateStore.Load<JObject>(PrinterTemplateType.Name1)["PageWidth"]);
+
+            server.Login();
+            Assert.Equal(80, (int)PrintTemplateStore.Load<JObject>(PrinterTemplateType.结账单)["PageWidth"]);
+            Assert.Null(PrintTemplateStore.Load<JObject>(PrinterTemplateType.GuestBill));
         }
     }
 }

@@ -89,11 +89,18 @@ namespace Selvania.Tests
             Assert.Equal("交班时间有误", IntelligentService.SuccessionAndExit(Global.Setting.Token, Clerk, End, Begin).errmsg);
         }
 
+        /// <summary>
+        /// PublicResources.ReportExport: the report's rows become a file that is then downloaded.
+        /// </summary>
         [Fact]
-        public void ExportAnswersWithTheFilesAddress()
+        public void ExportedReportIsDownloaded()
         {
             var bll = new IntelligentBLL();
-            Assert.Matches(@"^http://127\.0\.0\.1:\d+/export/Sales\d+\.xls$", bll.ReportExport(new List<ReportExportModel> { new ReportExportModel() }, 1));
+            var address = bll.ReportExport(new List<ReportExportModel> { new ReportExportModel { order_running_id = "202601010001" } }, 1);
+            Assert.Matches(@"^http://127\.0\.0\.1:\d+/export/Sales\d+\.xls$", address);
+            var file = System.IO.Path.GetTempFileName();
+            Assert.Null(FormUpload.DownloadFile(address, file));
+            Assert.Contains("202601010001", System.IO.File.ReadAllText(file));
             Assert.Equal("", bll.ReportExport(new List<ReportExportModel>(), 1));
         }
     }

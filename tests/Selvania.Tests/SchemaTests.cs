@@ -31,6 +31,11 @@ namespace Selvania.Tests
 
             Assert.True(LoginService.UpdateLoginHistory(new LoginHistory { Account = "18800000001", UserId = "10001", Password = "x", IsSave = true }).IsSucc);
             Assert.Equal("x", LoginService.GetLastUser().Data.Password);
+            Assert.True(LoginService.UpdateLoginHistory(new LoginHistory { Account = "zhangsan", UserId = "10001", IsSave = false }).IsSucc);
+            Assert.True(LoginService.UpdateLoginHistory(new LoginHistory { Account = "18800000001", UserId = "10001", Password = "y", IsSave = true }).IsSucc);
+            Assert.Equal("y", LoginService.GetLastUser().Data.Password);
+            using (var db = new DataBase())
+                Assert.Equal(2, db.Set<LoginHistory>().Count());
 
             RoundTrip(new SyncRecord { TableName = "Product" });
             RoundTrip(new FileCache { Code = "logo", Bytes = new byte[] { 1, 2 }, ExpireDate = DateTime.Today });

@@ -1,8 +1,12 @@
+using Selvania.Common;
+using Selvania.Model;
+using MelveLor.View.Controls;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Dynamic;
 using System.Runtime.CompilerServices;
+using System.Threading;
 using System.Windows.Input;
 
 namespace MelveLor.Command
@@ -77,6 +81,57 @@ namespace MelveLor.Command
         protected bool SetWithNotify<T>(T value, ref T field, [CallerMemberName] string propertyName = null)
         {
             return Set(ref field, value, propertyName);
+        }
+
+        /// <summary>
+        /// 在后台线程执行 work, 完成后回到界面线程报告: 失败时提示 result.Msg, 成功时以 result.Data 执行 succeed
+        /// </summary>
+        /// <param name="work">后台执行的操作</param>
+        /// <param name="succeed">成功后在界面线程执行</param>
+        /// <param name="showLoading">是否显示加载框（加载框被取消后不再报告）</param>
+        /// <param name="errorMsg">work 发生异常时提示的信息; 为 null 时不捕获异常</param>
+        protected void RunInBackground<T>(Func<ResultInfo<T>> work, Action<T> succeed, bool showLoading = true, string errorMsg = null)
+        {
+            Loading loading = null;
+            if (showLoading)
+            {
+                loading = new Loading();
+                loading.Show();
+            }
+            ThreadHelper.CreateThread(() =>
+            {
+                ResultInfo<T> result;
+                if (errorMsg == null)
+                {
+                    result = work();
+                }
+                else
+                {
+                    try
+                    {
+                        result = work();
+                    }
+                    catch (Exception ex)
+                    {
+                        AppLogger.Error(ex.Message, ex);
+                        result = new ResultInfo<T> { Msg = errorMsg };
+                    }
+                }
+                DispatcherHelper.Invoke(() =>
+                {
+                    if (loading != null)
+                    {
+                        if (loading.IsCancel) return;
+                        loading.Close();
+                    }
+                    if (!result.IsSucc)
+                    {
+                        TextPrompt.Show(result.Msg, 1000);
+                        return;
+                    }
+                    succeed(result.Data);
+                });
+            }, ThreadPriority.Normal);
         }
 
         /// <summary>

@@ -98,23 +98,8 @@ namespace MelveLor.Counter
         {
             decimal price;
             double count;
-            if (!decimal.TryParse(txtPrice.Text, out price) || price < 0)
-            {
-                TextPrompt.Show("请输入正确的价格", 1000);
-                return;
-            }
-            if (!double.TryParse(txtCount.Text, out count) || count <= 0)
-            {
-                TextPrompt.Show("请输入正确的数量", 1000);
-                return;
-            }
             var o = entity.orderProduct;
-            var re = PublicResources.CanAddProduct(o.product_id, count - o.product_num);
-            if (!re.IsSucc)
-            {
-                TextPrompt.Show(re.Msg, 1000);
-                return;
-            }
+            if (!ChangePrice.ReadPriceAndCount(txtPrice, txtCount, o, out price, out count)) return;
 
             var tastes = GetChoose(TasteList);
             var chargings = GetChoose(ChargingList);

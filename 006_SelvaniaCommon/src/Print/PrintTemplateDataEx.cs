@@ -112,7 +112,7 @@ namespace Selvania.Common
 
         internal static List<KeyValuePair<LabelTemplateData, int>> ToLabels(List<order_product> products, sv_userinfo user, string serialNo, string orderNo, string tableNo, DateTime orderTime)
         {
-            var list = (products ?? new List<order_product>()).Where(q => q != null && !q.sv_combo_item).ToList();
+            var list = (products ?? new List<order_product>()).Where(q => q != null).ToList();
             var result = new List<KeyValuePair<LabelTemplateData, int>>();
             for (int i = 0; i < list.Count; i++)
             {

@@ -23,52 +23,17 @@ namespace MelveLor.View.Login
         }
 
         /// <summary>
-        /// 上次登录的用户
+        /// 账号、密码输入与登录 (与 LoadOfSupermarket 共用)
         /// </summary>
-        private LoginHistory lastUser;
+        private LoginForm loginForm;
 
         /// <summary>
         /// 填入上次登录的用户 (记住密码时连同密码)
         /// </summary>
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
-            LoginMain.GetLastUser(user =>
-            {
-                lastUser = user;
-                txt_account.Text = user.Account;
-                chk_remember.IsChecked = user.IsSave;
-                if (user.IsSave) txt_password.Password = user.Password;
-            });
-        }
-
-        /// <summary>
-        /// 登录
-        /// </summary>
-        private void Login_Click(object sender, RoutedEventArgs e)
-        {
-            var account = txt_account.Text.Trim();
-            if (string.IsNullOrEmpty(account))
-            {
-                txt_msg.Text = "请输入账号";
-                return;
-            }
-            if (string.IsNullOrEmpty(txt_password.Password))
-            {
-                txt_msg.Text = "请输入密码";
-                return;
-            }
-            // 同一账号沿用原记录, 以便更新而不是新增
-            var user = lastUser != null && lastUser.Account == account ? lastUser : new LoginHistory { Account = account };
-            user.Password = txt_password.Password;
-            user.IsSave = chk_remember.IsChecked == true;
-
-            txt_msg.Text = null;
-            btn_login.IsEnabled = false;
-            (Window.GetWindow(this) as LoginMain).Login(user, msg =>
-            {
-                btn_login.IsEnabled = true;
-                txt_msg.Text = msg;
-            });
+            loginForm = loginForm ?? new LoginForm(this, txt_account, txt_password, chk_remember, btn_login, txt_msg);
+            loginForm.FillLastUser();
         }
     }
 }

@@ -4,7 +4,6 @@ using Selvania.Model;
 using MelveLor.Command;
 using MelveLor.View.Controls;
 using System;
-using System.Threading;
 using System.Windows.Input;
 
 namespace MelveLor.ViewModel.Bill
@@ -76,34 +75,12 @@ namespace MelveLor.ViewModel.Bill
                 sv_catering_grade = order.sv_catering_grade,
                 sv_remark = order.sv_remarks,
             };
-            var loading = new Loading();
-            loading.Show();
-            ThreadHelper.CreateThread(() =>
+            RunInBackground(() => ProductService.AntiSettlement(Global.Setting.Token, model), data =>
             {
-                ResultInfo<long> result;
-                try
-                {
-                    result = ProductService.AntiSettlement(Global.Setting.Token, model);
-                }
-                catch (Exception ex)
-                {
-                    AppLogger.Error(ex.Message, ex);
-                    result = new ResultInfo<long> { Msg = "反结账期间，应用程序发生错误" };
-                }
-                DispatcherHelper.Invoke(() =>
-                {
-                    if (loading.IsCancel) return;
-                    loading.Close();
-                    if (!result.IsSucc)
-                    {
-                        TextPrompt.Show(result.Msg, 1000);
-                        return;
-                    }
-                    TextPrompt.Show("反结账成功", 1000);
-                    IsOpen = false;
-                    reload?.Invoke();
-                });
-            }, ThreadPriority.Normal);
+                TextPrompt.Show("反结账成功", 1000);
+                IsOpen = false;
+                reload?.Invoke();
+            }, errorMsg: "反结账期间，应用程序发生错误");
         }
 
         #region 属性

@@ -69,11 +69,6 @@ namespace MelveLor.ViewModel.Counter
                 TextPrompt.Show("请输入分类名称", 1000);
                 return;
             }
-            if (Depth == 2 && ParentId <= 0)
-            {
-                TextPrompt.Show("请先选择一级分类", 1000);
-                return;
-            }
 
             var category = new ProductCategory
             {

@@ -1,24 +1,20 @@
 using Selvania.Common;
 using Selvania.Model;
 using Selvania.Model.Map;
-using MelveLor.Command;
 using MelveLor.View.Member;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Windows.Input;
 
 namespace MelveLor.ViewModel.Member
 {
     /// <summary>
     /// 员工选择控制器: 员工读自本地数据库 (由员工同步写入)
     /// </summary>
-    public sealed class EmployeePickerController : ViewModelBase
+    public sealed class EmployeePickerController : PickerControllerBase<Employee>
     {
         #region Fields
 
-        private EmployeePicker element;
-        private string search;
         private List<Employee> allEmployees = new List<Employee>();
         private List<Employee> employees = new List<Employee>();
 
@@ -27,39 +23,8 @@ namespace MelveLor.ViewModel.Member
         #region Constructors
 
         public EmployeePickerController(EmployeePicker element)
+            : base(element.Close, () => element.Picked)
         {
-            this.element = element;
-        }
-
-        #endregion
-
-        #region ICommand
-
-        /// <summary>
-        /// 搜索命令
-        /// </summary>
-        public ICommand SearchCommand { get; private set; }
-
-        /// <summary>
-        /// 选择命令 (参数为员工)
-        /// </summary>
-        public ICommand PickCommand { get; private set; }
-
-        /// <summary>
-        /// 关闭命令
-        /// </summary>
-        public ICommand CloseCommand { get; private set; }
-
-        /// <summary>
-        /// 初始化命令
-        /// </summary>
-        protected override void InitCommand()
-        {
-            base.InitCommand();
-
-            SearchCommand = new DelegateCommand(obj => SearchExecute());
-            PickCommand = new DelegateCommand(obj => PickExecute(obj as Employee));
-            CloseCommand = new DelegateCommand(obj => element.Close());
         }
 
         #endregion
@@ -102,7 +67,7 @@ namespace MelveLor.ViewModel.Member
         /// <summary>
         /// 搜索命令执行: 按姓名、工号、手机过滤
         /// </summary>
-        private void SearchExecute()
+        protected override void SearchExecute()
         {
             if (string.IsNullOrWhiteSpace(Search))
                 Employees = allEmployees.ToList();
@@ -110,28 +75,9 @@ namespace MelveLor.ViewModel.Member
                 Employees = allEmployees.Where(q => (q.Name ?? "").Contains(Search) || (q.EmployeeNo ?? "").Contains(Search) || (q.Phone ?? "").Contains(Search)).ToList();
         }
 
-        /// <summary>
-        /// 选择命令执行
-        /// </summary>
-        private void PickExecute(Employee employee)
-        {
-            if (employee == null) return;
-            element.Close();
-            element.Picked?.Invoke(employee);
-        }
-
         #endregion
 
         #region Properties
-
-        /// <summary>
-        /// 搜索关键字
-        /// </summary>
-        public string Search
-        {
-            get { return search; }
-            set { SetWithNotify(value, ref search); }
-        }
 
         /// <summary>
         /// 员工

@@ -1,20 +1,17 @@
 using Selvania.Model;
-using MelveLor.Command;
 using MelveLor.View.Member;
 using System.Collections.Generic;
-using System.Windows.Input;
 
 namespace MelveLor.ViewModel.Member
 {
     /// <summary>
     /// 会员选择控制器
     /// </summary>
-    public sealed class MemberPickerController : ViewModelBase
+    public sealed class MemberPickerController : PickerControllerBase<MemberRegisterModel>
     {
         #region Fields
 
         private MemberPicker element;
-        private string search;
         private List<MemberRegisterModel> members = new List<MemberRegisterModel>();
 
         #endregion
@@ -22,39 +19,9 @@ namespace MelveLor.ViewModel.Member
         #region Constructors
 
         public MemberPickerController(MemberPicker element)
+            : base(element.Close, () => element.Picked)
         {
             this.element = element;
-        }
-
-        #endregion
-
-        #region ICommand
-
-        /// <summary>
-        /// 搜索命令
-        /// </summary>
-        public ICommand SearchCommand { get; private set; }
-
-        /// <summary>
-        /// 选择命令 (参数为会员)
-        /// </summary>
-        public ICommand PickCommand { get; private set; }
-
-        /// <summary>
-        /// 关闭命令
-        /// </summary>
-        public ICommand CloseCommand { get; private set; }
-
-        /// <summary>
-        /// 初始化命令
-        /// </summary>
-        protected override void InitCommand()
-        {
-            base.InitCommand();
-
-            SearchCommand = new DelegateCommand(obj => element.Search());
-            PickCommand = new DelegateCommand(obj => PickExecute(obj as MemberRegisterModel));
-            CloseCommand = new DelegateCommand(obj => element.Close());
         }
 
         #endregion
@@ -62,27 +29,16 @@ namespace MelveLor.ViewModel.Member
         #region Command Method
 
         /// <summary>
-        /// 选择命令执行
+        /// 搜索命令执行: 界面按 Search 从第一页重新读取
         /// </summary>
-        private void PickExecute(MemberRegisterModel member)
+        protected override void SearchExecute()
         {
-            if (member == null) return;
-            element.Close();
-            element.Picked?.Invoke(member);
+            element.Search();
         }
 
         #endregion
 
         #region Properties
-
-        /// <summary>
-        /// 搜索关键字 (卡号、姓名、手机)
-        /// </summary>
-        public string Search
-        {
-            get { return search; }
-            set { SetWithNotify(value, ref search); }
-        }
 
         /// <summary>
         /// 会员

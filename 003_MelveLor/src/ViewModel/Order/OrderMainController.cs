@@ -5,7 +5,6 @@ using MelveLor.Command;
 using MelveLor.View.Controls;
 using System;
 using System.Collections.Generic;
-using System.Threading;
 using System.Windows.Input;
 
 namespace MelveLor.ViewModel.Order
@@ -117,21 +116,12 @@ namespace MelveLor.ViewModel.Order
                 endDate = DateTime.Now,
                 MeiTuanStatus = IndexOfStatus >= 0 ? StatusList[IndexOfStatus].Value : EnumMeiTuanStatus.NoQuery,
             };
-            ThreadHelper.CreateThread(() =>
+            RunInBackground(() => OrderService.GetTakeOutFoodOrderPageListByUserId(Global.Setting.Token, query), data =>
             {
-                var result = OrderService.GetTakeOutFoodOrderPageListByUserId(Global.Setting.Token, query);
-                DispatcherHelper.Invoke(() =>
-                {
-                    if (!result.IsSucc)
-                    {
-                        TextPrompt.Show(result.Msg, 1000);
-                        return;
-                    }
-                    AppOrders = result.Data.Item1;
-                    TotalOfApp = result.Data.Item2;
-                    PageIndexOfApp = pageIndex;
-                });
-            }, ThreadPriority.Normal);
+                AppOrders = data.Item1;
+                TotalOfApp = data.Item2;
+                PageIndexOfApp = pageIndex;
+            }, showLoading: false);
         }
 
         /// <summary>
@@ -152,21 +142,12 @@ namespace MelveLor.ViewModel.Order
                 OnlinePayType = EnumOnlinePayType.NoQuery,
                 OnlinePaymentStatus = EnumOnlinePaymentStatus.NoQuery,
             };
-            ThreadHelper.CreateThread(() =>
+            RunInBackground(() => OrderService.GetCateringOnlineOrderPageListByUserId(Global.Setting.Token, query), data =>
             {
-                var result = OrderService.GetCateringOnlineOrderPageListByUserId(Global.Setting.Token, query);
-                DispatcherHelper.Invoke(() =>
-                {
-                    if (!result.IsSucc)
-                    {
-                        TextPrompt.Show(result.Msg, 1000);
-                        return;
-                    }
-                    ShopOrders = result.Data.Item1;
-                    TotalOfShop = result.Data.Item2;
-                    PageIndexOfShop = pageIndex;
-                });
-            }, ThreadPriority.Normal);
+                ShopOrders = data.Item1;
+                TotalOfShop = data.Item2;
+                PageIndexOfShop = pageIndex;
+            }, showLoading: false);
         }
 
         #endregion

@@ -5,7 +5,6 @@ using MelveLor.Command;
 using MelveLor.View.Controls;
 using MelveLor.View.Order;
 using System;
-using System.Threading;
 using System.Windows.Input;
 
 namespace MelveLor.ViewModel.Order
@@ -99,34 +98,12 @@ namespace MelveLor.ViewModel.Order
         /// </summary>
         private void Execute(Func<ResultInfo<bool>> operate)
         {
-            var loading = new Loading();
-            loading.Show();
-            ThreadHelper.CreateThread(() =>
+            RunInBackground(operate, data =>
             {
-                ResultInfo<bool> result;
-                try
-                {
-                    result = operate();
-                }
-                catch (Exception ex)
-                {
-                    AppLogger.Error(ex.Message, ex);
-                    result = new ResultInfo<bool> { Msg = "处理订单期间，应用程序发生错误" };
-                }
-                DispatcherHelper.Invoke(() =>
-                {
-                    if (loading.IsCancel) return;
-                    loading.Close();
-                    if (!result.IsSucc)
-                    {
-                        TextPrompt.Show(result.Msg, 1000);
-                        return;
-                    }
-                    TextPrompt.Show("操作成功", 1000);
-                    element.ReloadAction?.Invoke();
-                    OrderFlyoutController.Instance.Close();
-                });
-            }, ThreadPriority.Normal);
+                TextPrompt.Show("操作成功", 1000);
+                element.ReloadAction?.Invoke();
+                OrderFlyoutController.Instance.Close();
+            }, errorMsg: "处理订单期间，应用程序发生错误");
         }
 
         #endregion

@@ -6,7 +6,6 @@ using MelveLor.View.Controls;
 using MelveLor.View.Order;
 using System;
 using System.Collections.Generic;
-using System.Threading;
 using System.Windows.Input;
 
 namespace MelveLor.ViewModel.Order
@@ -46,20 +45,11 @@ namespace MelveLor.ViewModel.Order
             base.LoadedExecute(obj);
             if (string.IsNullOrEmpty(Order.sv_order_list_id) || Order.sv_order_list_id == "0") return;
             var orderId = Order.sv_order_list_id;
-            ThreadHelper.CreateThread(() =>
+            RunInBackground(() => OrderService.GetOrderListByOrderId(Global.Setting.Token, orderId), data =>
             {
-                var result = OrderService.GetOrderListByOrderId(Global.Setting.Token, orderId);
-                DispatcherHelper.Invoke(() =>
-                {
-                    if (!result.IsSucc)
-                    {
-                        TextPrompt.Show(result.Msg, 1000);
-                        return;
-                    }
-                    if (result.Data.prlist != null)
-                        Products = result.Data.prlist;
-                });
-            }, ThreadPriority.Normal);
+                if (data.prlist != null)
+                    Products = data.prlist;
+            }, showLoading: false);
         }
 
         #endregion
@@ -67,34 +57,12 @@ namespace MelveLor.ViewModel.Order
         private void DeliverExecute()
         {
             var orderId = Order.sv_without_list_id;
-            var loading = new Loading();
-            loading.Show();
-            ThreadHelper.CreateThread(() =>
+            RunInBackground(() => OrderService.HandleCateringOrderDeliverGoodsByOrderId(Global.Setting.Token, orderId), data =>
             {
-                ResultInfo<bool> result;
-                try
-                {
-                    result = OrderService.HandleCateringOrderDeliverGoodsByOrderId(Global.Setting.Token, orderId);
-                }
-                catch (Exception ex)
-                {
-                    AppLogger.Error(ex.Message, ex);
-                    result = new ResultInfo<bool> { Msg = "送菜期间，应用程序发生错误" };
-                }
-                DispatcherHelper.Invoke(() =>
-                {
-                    if (loading.IsCancel) return;
-                    loading.Close();
-                    if (!result.IsSucc)
-                    {
-                        TextPrompt.Show(result.Msg, 1000);
-                        return;
-                    }
-                    TextPrompt.Show("操作成功", 1000);
-                    element.ReloadAction?.Invoke();
-                    OrderFlyoutController.Instance.Close();
-                });
-            }, ThreadPriority.Normal);
+                TextPrompt.Show("操作成功", 1000);
+                element.ReloadAction?.Invoke();
+                OrderFlyoutController.Instance.Close();
+            }, errorMsg: "送菜期间，应用程序发生错误");
         }
 
         #region 属性
