@@ -18,16 +18,13 @@ namespace Selvania.Tests
         public SchemaTests(ServerFixture server) { }
 
         /// <summary>
-        /// Applies Res/sql.json as LoginService.UpdateDatabase does (drop, then create), then stores and reads a row of
+        /// Applies Res/sql.json again (drop, then create), then stores and reads a row of
         /// every local table through the program's own classes.
         /// </summary>
         [Fact]
         public void ShippedSchemaHoldsTheLocalTables()
         {
-            foreach (var table in JArray.Parse(File.ReadAllText("sql.json")).Where(q => (string)q["name"] != "sqlite_sequence"))
-            {
-                Assert.True(SQLiteHelper.ExecuteNonQuery(string.Format("DROP TABLE IF EXISTS 'main'.'{0}';", table["name"]) + table["sql"], CommandType.Text) >= 0);
-            }
+            ServerFixture.ApplySchema();
 
             Assert.True(LoginService.UpdateLoginHistory(new LoginHistory { Account = "18800000001", UserId = "10001", Password = "x", IsSave = true }).IsSucc);
             Assert.Equal("x", LoginService.GetLastUser().Data.Password);

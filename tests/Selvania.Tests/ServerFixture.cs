@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
 using Microsoft.AspNetCore.Builder;
@@ -27,6 +28,18 @@ namespace Selvania.Tests
             (app, var address) = SelvaniaServer.Program.Start("http://127.0.0.1:0");
             Global.ServerUrl = Global.ImagesUrl = address + "/";
             DataBase.FilePath = Path.Combine(Directory.CreateTempSubdirectory("selvania").FullName, "Selvania.db");
+            ApplySchema();
+        }
+
+        /// <summary>
+        /// Applies Res/sql.json as LoginService.UpdateDatabase does at login: each table dropped, then created.
+        /// </summary>
+        public static void ApplySchema()
+        {
+            foreach (var table in JArray.Parse(File.ReadAllText("sql.json")).Where(q => (string)q["name"] != "sqlite_sequence"))
+            {
+                Assert.True(SQLiteHelper.ExecuteNonQuery(string.Format("DROP TABLE IF EXISTS 'main'.'{0}';", table["name"]) + table["sql"], CommandType.Text) >= 0);
+            }
         }
 
         /// <summary>
