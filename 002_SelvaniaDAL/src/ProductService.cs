@@ -116,7 +116,7 @@ namespace Selvania.DAL
             // instead of becoming a Msg.
             var result = new ResultInfo<bool>();
             string url = "/product/SaveCategory?key=" + token;
-            var cr = new HttpHelper().HttpPost<CheckResult>(url, category.SerializeObject());
+            var cr = new HttpHelper().HttpPost<CheckResult>(url, new sv_productcategory { productcategory_id = category.ParentId > 0 ? category.ParentId : category.OnlineId, productsubcategory_id = category.ParentId > 0 ? category.OnlineId : 0, producttype_id = category.ParentId > 0 ? -1 : 0, sv_pc_name = category.Name, user_id = category.UserId }.SerializeObject());
             if (!cr.IsSucc)
             {
                 result.Msg = cr.Msg;
@@ -308,7 +308,7 @@ namespace Selvania.DAL
             // The same endpoint serves both adding and editing; the server decides which from the
             // posted product.
             string url= "/product?key="+token;
-            string postData=product.SerializeObject();
+            string postData=product.ToSvProduct().SerializeObject();
             var cr = new HttpHelper().HttpPost<CheckResult>(url, postData); 
             if (!cr.IsSucc)
             {

@@ -140,7 +140,7 @@ namespace Selvania.Model
         /// <summary>
         /// 反结账单（只在收银端桌台图的反结区使用）
         /// </summary>
-        FailureToSettle = 4,
+        FailureToSettle = InUseState,
     }
 
     /// <summary>

@@ -115,19 +115,18 @@ static class CatalogApi
             });
         });
 
-        // A category, sent as sv_productcategory (a second-level one has producttype_id -1 and its parent in
-        // productcategory_id; a first-level one productcategory_id 0 when new) or as ProductCategory (Name, ParentId,
-        // OnlineId).
+        // A category, sent as sv_productcategory: a second-level one has producttype_id -1, its parent in
+        // productcategory_id and its own id in productsubcategory_id; a first-level one productcategory_id 0 when new.
         app.MapPost("/product/SaveCategory", async (HttpRequest request) =>
         {
             var body = await Http.Body(request) as JsonObject;
             return store.Keyed(request, s =>
             {
-                var name = (string)body?["sv_pc_name"] ?? (string)body?["Name"];
+                var name = (string)body?["sv_pc_name"];
                 if (string.IsNullOrWhiteSpace(name)) return Http.Fail("分类名称不能为空");
-                bool second = body["sv_pc_name"] == null ? ((int?)body["ParentId"] ?? 0) > 0 : (int?)body["producttype_id"] == -1;
-                int parent = second ? (int?)body["productcategory_id"] ?? (int?)body["ParentId"] ?? 0 : 0;
-                int id = second ? (int?)body["productsubcategory_id"] ?? (int?)body["OnlineId"] ?? 0 : (int?)body["productcategory_id"] ?? (int?)body["OnlineId"] ?? 0;
+                bool second = (int?)body["producttype_id"] == -1;
+                int parent = second ? (int?)body["productcategory_id"] ?? 0 : 0;
+                int id = second ? (int?)body["productsubcategory_id"] ?? 0 : (int?)body["productcategory_id"] ?? 0;
                 if (second && !store.Rows("categories", s).Any(c => (int)c["productcategory_id"] == parent)) return Http.Fail("上级分类不存在");
                 var (table, idField, nameField) = second ? ("subcategories", "productsubcategory_id", "sv_psc_name") : ("categories", "productcategory_id", "sv_pc_name");
                 var rows = store.Rows(table, s).ToList();

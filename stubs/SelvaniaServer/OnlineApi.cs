@@ -17,12 +17,13 @@ static class OnlineApi
     public static void Map(WebApplication app, Store store)
     {
         // One page of takeaway orders, newest first: meiTuanStatus (-1 all), seachStr (order number, name or phone),
-        // beginDate / endDate; values the page, errmsg the number of orders.
+        // beginDate / endDate (not with queryDayType UnQueryDate); values the page, errmsg the number of orders.
         app.MapGet("/api/TakeOutFood/GetTakeOutPageList", (HttpRequest request) => store.Keyed(request, s =>
         {
             int status = request.Int("meiTuanStatus", -1);
             string search = request.Str("seachStr");
             DateTime? begin = DateTime.TryParse(request.Str("beginDate"), out var b) ? b : null, end = DateTime.TryParse(request.Str("endDate"), out var e) ? e : null;
+            if (request.Str("queryDayType") == "UnQueryDate") begin = end = null;
             var page = Row.Page(store.Rows("takeouts", s).Where(t => (status < 0 || (int)t["meituan_status"] == status)
                     && (string.IsNullOrEmpty(search) || new[] { "meituan_orderid_view", "recipient_name", "recipient_phone" }.Any(f => ((string)t[f] ?? "").Contains(search)))
                     && (begin == null || (DateTime)t["sv_creation_date"] >= begin) && (end == null || (DateTime)t["sv_creation_date"] <= end))
@@ -89,7 +90,7 @@ static class OnlineApi
             return Http.Ok(true);
         }));
 
-        // A waiting phone order is taken (operateType 1) or turned down (4, the bill is dropped).
+        // A waiting phone order is taken (operateType 1, its table is then in use) or turned down (4, the bill is dropped).
         app.MapGet("/Catering/OperateCateringMobileOrder", (HttpRequest request) => store.Keyed(request, s =>
         {
             var order = AppBills(store, s).FirstOrDefault(o => Row.Text(o["sv_without_list_id"]) == request.Str("withOutOrderId"));
@@ -99,6 +100,7 @@ static class OnlineApi
             if (answer != 1 && answer != 4) return Http.Fail("不支持的操作");
             order["sv_mobile_order_is_accept"] = answer;
             if (answer == 4) order["sv_is_active"] = false;
+            if (answer == 1 && TableApi.Table(store, s, (int?)order["sv_table_id"] ?? 0) is { } table) table["sv_table_using_state"] = TableApi.InUse;
             return Http.Ok(true);
         }));
 

@@ -57,6 +57,8 @@ static class OrderApi
                     store.Table("bills").Add(bill);
                     if (table != null) table["sv_table_using_state"] = TableApi.InUse;
                 }
+                else // the counter sends its whole cart: the dishes already on the bill stay as they are
+                    dishes = new JsonArray(dishes.Where(d => Row.Long(d?["sv_without_product_id"]) == 0).Select(d => d.DeepClone()).ToArray());
                 Bills.AddDishes(store, bill, dishes);
                 return Http.Json(new JsonObject { ["succeed"] = true, ["values"] = bill.DeepClone(), ["Result"] = bill["sv_without_list_id"].DeepClone() });
             });
@@ -301,7 +303,10 @@ static class Bills
         Active(store, s).SelectMany(b => b["prlist"].AsArray().OfType<JsonObject>().Select(d => (b, d)))
             .FirstOrDefault(p => id > 0 && Row.Long(p.d["sv_without_product_id"]) == id);
 
-    /// <summary>Adds copies of the dishes to the bill, each with a new sv_without_product_id.</summary>
+    /// <summary>
+    /// Adds copies of the dishes to the bill, each with a new sv_without_product_id; a weighed dish keeps its weight in
+    /// sv_p_weight, which the counter reads back as the quantity.
+    /// </summary>
     public static void AddDishes(Store store, JsonObject bill, JsonArray dishes)
     {
         int next = Store.NextId(store.Table("bills").SelectMany(b => b["prlist"].AsArray()), "sv_without_product_id");
@@ -310,6 +315,7 @@ static class Bills
             dish["sv_without_product_id"] = next++;
             dish["sv_without_list_id"] = bill["sv_without_list_id"].DeepClone();
             dish["wt_nober"] = bill["wt_nober"]?.DeepClone();
+            if ((int?)dish["sv_pricing_method"] == 1) dish["sv_p_weight"] = dish["product_num"]?.DeepClone();
             bill["prlist"].AsArray().Add(dish);
         }
     }

@@ -64,15 +64,17 @@ static class ReportApi
             });
         }));
 
-        // One page of orders (IntelligentSalesModel); liushui is the order number, memberId the member, and
-        // isAntiSettlement=True keeps the orders settled again after an anti-settlement.
+        // One page of orders (IntelligentSalesModel); liushui is the order number, memberId the member, seachMemberStr
+        // part of the member's name or of the order number, and isAntiSettlement=True keeps the orders settled again
+        // after an anti-settlement.
         app.MapGet("/Intelligent/GetIntelligentSalesLists", (HttpRequest request) => store.Keyed(request, s =>
         {
             bool anti = string.Equals(request.Str("isAntiSettlement"), "true", StringComparison.OrdinalIgnoreCase);
-            string number = request.Str("liushui"), member = request.Str("memberId");
+            string number = request.Str("liushui"), member = request.Str("memberId"), text = request.Str("seachMemberStr");
             var orders = Orders(store, s, request.Int("type", 1), request.Str("date"), request.Str("date2"), request.Str("seller"))
                 .Where(o => (!anti || Row.Bool(o["IsAntiSettlement"])) && (string.IsNullOrEmpty(number) || (string)o["order_running_id"] == number)
-                    && (string.IsNullOrEmpty(member) || (string)o["user_cardno"] == member)).ToList();
+                    && (string.IsNullOrEmpty(member) || (string)o["user_cardno"] == member)
+                    && (string.IsNullOrEmpty(text) || new[] { "sv_mr_name", "order_running_id" }.Any(f => (Row.Text(o[f]) ?? "").Contains(text)))).ToList();
             int index = request.Int("page", 1);
             var page = Row.Page(orders.OrderByDescending(o => (DateTime)o["order_datetime"]).Select(SalesRow), index, request.Int("pagesize", 10));
             return Http.Ok(new JsonObject
@@ -176,7 +178,7 @@ static class ReportApi
         "order_payment2", "order_money2", "order_change", "order_integral", "user_cardno", "order_operator", "order_discount", "sv_remarks",
         "sv_mr_name", "sv_catering_grade", "sv_person_num", "sv_coupon_amount", "sv_order_total_money", "sv_member_discount"
     };
-    static readonly string[] DishFields = { "product_id", "product_name", "product_num", "product_unitprice", "product_total", "product_discount", "sv_product_type", "sv_product_is_give" };
+    static readonly string[] DishFields = { "product_id", "product_name", "product_num", "product_price", "product_unitprice", "product_total", "product_discount", "sv_product_type", "sv_product_is_give" };
 
     /// <summary>An order as a row of the sales report (OrderModel with its dishes).</summary>
     static JsonNode SalesRow(JsonObject order)

@@ -14,12 +14,14 @@ static class TableApi
 
     public static void Map(WebApplication app, Store store)
     {
-        // CashierRegionTableInfoModel: the regions, the tables with their bills' totals and the count by state.
+        // CashierRegionTableInfoModel: the regions, the tables with their bills' totals and the time of their first bill
+        // (sv_table_begindate, the dining time a busy table shows), and the count by state.
         app.MapGet("/Catering/GetCashierRegionTableInfo", (HttpRequest request) => store.Keyed(request, s =>
         {
             var tables = store.Rows("tables", s).Where(t => (bool)t["sv_enabled"]).OrderBy(t => (int)t["sv_table_sort"])
                 .Select(t => Row.Copy(t, ("without_list_count", Waiting(store, s, t)), ("total_money", Bills.OnTable(store, s, (int)t["sv_table_id"])
-                    .Sum(b => Bills.Total(b))))).ToList();
+                    .Sum(b => Bills.Total(b))), ("sv_table_begindate", Bills.OnTable(store, s, (int)t["sv_table_id"])
+                    .Select(b => b["wt_datetime"]?.DeepClone()).FirstOrDefault() ?? JsonValue.Create(default(DateTime))))).ToList();
             var regions = store.Rows("regions", s).Select(r => Row.Copy(r, ("without_list_count",
                 tables.Where(t => (int)t["sv_region_id"] == (int)r["sv_region_id"]).Sum(t => (int)t["without_list_count"]))));
             int Count(int state) => tables.Count(t => (int)t["sv_table_using_state"] == state);

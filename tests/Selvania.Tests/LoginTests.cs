@@ -71,7 +71,8 @@ namespace Selvania.Tests
             var saved = LoginService.UpdateUserConfigsValue(Global.Setting.Token, new List<Tuple<string, string, string>>
             {
                 Tuple.Create("ReceptionCashierSet", "IsAlertClearTable", "3"),
-                Tuple.Create("PrintMasterSwitchInTheKitchen", "PrintMasterSwitchInTheKitchen", "2")
+                Tuple.Create("PrintMasterSwitchInTheKitchen", "PrintMasterSwitchInTheKitchen", "2"),
+                Tuple.Create("SetTardware", "SetTardware_port", "COM3"), Tuple.Create("SetTardware", "SetTardware_pwd", "FFFFFF")
             });
             Assert.True(saved.IsSucc, saved.Msg);
 
@@ -80,6 +81,7 @@ namespace Selvania.Tests
             Assert.True(DataHelper.GetUserConfigIsEnable("WpfShortcuts", "WpfShortcuts"));
             Assert.Equal("3", DataHelper.GetUserConfigValue("ReceptionCashierSet", "IsAlertClearTable"));
             Assert.Equal("2", DataHelper.GetUserConfigValue("PrintMasterSwitchInTheKitchen", "PrintMasterSwitchInTheKitchen"));
+            Assert.Equal("COM3", DataHelper.GetUserConfigValue("SetTardware", "SetTardware_port"));
         }
     }
 }

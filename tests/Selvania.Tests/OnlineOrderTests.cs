@@ -38,6 +38,8 @@ namespace Selvania.Tests
         {
             var page = OrderService.GetTakeOutFoodOrderPageListByUserId(token, new QueryTakeOutFoodInfoModel { pageIndex = 2, pageSize = 1, MeiTuanStatus = EnumMeiTuanStatus.NoQuery, endDate = new DateTime(2099, 1, 1) });
             Assert.Equal((9003L, 5), (page.Data.Item1.Single().order_id, page.Data.Item2));
+            var undated = OrderService.GetTakeOutFoodOrderPageListByUserId(token, new QueryTakeOutFoodInfoModel { pageIndex = 1, pageSize = 20, MeiTuanStatus = EnumMeiTuanStatus.NoQuery, queryDayType = EnumQueryDayTypeModel.UnQueryDate, beginDate = DateTime.Now.Date, endDate = DateTime.Now });
+            Assert.Equal(5, undated.Data.Item2);
             Assert.Equal(9001, Takeouts(EnumMeiTuanStatus.NoQuery, "黄磊").Single().order_id);
             Assert.NotNull(new OderBLL().GetTakeOutFoodAPIInfoByOrderId(9001, null));
             Assert.Null(new OderBLL().GetTakeOutFoodAPIInfoByOrderId(9999, null));

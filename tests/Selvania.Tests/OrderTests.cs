@@ -53,10 +53,17 @@ namespace Selvania.Tests
             var table = ((CashierRegionTableInfoModel)new CateringBLL().GetCashierRegionTableInfo().values).CateringTablePageList.Single(q => q.sv_table_id == 11);
             Assert.Equal(EnumTableUsingState.就餐中, table.sv_table_using_state);
             Assert.Equal(38, table.total_money);
+            // DinnerTable shows the dining time from sv_table_begindate.
+            Assert.Equal(bill.wt_datetime, table.sv_table_begindate);
 
-            var more = new without_list { sv_without_list_id = bill.sv_without_list_id, ContinueToAddFood = true, wt_nober = bill.wt_nober, prlist = new List<order_product> { Shop.Dish(105, "青岛啤酒", 10, 2) } };
+            // CounterMain.withoutList sends the whole cart: the dish already stored and the new ones.
+            var beef = Shop.Dish(104, "卤牛肉", 98, 0.5);
+            beef.sv_pricing_method = EnumPricingMethod.计重;
+            var more = new without_list { sv_without_list_id = bill.sv_without_list_id, ContinueToAddFood = true, wt_nober = bill.wt_nober, prlist = new List<order_product> { bill.prlist.Single(), Shop.Dish(105, "青岛啤酒", 10, 2), beef } };
             Assert.True(products.Post_guadan(more).succeed);
-            Assert.Equal(new[] { "宫保鸡丁", "青岛啤酒" }, Read(bill).prlist.Select(q => q.product_name));
+            Assert.Equal(new[] { "宫保鸡丁", "青岛啤酒", "卤牛肉" }, Read(bill).prlist.Select(q => q.product_name));
+            // CounterMain.LoadWithOutList shows a weighed dish with its weight as the quantity.
+            Assert.Equal(0.5, Read(bill).prlist.Last().sv_p_weight);
 
             Assert.Equal("没有点菜", products.Post_guadan(new without_list { sv_table_id = 11, prlist = new List<order_product>() }).errmsg);
         }

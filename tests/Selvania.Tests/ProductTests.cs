@@ -52,6 +52,10 @@ namespace Selvania.Tests
 
             Assert.Equal("条码已存在", products.AddProduct(product).errmsg);
             Assert.Equal("商品名称不能为空", products.AddProduct(new sv_product()).errmsg);
+
+            // 沽清 "+ 新增" (NewProductController) saves the local product through ProductService.
+            Assert.True(ProductService.AddProductNew(Global.Setting.Token, new Product { Name = "凉拌海带", BarCode = "6900000000107", CategoryIdOfFirst = 2, UnitPriceOfOriginal = 14 }).IsSucc);
+            Assert.Equal(14, Page(null, 1, 20, "海带", out pages).Single().sv_p_unitprice);
         }
 
         /// <summary>

@@ -74,8 +74,11 @@ namespace Selvania.Tests
             var number = (string)Shop.Sell("现金", "2", Shop.Dish(102, "白切鸡", 58)).Result;
             var byNumber = IntelligentService.GetIntelligentSalesList(Global.Setting.Token, "", "4", "4", "", number, Begin, End, "-1", Clerk);
             Assert.True(byNumber.IsSucc, byNumber.Msg);
-            Assert.Single(byNumber.Data.OrderList.Single().prlist);
+            Assert.Equal(58, byNumber.Data.OrderList.Single().prlist.Single().product_price);
             Assert.Equal(58, byNumber.Data.TotalAmount);
+            Shop.Sell("现金", "0", Shop.Dish(103, "拍黄瓜", 12));
+            var searched = IntelligentService.GetIntelligentSalesList(Global.Setting.Token, "", "4", "4", number, "", Begin, End, "-1", Clerk);
+            Assert.Equal(number, searched.Data.OrderList.Single().order_running_id);
 
             var byMember = new IntelligentBLL().GetIntelligentSalesList("4", "", "4", "", "", Begin, End, "-1", Clerk, "", 1, 10, "2");
             Assert.Equal(number, byMember.OrderList.Single().order_running_id);

@@ -293,13 +293,15 @@ namespace MelveLor.Counter
         {
             string category = categoryIdOfFirst + "," + categoryIdOfSecond;
             string sreachString = textBox.Text;
+            //菜品列表顶端对齐，高度取同一格的收银区域
+            double height = Math.Max(0, ReceivingSilver.ActualHeight - disheslist.Margin.Top);
             int columns = Math.Max(1, (int)(disheslist.ActualWidth / 212));
-            int rows = Math.Max(1, (int)(disheslist.ActualHeight / 94));
+            int rows = Math.Max(1, (int)(height / 94));
             disheslist.Columns = columns;
             disheslist.Rows = rows;
             int pageSize = Math.Max(1, columns * rows - 1);
             double dishesItemW = 208 + disheslist.ActualWidth % 212 / columns - 1;
-            double dishesItemH = 90 + disheslist.ActualHeight % 94 / rows - 1;
+            double dishesItemH = 90 + height % 94 / rows - 1;
             int page = pageIndex;
 
             Loading loading = new Loading();

@@ -79,7 +79,7 @@ namespace MelveLor.Counter
                             TextPrompt.Show("", 1000);
                             return;
                         }
-                        label8.Text = tableNumber;
+                        Number = num;
 
                     });
                 }

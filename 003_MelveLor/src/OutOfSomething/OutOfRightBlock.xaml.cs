@@ -228,6 +228,7 @@ namespace MelveLor.OutOfSomething
                     }
                     else
                     {
+                        disheslist.Children.Clear();
                         for (int i = 0; i < plist.Count; i++)
                         {
                             if (i >= disheslist.Children.Count)

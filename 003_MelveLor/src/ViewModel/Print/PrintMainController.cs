@@ -51,6 +51,8 @@ namespace MelveLor.ViewModel.Print
                     return new PrinterSetting(PrinterSettingController.PrinterTypeOfLabel);
                 case "打印商品标签":
                     return new PrintLabel();
+                case "后厨标签模板":
+                    return new MelveLor.Print.PrintTemplate();
             }
             PrinterTemplateType type;
             if (!Enum.TryParse(key, out type))
