@@ -12,6 +12,9 @@ static class TableApi
     // EnumOperateCateringTable
     const int Open = 0, Clear = 1, Change = 3;
 
+    /// <summary>A table shared by several bills (拼桌, as a merge leaves it) takes another bill.</summary>
+    static bool Shared(Store store, Session s, JsonObject table) => Bills.OnTable(store, s, (int)table["sv_table_id"]).Count() > 1;
+
     public static void Map(WebApplication app, Store store)
     {
         // CashierRegionTableInfoModel: the regions, the tables with their bills' totals and the time of their first bill
@@ -21,7 +24,8 @@ static class TableApi
             var tables = store.Rows("tables", s).Where(t => (bool)t["sv_enabled"]).OrderBy(t => (int)t["sv_table_sort"])
                 .Select(t => Row.Copy(t, ("without_list_count", Waiting(store, s, t)), ("total_money", Bills.OnTable(store, s, (int)t["sv_table_id"])
                     .Sum(b => Bills.Total(b))), ("sv_table_begindate", Bills.OnTable(store, s, (int)t["sv_table_id"])
-                    .Select(b => b["wt_datetime"]?.DeepClone()).FirstOrDefault() ?? JsonValue.Create(default(DateTime))))).ToList();
+                    .Select(b => b["wt_datetime"]?.DeepClone()).FirstOrDefault() ?? JsonValue.Create(default(DateTime))),
+                    ("sv_table_is_together", Shared(store, s, t)))).ToList();
             var regions = store.Rows("regions", s).Select(r => Row.Copy(r, ("without_list_count",
                 tables.Where(t => (int)t["sv_region_id"] == (int)r["sv_region_id"]).Sum(t => (int)t["without_list_count"]))));
             int Count(int state) => tables.Count(t => (int)t["sv_table_using_state"] == state);
@@ -65,7 +69,8 @@ static class TableApi
                 switch ((int?)body["OperateType"] ?? -1)
                 {
                     case Open:
-                        if (state != Free) return Http.Fail("该桌台已经开台");
+                        if (state != Free && !Shared(store, s, table)) return Http.Fail("该桌台已经开台");
+                        if (state != Free) return Http.Ok(true); // a shared table takes one more bill, stored when it is held
                         table["sv_table_using_state"] = Occupied;
                         table["sv_table_use_number"] = (int?)body["OpenTableNum"] ?? 0;
                         table["sv_table_opendate"] = DateTime.Now;

@@ -88,6 +88,8 @@ namespace Selvania.Tests
             var second = Shop.Hold(9, Shop.Dish(102, "白切鸡", 58));
 
             Assert.Equal(new[] { first.wt_nober, second.wt_nober }, catering.GetWithoutListByTableId(9).Select(q => q.wt_nober));
+            Assert.True(Table(9).sv_table_is_together);
+            Assert.True(Operate(9, EnumOperateCateringTable.OpenTable, 2).succeed);
             Assert.Equal("白切鸡", catering.GetGuandanmModelByTableId(9, second.sv_without_list_id, 1).prlist.Single().product_name);
             Assert.Null(catering.GetGuandanmModelByTableId(3, 0).wt_nober);
         }
