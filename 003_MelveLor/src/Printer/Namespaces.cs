@@ -1,3 +1,0 @@
-// 以下命名空间被引用 (using), 放一个类型, 使其在程序集中存在.
-
-namespace MelveLor.Utils { internal static class NamespaceAnchor { } }
