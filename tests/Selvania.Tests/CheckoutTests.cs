@@ -18,9 +18,6 @@ namespace Selvania.Tests
 
         public CheckoutTests(ServerFixture server) => server.Login();
 
-        private EnumTableUsingState State(int table) =>
-            ((CashierRegionTableInfoModel)catering.GetCashierRegionTableInfo().values).CateringTablePageList.Single(q => q.sv_table_id == table).sv_table_using_state;
-
         private static decimal Balance(string memberId) => new MemberRegisterBLL().GetUserModel(memberId, "").sv_mw_availableamount;
 
         /// <summary>
@@ -38,7 +35,7 @@ namespace Selvania.Tests
             var result = products.Post_settle(order);
             Assert.True(result.succeed, result.errmsg as string);
             Assert.Equal(bill.wt_nober, result.Result);
-            Assert.Equal(EnumTableUsingState.Free, State(3));
+            Assert.Equal(EnumTableUsingState.Free, Shop.Table(3).sv_table_using_state);
             Assert.Empty(catering.GetWithoutListByTableId(3));
             Assert.Equal(2, OrderService.GetOrderListByOrderId(Global.Setting.Token, (string)result.values).Data.prlist.Count);
             var next = new HttpHelper().HttpGet<CheckResult>("/System/GetDailySerialNumber?key=" + Global.Setting.Token + "&plusone=true").Data;
@@ -52,10 +49,10 @@ namespace Selvania.Tests
             var order = Shop.Order(Shop.Hold(12, Shop.Dish(103, "拍黄瓜", 12)));
             order.NotClearTable = true;
             Assert.True(products.Post_settle(order).succeed);
-            Assert.Equal(EnumTableUsingState.ClearTheTable, State(12));
+            Assert.Equal(EnumTableUsingState.ClearTheTable, Shop.Table(12).sv_table_using_state);
 
             Assert.True(new CateringTableBLL().OperateCateringTableByOperateType(new OperateCateringTableModel { OperateTableId = 12, OperateType = EnumOperateCateringTable.ClearTable }).succeed);
-            Assert.Equal(EnumTableUsingState.Free, State(12));
+            Assert.Equal(EnumTableUsingState.Free, Shop.Table(12).sv_table_using_state);
         }
 
         [Fact]

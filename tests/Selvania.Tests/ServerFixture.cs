@@ -70,6 +70,10 @@ namespace Selvania.Tests
     /// </summary>
     public static class Shop
     {
+        /// <summary>One table as the table map shows it.</summary>
+        public static CateringTableModel Table(int id) =>
+            ((CashierRegionTableInfoModel)new global::BLL.Restaurant.CateringBLL().GetCashierRegionTableInfo().values).CateringTablePageList.Single(q => q.sv_table_id == id);
+
         public static order_product Dish(int productId, string name, decimal price, double num = 1) => new order_product
         {
             product_id = productId, product_name = name, product_num = num, product_price = price, product_unitprice = price,

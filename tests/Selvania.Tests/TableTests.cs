@@ -14,9 +14,6 @@ namespace Selvania.Tests
 
         public TableTests(ServerFixture server) => server.Login();
 
-        private CateringTableModel Table(int id) =>
-            ((CashierRegionTableInfoModel)catering.GetCashierRegionTableInfo().values).CateringTablePageList.Single(q => q.sv_table_id == id);
-
         private CheckResult Operate(int id, EnumOperateCateringTable type, int guests = 0, int target = 0) =>
             tables.OperateCateringTableByOperateType(new OperateCateringTableModel { OperateTableId = id, OperateType = type, OpenTableNum = guests, ChangeOrFightCateringTableId = target });
 
@@ -36,8 +33,8 @@ namespace Selvania.Tests
         public void OpenedTableHoldsItsGuestsAndCannotBeOpenedAgain()
         {
             Assert.True(Operate(1, EnumOperateCateringTable.OpenTable, 4).succeed);
-            Assert.Equal(EnumTableUsingState.Occupy, Table(1).sv_table_using_state);
-            Assert.Equal(4, Table(1).sv_table_use_number);
+            Assert.Equal(EnumTableUsingState.Occupy, Shop.Table(1).sv_table_using_state);
+            Assert.Equal(4, Shop.Table(1).sv_table_use_number);
             Assert.Contains("已经开台", (string)Operate(1, EnumOperateCateringTable.OpenTable, 2).errmsg);
         }
 
@@ -46,12 +43,12 @@ namespace Selvania.Tests
         {
             Operate(2, EnumOperateCateringTable.OpenTable, 2);
             Assert.True(Operate(2, EnumOperateCateringTable.ClearCateringTable).succeed);
-            Assert.Equal(EnumTableUsingState.Free, Table(2).sv_table_using_state);
+            Assert.Equal(EnumTableUsingState.Free, Shop.Table(2).sv_table_using_state);
 
             Operate(2, EnumOperateCateringTable.OpenTable, 2);
             Shop.Hold(2, Shop.Dish(101, "宫保鸡丁", 38));
             Assert.False(Operate(2, EnumOperateCateringTable.ClearTable).succeed);
-            Assert.Equal(EnumTableUsingState.Used, Table(2).sv_table_using_state);
+            Assert.Equal(EnumTableUsingState.Used, Shop.Table(2).sv_table_using_state);
         }
 
         [Fact]
@@ -63,8 +60,8 @@ namespace Selvania.Tests
 
             Assert.Equal(bill.sv_without_list_id, catering.GetWithoutListByTableId(5).Single().sv_without_list_id);
             Assert.Empty(catering.GetWithoutListByTableId(4));
-            Assert.Equal(EnumTableUsingState.Free, Table(4).sv_table_using_state);
-            Assert.Equal(3, Table(5).sv_table_use_number);
+            Assert.Equal(EnumTableUsingState.Free, Shop.Table(4).sv_table_using_state);
+            Assert.Equal(3, Shop.Table(5).sv_table_use_number);
             Assert.Contains("不是空闲桌台", (string)Operate(5, EnumOperateCateringTable.ChangeCateringTable, target: 5).errmsg);
         }
 
@@ -77,7 +74,7 @@ namespace Selvania.Tests
 
             var merged = catering.GetGuandanmModelByTableId(7, 0);
             Assert.Equal(new[] { "青岛啤酒", "宫保鸡丁" }, merged.prlist.Select(q => q.product_name));
-            Assert.Equal(EnumTableUsingState.Free, Table(6).sv_table_using_state);
+            Assert.Equal(EnumTableUsingState.Free, Shop.Table(6).sv_table_using_state);
             Assert.False(tables.AndCateringTable(from.sv_without_list_id, 0, 7).succeed);
         }
 
@@ -88,7 +85,7 @@ namespace Selvania.Tests
             var second = Shop.Hold(9, Shop.Dish(102, "白切鸡", 58));
 
             Assert.Equal(new[] { first.wt_nober, second.wt_nober }, catering.GetWithoutListByTableId(9).Select(q => q.wt_nober));
-            Assert.True(Table(9).sv_table_is_together);
+            Assert.True(Shop.Table(9).sv_table_is_together);
             Assert.True(Operate(9, EnumOperateCateringTable.OpenTable, 2).succeed);
             Assert.Equal("白切鸡", catering.GetGuandanmModelByTableId(9, second.sv_without_list_id, 1).prlist.Single().product_name);
             Assert.Null(catering.GetGuandanmModelByTableId(3, 0).wt_nober);
@@ -111,7 +108,7 @@ namespace Selvania.Tests
             Assert.True(orders.UpdateTableRowByRowName("without_product", "sv_is_cross_food=True", "sv_without_product_id='" + other + "'").succeed);
             Assert.True(orders.UpdateTableRowByRowName("without_product", "sv_is_rouse=2", " sv_without_product_id  in  (" + gift + "," + other + ")").succeed);
 
-            Assert.Equal(6, Table(8).sv_table_use_number);
+            Assert.Equal(6, Shop.Table(8).sv_table_use_number);
             var read = catering.GetGuandanmModelByTableId(8, 0);
             Assert.Equal(6, read.sv_person_num);
             Assert.True(read.prlist[0].sv_product_is_give);
