@@ -36,6 +36,27 @@ namespace Selvania.DAL
                 {
                     str = sr.ReadToEnd();
                 }
+                return UpdateDatabase(str);
+            }
+            catch (Exception ex)
+            {
+                AppLogger.Error(ex.Message, ex);
+                result.Msg = "更新数据库期间发成错误";
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// 按表结构 (JSON 数组, 每项 name 和 sql) 更新数据库
+        /// </summary>
+        /// <param name="str">表结构</param>
+        /// <returns></returns>
+        public static ResultInfo<bool> UpdateDatabase(string str)
+        {
+            var result = new ResultInfo<bool>();
+            try
+            {
                 var lstJson = JArray.Parse(str);
                 int errorcount = 0;
 
@@ -173,6 +194,25 @@ namespace Selvania.DAL
             result.Data = new Tuple<sv_userinfo, Check>(model.userInfo, jobj.ToObject<Check>());
             result.IsSucc = true;
             return result;
+        }
+
+        /// <summary>
+        /// 登录成功后保存会话: 令牌, 用户信息, 账号和收银员 (含权限)
+        /// </summary>
+        /// <param name="data">Userlogin 的结果</param>
+        /// <param name="account">登录账号</param>
+        public static void SaveSession(Tuple<sv_userinfo, Check> data, string account)
+        {
+            var check = data.Item2;
+            Global.Setting.Token = check.access_token;
+            Global.Setting.UserInfo = data.Item1;
+            Global.Setting.Account = account;
+            Global.Setting.Salesclerk = new SalesclerkInfo
+            {
+                SalesclerkId = check.salesclerk_id,
+                SalesclerkName = check.sv_employee_name,
+                Permission = check.sp_salesclerk_privilege == null ? null : JObject.Parse(check.sp_salesclerk_privilege)
+            };
         }
 
         #endregion

@@ -24,7 +24,10 @@ namespace Selvania.Model.Extension
             return Save(pageInfo, type);
         }
 
-        private static ResultInfo<bool> Save(object template, PrinterTemplateType type)
+        /// <summary>
+        /// 把模板并入该类型的配置值并保存
+        /// </summary>
+        public static ResultInfo<bool> Save(object template, PrinterTemplateType type)
         {
             var value = PrintTemplateStore.Merge(type, template);
             return LoginService.UpdateUserConfigValue(Global.Setting.Token, PrintTemplateStore.ModuleCode, PrintTemplateStore.ConfigCode, value);

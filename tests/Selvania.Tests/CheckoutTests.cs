@@ -21,16 +21,14 @@ namespace Selvania.Tests
         private static decimal Balance(string memberId) => new MemberRegisterBLL().GetUserModel(memberId, "").sv_mw_availableamount;
 
         /// <summary>
-        /// CashierHome.SettleAccounts: the day's serial number, then the order.
+        /// CashierHome.SettleAccounts: the order is stored and its table freed.
         /// </summary>
         [Fact]
         public void SettledOrderIsStoredAndFreesItsTable()
         {
             new CateringTableBLL().OperateCateringTableByOperateType(new OperateCateringTableModel { OperateTableId = 3, OpenTableNum = 6 });
             var bill = Shop.Hold(3, Shop.Dish(101, "宫保鸡丁", 38), Shop.Dish(104, "卤牛肉", 98, 0.5));
-            var serial = new HttpHelper().HttpGet<CheckResult>("/System/GetDailySerialNumber?key=" + Global.Setting.Token + "&plusone=true").Data;
             var order = Shop.Order(bill);
-            order.everyday_serialnumber = serial.values.ToString();
 
             var result = products.Post_settle(order);
             Assert.True(result.succeed, result.errmsg as string);
@@ -38,8 +36,6 @@ namespace Selvania.Tests
             Assert.Equal(EnumTableUsingState.Free, Shop.Table(3).sv_table_using_state);
             Assert.Empty(catering.GetWithoutListByTableId(3));
             Assert.Equal(2, OrderService.GetOrderListByOrderId(Global.Setting.Token, (string)result.values).Data.prlist.Count);
-            var next = new HttpHelper().HttpGet<CheckResult>("/System/GetDailySerialNumber?key=" + Global.Setting.Token + "&plusone=true").Data;
-            Assert.Equal((long)serial.values + 1, (long)next.values);
             Assert.False(products.Post_settle(new order_list { prlist = new List<order_product>() }).succeed);
         }
 

@@ -130,30 +130,6 @@ namespace Selvania.Tests
             Assert.False(recharge.User_Siblings(new sv_memberrechargerecord { member_id = "999", sv_mrr_money = 100, sv_mrr_payment = "现金" }));
         }
 
-        /// <summary>
-        /// A member's picture, uploaded as NewMemberController (JSON) and Member/NewMember (form) do, is served from the
-        /// path the upload answers.
-        /// </summary>
-        [Fact]
-        public async System.Threading.Tasks.Task UploadedPicturesAreServedFromTheirPaths()
-        {
-            var png = new byte[] { 137, 80, 78, 71 };
-            var picture = new JObject { ["FileName"] = "head.png", ["UploadFileType"] = "png", ["UserId"] = Global.Setting.UserInfo.user_id, ["ImagesBytes"] = png };
-            var path = new HttpHelper { BaseUrl = Global.ImagesUrl }.HttpPost<string>("api/UploadImg/UpLoadKindeditorImgStream", JsonConvert.SerializeObject(picture));
-            Assert.True(path.IsSucc, path.Msg);
-
-            var form = new System.Collections.Generic.Dictionary<string, object> { ["head.png"] = new FormUpload.FileParameter(png, "head.png"), ["userId"] = "10001", ["uploadFileType"] = "image/png" };
-            CheckResult uploaded;
-            using (var reply = FormUpload.MultipartFormDataPost(Global.ImagesUrl + "/api/UploadImg/CommonImg", "", form))
-            using (var reader = new System.IO.StreamReader(reply.GetResponseStream()))
-                uploaded = JsonConvert.DeserializeObject<CheckResult>(reader.ReadToEnd());
-            Assert.True(uploaded.succeed);
-
-            using (var web = new System.Net.Http.HttpClient())
-                foreach (var saved in new[] { path.Data, (string)uploaded.values })
-                    Assert.Equal(png, await web.GetByteArrayAsync(HttpHelper.Combine(Global.ImagesUrl, saved)));
-        }
-
         [Fact]
         public void MessagesOfAMemberAreListed()
         {

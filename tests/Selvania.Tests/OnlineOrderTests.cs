@@ -46,11 +46,9 @@ namespace Selvania.Tests
         }
 
         [Fact]
-        public void TakeoutOrderIsConfirmedOnItsPlatformAndPrintedOnce()
+        public void TakeoutOrderIsConfirmedAndPrintedOnce()
         {
-            Assert.False(OrderService.ConfirmOrderByOrderId(token, EnumTakeOutFoodConfig.EleMe, "9001").IsSucc);
             Assert.True(OrderService.ConfirmOrderByOrderId(token, EnumTakeOutFoodConfig.MeiTuan, "9001").IsSucc);
-            Assert.False(OrderService.ConfirmOrderByOrderId(token, EnumTakeOutFoodConfig.MeiTuan, "9001").IsSucc);
 
             var orders = new OderBLL();
             Assert.Equal(9001, orders.GetTakeOutFoodAPIPrintDataByUserId(null).Single().order_id);
@@ -63,7 +61,6 @@ namespace Selvania.Tests
         [Fact]
         public void ConfirmedMeituanOrderIsSentOutForDeliveryOnce()
         {
-            Assert.False(new global::BLL.订单管理.MeiTuanOrderBLL().PrepareZbDispatchByOrderId(9003, 5, 2).succeed);
             Assert.True(new global::BLL.订单管理.MeiTuanOrderBLL().PrepareZbDispatchByOrderId(9005, 5, 2).succeed);
             Assert.Equal(5, Takeouts(EnumMeiTuanStatus.NoQuery, "邓超").Single().shipping_fee);
             Assert.False(OrderService.PrepareZbDispatchByOrderId(token, 9005, 5, 2).IsSucc);

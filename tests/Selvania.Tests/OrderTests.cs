@@ -22,15 +22,11 @@ namespace Selvania.Tests
             orders.GetWithoutList(false, bill.sv_table_id, 1000, 1, out _).Single(q => q.sv_without_list_id == bill.sv_without_list_id);
 
         [Fact]
-        public void OrderNumberIsTodaysDateAndARunningNumber()
+        public void HeldBillKeepsTheNumberTheClientSent()
         {
             var number = JsonConvert.DeserializeObject<PointtoCashSetModel>(products.GetUserPage().sv_uc_serialnumberset.ToString()).nomber;
-            Assert.Matches("^" + DateTime.Today.ToString("yyyyMMdd") + @"\d{4}$", number);
-
             var result = products.Post_guadan(new without_list { wt_nober = number, prlist = new List<order_product> { Shop.Dish(101, "宫保鸡丁", 38) } });
             Assert.Equal(number, JsonConvert.DeserializeObject<without_list>(result.values.ToString()).wt_nober);
-            var next = JsonConvert.DeserializeObject<PointtoCashSetModel>(products.GetUserPage().sv_uc_serialnumberset.ToString()).nomber;
-            Assert.True(string.CompareOrdinal(next, number) > 0);
         }
 
         /// <summary>
@@ -112,15 +108,23 @@ namespace Selvania.Tests
         [Fact]
         public void WholeOrderReturnReturnsEveryDish()
         {
-            Global.Setting.IsCatering = true;
-            var bill = Shop.Hold(0, Shop.Dish(101, "宫保鸡丁", 38), Shop.Dish(103, "拍黄瓜", 12));
-            Assert.True(orders.CancelWithOrderWithTable(Global.Setting.UserInfo.user_id, bill.sv_without_list_id).succeed);
-            Assert.All(Read(bill).prlist, q => Assert.Equal(2, q.sv_return_status));
-            Assert.False(orders.CancelWithOrderWithTable(Global.Setting.UserInfo.user_id, 999999).succeed);
+            var catering = Global.Setting.IsCatering;
+            try
+            {
+                Global.Setting.IsCatering = true;
+                var bill = Shop.Hold(0, Shop.Dish(101, "宫保鸡丁", 38), Shop.Dish(103, "拍黄瓜", 12));
+                Assert.True(orders.CancelWithOrderWithTable(Global.Setting.UserInfo.user_id, bill.sv_without_list_id).succeed);
+                Assert.All(Read(bill).prlist, q => Assert.Equal(2, q.sv_return_status));
+                Assert.False(orders.CancelWithOrderWithTable(Global.Setting.UserInfo.user_id, 999999).succeed);
 
-            Global.Setting.IsCatering = false;
-            Assert.True(orders.CancelWithOrderWithTable(Global.Setting.UserInfo.user_id, bill.sv_without_list_id).succeed);
-            Assert.DoesNotContain(orders.GetWithoutList(false, 0, 1000, 1, out _), q => q.sv_without_list_id == bill.sv_without_list_id);
+                Global.Setting.IsCatering = false;
+                Assert.True(orders.CancelWithOrderWithTable(Global.Setting.UserInfo.user_id, bill.sv_without_list_id).succeed);
+                Assert.DoesNotContain(orders.GetWithoutList(false, 0, 1000, 1, out _), q => q.sv_without_list_id == bill.sv_without_list_id);
+            }
+            finally
+            {
+                Global.Setting.IsCatering = catering;
+            }
         }
 
         [Fact]

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.IO;
 using System.Linq;
 using Microsoft.AspNetCore.Builder;
 using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 using Selvania.BLL;
 using Selvania.Common;
 using Selvania.DAL;
@@ -28,18 +26,8 @@ namespace Selvania.Tests
             (app, var address) = SelvaniaServer.Program.Start("http://127.0.0.1:0");
             Global.ServerUrl = Global.ImagesUrl = address + "/";
             DataBase.FilePath = Path.Combine(Directory.CreateTempSubdirectory("selvania").FullName, "Selvania.db");
-            ApplySchema();
-        }
-
-        /// <summary>
-        /// Applies Res/sql.json as LoginService.UpdateDatabase does at login: each table dropped, then created.
-        /// </summary>
-        public static void ApplySchema()
-        {
-            foreach (var table in JArray.Parse(File.ReadAllText("sql.json")).Where(q => (string)q["name"] != "sqlite_sequence"))
-            {
-                Assert.True(SQLiteHelper.ExecuteNonQuery(string.Format("DROP TABLE IF EXISTS 'main'.'{0}';", table["name"]) + table["sql"], CommandType.Text) >= 0);
-            }
+            // Res/sql.json, applied as the login applies it
+            Assert.True(LoginService.UpdateDatabase(File.ReadAllText("sql.json")).IsSucc);
         }
 
         /// <summary>
@@ -48,17 +36,7 @@ namespace Selvania.Tests
         public ResultInfo<Tuple<sv_userinfo, Check>> Login(string account = Account, string password = Password)
         {
             var result = LoginService.Userlogin(new L_LoginBasis { userName = account, md5PassWord = EncryptHelper.MD5Encrypt(password) });
-            if (!result.IsSucc) return result;
-            var check = result.Data.Item2;
-            Global.Setting.Token = check.access_token;
-            Global.Setting.UserInfo = result.Data.Item1;
-            Global.Setting.Account = account;
-            Global.Setting.Salesclerk = new SalesclerkInfo
-            {
-                SalesclerkId = check.salesclerk_id,
-                SalesclerkName = check.sv_employee_name,
-                Permission = check.sp_salesclerk_privilege == null ? null : JObject.Parse(check.sp_salesclerk_privilege)
-            };
+            if (result.IsSucc) LoginService.SaveSession(result.Data, account);
             return result;
         }
 

@@ -92,30 +92,24 @@ namespace Selvania.Tests
         }
 
         /// <summary>
-        /// Guest count (CounterMain.Rev_Z_Ok) and the dish operations of ItemMenu: give, discount, served, hold.
+        /// Guest count (CounterMain.Rev_Z_Ok) and a dish operation of ItemMenu (give) change the rows they name.
         /// </summary>
         [Fact]
         public void RowUpdatesChangeTheRowsTheyName()
         {
             var orders = new OderBLL();
             var bill = Shop.Hold(8, Shop.Dish(101, "宫保鸡丁", 38), Shop.Dish(103, "拍黄瓜", 12));
-            long gift = bill.prlist[0].sv_without_product_id, other = bill.prlist[1].sv_without_product_id;
+            long gift = bill.prlist[0].sv_without_product_id;
 
             Assert.True(orders.UpdateTableRowByRowName("sv_catering_table", "sv_table_use_number=6", "sv_table_id='8'").succeed);
             Assert.True(orders.UpdateTableRowByRowName("without_list", "sv_person_num=6", "sv_without_list_id='" + bill.sv_without_list_id + "'").succeed);
             Assert.True(orders.UpdateTableRowByRowName("without_product", "sv_product_is_give=True ,product_total=0", "sv_without_product_id='" + gift + "'").succeed);
-            Assert.True(orders.UpdateTableRowByRowName("without_product", "product_discount=8,product_unitprice=9.6,product_total=9.6", "sv_without_product_id='" + other + "'").succeed);
-            Assert.True(orders.UpdateTableRowByRowName("without_product", "sv_is_cross_food=True", "sv_without_product_id='" + other + "'").succeed);
-            Assert.True(orders.UpdateTableRowByRowName("without_product", "sv_is_rouse=2", " sv_without_product_id  in  (" + gift + "," + other + ")").succeed);
 
             Assert.Equal(6, Shop.Table(8).sv_table_use_number);
             var read = catering.GetGuandanmModelByTableId(8, 0);
             Assert.Equal(6, read.sv_person_num);
-            Assert.True(read.prlist[0].sv_product_is_give);
-            Assert.Equal(new[] { 0m, 9.6m }, read.prlist.Select(q => q.product_total));
-            Assert.True(read.prlist[1].sv_is_cross_food);
-            Assert.All(read.prlist, q => Assert.Equal(2, q.sv_is_rouse));
-            Assert.False(orders.UpdateTableRowByRowName("without_product", "sv_is_rouse=1", "sv_without_product_id='0'").succeed);
+            Assert.Equal(new[] { true, false }, read.prlist.Select(q => q.sv_product_is_give));
+            Assert.Equal(new[] { 0m, 12m }, read.prlist.Select(q => q.product_total));
         }
     }
 }

@@ -17,7 +17,6 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 
-
 namespace MelveLor.Printer
 {
     //正式使用
@@ -496,8 +495,7 @@ namespace MelveLor.Printer
                     {
                         // Lines with TableTop 0 move to the end. The widths passed to body() are
                         // read after this reorder, so body field i is wrapped to the width of
-                        // whatever title now sits at index i. The body lines are then replaced by
-                        // the wrapped lines, one per printed row.
+                        // whatever title now sits at index i.
                         var header = Data.TitleList[c];
                         if (header.TableTop == 0)
                         {

@@ -51,7 +51,7 @@ namespace System.Windows.Interactivity
     }
 
     /// <summary>
-    /// 元素的行为集合：加入的行为附加到该元素，移出的行为分离
+    /// 元素的行为集合：加入的行为附加到该元素
     /// </summary>
     public sealed class BehaviorCollection : Collection<Behavior>
     {
@@ -66,25 +66,6 @@ namespace System.Windows.Interactivity
         {
             base.InsertItem(index, item);
             item.Attach(owner);
-        }
-
-        protected override void SetItem(int index, Behavior item)
-        {
-            this[index].Detach();
-            base.SetItem(index, item);
-            item.Attach(owner);
-        }
-
-        protected override void RemoveItem(int index)
-        {
-            this[index].Detach();
-            base.RemoveItem(index);
-        }
-
-        protected override void ClearItems()
-        {
-            foreach (var item in this) item.Detach();
-            base.ClearItems();
         }
     }
 

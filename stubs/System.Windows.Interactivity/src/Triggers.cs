@@ -94,13 +94,6 @@ namespace System.Windows.Interactivity
         public static readonly DependencyProperty EventNameProperty =
             DependencyProperty.Register("EventName", typeof(string), typeof(EventTrigger), new PropertyMetadata("Loaded"));
 
-        public EventTrigger() { }
-
-        public EventTrigger(string eventName)
-        {
-            EventName = eventName;
-        }
-
         public string EventName
         {
             get { return (string)GetValue(EventNameProperty); }

@@ -1,6 +1,5 @@
 using MahApps.Metro.Controls;
 using MelveLor.View.More.Synchronize;
-using Newtonsoft.Json.Linq;
 using Selvania.DAL;
 using System;
 using System.Windows;
@@ -68,16 +67,7 @@ namespace MelveLor.View.Login
                         msg = result.Msg;
                         return;
                     }
-                    var check = result.Data.Item2;
-                    Global.Setting.Token = check.access_token;
-                    Global.Setting.UserInfo = result.Data.Item1;
-                    Global.Setting.Account = user.Account;
-                    Global.Setting.Salesclerk = new SalesclerkInfo
-                    {
-                        SalesclerkId = check.salesclerk_id,
-                        SalesclerkName = check.sv_employee_name,
-                        Permission = check.sp_salesclerk_privilege == null ? null : JObject.Parse(check.sp_salesclerk_privilege)
-                    };
+                    LoginService.SaveSession(result.Data, user.Account);
                     // 餐饮版按桌台 (正餐) 模式运行
                     Global.Setting.IsCatering = Global.IndustryType == IndustryType.Food;
                     Global.Setting.IsDinner = Global.Setting.IsCatering;
