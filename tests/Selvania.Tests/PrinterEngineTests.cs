@@ -5,9 +5,12 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
+using MelveLor.Print;
 using MelveLor.Printer;
 using Selvania.BLL;
+using Selvania.Common;
 using Selvania.Model;
+using PrintService = Selvania.DAL.PrintService;
 using Xunit;
 
 namespace Selvania.Tests
@@ -28,7 +31,7 @@ namespace Selvania.Tests
 
         private static DataModel Ticket() => new DataModel
         {
-            HeaderList = new List<HeadDataLine> { new HeadDataLine { Content = "结账单", TextFontSize = 2 } },
+            HeaderList = new List<HeadDataLine> { new HeadDataLine { Content = "厨打总单", TextFontSize = 2 } },
             TitleList = new List<HeadDataLine>
             {
                 new HeadDataLine { Content = "品名", TableTop = 1 }, new HeadDataLine { Content = "数量", TableTop = 2 },
@@ -38,12 +41,23 @@ namespace Selvania.Tests
             FooterList = new List<HeadDataLine> { new HeadDataLine { Content = "谢谢惠顾" } },
         };
 
+        /// <summary>
+        /// An order's kitchen ticket (厨打总单) finds its printer as PrintEn.Print finds it: the seed's kitchen printer, bound to
+        /// 厨打单 (the name the template screen edits), moved to a listener's port as the setup screen saves it.
+        /// </summary>
         [Fact]
-        public void ReceiptReachesTheNetworkPrinter()
+        public void KitchenTicketReachesTheBoundPrinter()
         {
             server.Login();
+            var token = Global.Setting.Token;
             var printer = new TcpListener(IPAddress.Loopback, 0);
             printer.Start();
+            var kitchen = PrintService.GetPrinterModels(token).Data.Single(q => q.sv_printer_name == "热菜厨房");
+            kitchen.sv_printer_port = ((IPEndPoint)printer.LocalEndpoint).Port.ToString();
+            Assert.True(PrintService.OperateCateringKitchenPrinter(token, kitchen).IsSucc);
+            // as SyncPrintConfig keeps them
+            Global.Setting.PrinterModels = PrintService.GetPrinterModels(token).Data;
+            var bound = PrintEn.GetPrinters(PrinterTemplateType.Chefs_Summary).Single();
             var received = Task.Run(() =>
             {
                 using (var client = printer.AcceptTcpClient())
@@ -54,7 +68,7 @@ namespace Selvania.Tests
                 }
             });
 
-            NetPrintHelper.Print(Ticket(), 80, "127.0.0.1", ((IPEndPoint)printer.LocalEndpoint).Port, 1, true);
+            NetPrintHelper.Print(Ticket(), 80, bound.ip, int.Parse(bound.port), bound.printCount, true);
 
             Assert.True(received.Wait(5000));
             printer.Stop();
@@ -62,7 +76,7 @@ namespace Selvania.Tests
             var gbk = Encoding.GetEncoding("gbk");
             Assert.Equal(new byte[] { 0x1B, 0x40 }, bytes.Take(2));
             var sent = Hex(bytes);
-            var places = new[] { "结账单", "宫保鸡丁", "28", "谢谢惠顾" }.Select(text => sent.IndexOf(Hex(gbk.GetBytes(text)))).ToList();
+            var places = new[] { "厨打总单", "宫保鸡丁", "28", "谢谢惠顾" }.Select(text => sent.IndexOf(Hex(gbk.GetBytes(text)))).ToList();
             Assert.DoesNotContain(-1, places);
             Assert.Equal(places.OrderBy(q => q), places);
         }

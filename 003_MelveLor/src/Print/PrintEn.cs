@@ -1219,11 +1219,14 @@ namespace MelveLor.Print
             }
         }
 
-        public static List<PrinterInfo> GetPrinters(string templateName)
+        /// <summary>
+        /// Printers are bound to the name the template screen edits (PrintTemplateStore.KeyOf: 结账单 prints to the
+        /// printers bound to SettleBill), so a test print and a real ticket reach the same printers.
+        /// </summary>
+        public static List<PrinterInfo> GetPrinters(PrinterTemplateType templateType)
         {
             var printerInfos = new List<PrinterInfo>();
-            // An empty template name matches no printer.
-            if (string.IsNullOrEmpty(templateName)) return printerInfos;
+            var templateName = PrintTemplateStore.KeyOf(templateType).ToString();
 
             foreach (var item in Global.Setting.PrinterModels)
             {
@@ -1253,7 +1256,7 @@ namespace MelveLor.Print
         /// </summary>
         public static void Print(PageInfo pageInfo, PrinterTemplateType templateType, int? printCount = null)
         {
-            var printers = GetPrinters(templateType.ToString());
+            var printers = GetPrinters(templateType);
             if (printers.Count == 0) return;
             var localPrinters = printers.Where(q => { IPAddress ip_; return !IPAddress.TryParse(q.ip, out ip_); }).ToList();
             if (localPrinters.Count > 0)
@@ -1294,7 +1297,7 @@ namespace MelveLor.Print
         /// </summary>
         public static void Print(PageInfoOfLabel pageInfo, PrinterTemplateType templateType, int? printCount = null)
         {
-            var printers = GetPrinters(templateType.ToString());
+            var printers = GetPrinters(templateType);
             if (printers.Count == 0) return;
             var localPrinters = printers.Where(q => { IPAddress ip_; return !IPAddress.TryParse(q.ip, out ip_); }).ToList();
             if (localPrinters.Count == 0) return;

@@ -1,7 +1,7 @@
 namespace Selvania.Model
 {
     /// <summary>
-    /// 打印模板类型. 名称与打印机绑定的模板名 (sv_binding_template) 一致, 按 ToString() 匹配
+    /// 打印模板类型. 打印机绑定的模板名 (sv_binding_template) 为模板设置中编辑的名称 (PrintTemplateStore.KeyOf 的结果), 按 ToString() 匹配
     /// </summary>
     public enum PrinterTemplateType
     {

@@ -22,16 +22,29 @@ namespace MelveLor.ViewModel.Print
             Model = JsonConvert.DeserializeObject<CateringKitchenPrinterModel>(JsonConvert.SerializeObject(printerModel));
             var bound = Model.sv_binding_template.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             var isLabel = Model.sv_print_type == PrinterSettingController.PrinterTypeOfLabel;
-            foreach (PrinterTemplateType type in Enum.GetValues(typeof(PrinterTemplateType)))
+            // 打印时按模板设置中编辑的名称找打印机 (PrintTemplateStore.KeyOf), 另加 PrintEn.PrintInfo 按名称找打印机的小票
+            var names = Enum.GetValues(typeof(PrinterTemplateType)).Cast<PrinterTemplateType>()
+                .Where(q => PrinterSettingController.IsLabel(q) == isLabel && PrintTemplateStore.KeyOf(q) == q).Select(q => q.ToString())
+                .Concat(NamesOfPrintInfo.Where(q => q.Key == Model.sv_print_type).SelectMany(q => q.Value));
+            foreach (var name in names)
             {
-                if (PrinterSettingController.IsLabel(type) != isLabel) continue;
                 Templates.Add(new Dictionary<string, object>
                 {
-                    {"Name", type.ToString() },
-                    {"IsSelected", bound.Contains(type.ToString()) },
+                    {"Name", name },
+                    {"IsSelected", bound.Contains(name) },
                 });
             }
         }
+
+        /// <summary>
+        /// PrintEn.PrintInfo 的小票名称, 按打印它们的打印机类型 (sv_print_type)
+        /// </summary>
+        private static readonly Dictionary<int, string[]> NamesOfPrintInfo = new Dictionary<int, string[]>
+        {
+            { PrinterSettingController.PrinterTypeOfFront, new[] { "TopUp", "DailyStatement" } },
+            { PrinterSettingController.PrinterTypeOfKitchen, new[] { "KitchenPlaySingle", "KitchenPlaySingle2", "KitchenPlaySingleTake", "FoodBack", "FoodBackALL", "PushFood", "RouseFood" } },
+            { PrinterSettingController.PrinterTypeOfLabel, new[] { "Clothing" } },
+        };
 
         public ICommand SaveCommand { get; private set; }
         public ICommand ExitCommand { get; private set; }
