@@ -28,7 +28,7 @@ static class LoginApi
                     ["access_token"] = session.Key,
                     ["user_id"] = session.UserId,
                     ["is_salesclerk"] = clerk != null,
-                    ["salesclerk_id"] = clerk?["sv_employee_id"]?.ToString() ?? "0",
+                    ["salesclerk_id"] = session.Operator,
                     ["sv_app_config"] = store.UserInfo["sv_app_config"]?.DeepClone(),
                     ["sp_salesclerk_privilege"] = (string)clerk?["sp_grouping_privilege"],
                     ["sv_employee_name"] = (clerk ?? store.UserInfo)[clerk == null ? "sv_ul_name" : "sv_employee_name"]?.DeepClone()
@@ -81,12 +81,19 @@ static class LoginApi
         }));
     }
 
-    /// <summary>The shop as the client reads it; sv_ul_loginpwd is the hash of the password that logged in.</summary>
+    /// <summary>
+    /// The shop as the client reads it; sv_ul_loginpwd is the hash of the password that logged in, sv_ul_lastlogintime
+    /// the start of the account's shift: the end of its last recorded handover, else its first login.
+    /// </summary>
     static JsonNode UserInfo(Store store, Session session)
     {
         var info = store.UserInfo.DeepClone();
         info["sv_ul_loginpwd"] = session.LoginPwd;
         info["Is_SalesclerkLogin"] = session.Clerk != null;
+        var logins = (store.Data["logins"] ??= new JsonObject()).AsObject();
+        logins[session.Operator] ??= DateTime.Now;
+        info["sv_ul_lastlogintime"] = (store.Rows("handovers", session).LastOrDefault(h => (string)h["order_operator"] == session.Operator)?["endDate"]
+            ?? logins[session.Operator]).DeepClone();
         return info;
     }
 

@@ -14,7 +14,7 @@ static class MemberApi
     public static void Map(WebApplication app, Store store)
     {
         // One page of members: values {total: number of pages, list}; sectkey searches name, mobile and card,
-        // cardno is exact, birthday 1 = this month, 2 = next three days, 3 = next week.
+        // cardno is exact, birthday 1 = today, 2 = next three days, 3 = this month (as MemberHome sends them).
         app.MapGet("/api/user/GetMemberList", (HttpRequest request) => store.Keyed(request, s =>
         {
             int page = request.Int("page", 1), top = Math.Max(1, request.Int("top", 20));
@@ -24,7 +24,7 @@ static class MemberApi
                 (string.IsNullOrEmpty(card) || (string)m["sv_mr_cardno"] == card) &&
                 (string.IsNullOrEmpty(search) || new[] { "sv_mr_name", "sv_mr_mobile", "sv_mr_cardno" }
                     .Any(f => ((string)m[f] ?? "").Contains(search))) &&
-                (birthday <= 0 || BirthdayWithin(m, birthday == 1 ? 0 : birthday == 2 ? 3 : 7))).ToList();
+                (birthday <= 0 || BirthdayWithin(m, birthday == 1 ? 1 : birthday == 2 ? 3 : 0))).ToList();
             return Http.Ok(new JsonObject
             {
                 ["total"] = (rows.Count + top - 1) / top,
@@ -32,12 +32,18 @@ static class MemberApi
             });
         }));
 
-        // Member_statistics.
+        // Member_statistics; ordercount, receivable_count and topUser (the three who spent most, sv_mw_sumamount) come
+        // from the members' orders.
         app.MapGet("/api/user/GetUser_Coutnt", (HttpRequest request) => store.Keyed(request, s =>
         {
             var members = Members(store, s).ToList();
+            var orders = store.Rows("orders", s).Where(o => Row.Bool(o["sv_is_active"])).ToLookup(o => Row.Text(o["user_cardno"]));
+            var spent = members.Select(m => Row.Copy(m, ("sv_mw_sumamount", orders[(string)m["member_id"]].Sum(o => Row.Dec(o["order_receivable"]))))).ToList();
             return Http.Ok(new JsonObject
             {
+                ["ordercount"] = members.Sum(m => orders[(string)m["member_id"]].Count()),
+                ["receivable_count"] = spent.Sum(m => (decimal)m["sv_mw_sumamount"]),
+                ["topUser"] = new JsonArray(spent.Where(m => (decimal)m["sv_mw_sumamount"] > 0).OrderByDescending(m => (decimal)m["sv_mw_sumamount"]).Take(3).ToArray<JsonNode>()),
                 ["usercount"] = members.Count,
                 ["bircount"] = members.Count(m => BirthdayWithin(m, 1)),
                 ["mbircount"] = members.Count(m => BirthdayWithin(m, 0)),

@@ -1,5 +1,5 @@
 // Stand-in for the shop's cloud server, which can't be had here: the shift summary, sales and product reports (computed
-// from the stored orders), the shift handover and report export.
+// from the stored orders and top-ups), the shift handover and report export.
 using System.Text.Json.Nodes;
 
 namespace SelvaniaServer;
@@ -12,19 +12,31 @@ static class ReportApi
         ["现金"] = "x", ["微信"] = "w", ["支付宝"] = "z", ["微信记账"] = "wjz", ["支付宝记账"] = "zjz", ["美团"] = "m", ["口碑"] = "k", ["闪惠"] = "s"
     };
 
+    // Top-up payment name -> the summary's fields of its amount and its number of top-ups.
+    static readonly Dictionary<string, (string Money, string Count)> TopUps = new()
+    {
+        ["现金"] = ("xmoney", "qxmoney"), ["微信"] = ("wmoney", "qwxmoney"), ["支付宝"] = ("zmoney", "qzmoney"),
+        ["微信记账"] = ("wxjzmoney", "qwxjzmoney"), ["支付宝记账"] = ("zjzmoney", "qzjzmoney"), ["银行卡"] = ("ymoney", "qymoney")
+    };
+
     public static void Map(WebApplication app, Store store)
     {
-        // The shift summary (inteligemetemyzd) of operator `operation` between date and date2; values is its JSON text.
+        // The shift summary (inteligemetemyzd) of operator `operation` between date and date2, its orders and the members'
+        // top-ups it took; values is its JSON text.
         app.MapGet("/intelligent/mrdzd", (HttpRequest request) => store.Keyed(request, s =>
         {
-            var orders = Orders(store, s, request.Int("day", 1), request.Str("date"), request.Str("date2"), request.Str("operation")).ToList();
+            string operation = request.Str("operation");
+            var orders = Orders(store, s, request.Int("day", 1), request.Str("date"), request.Str("date2"), operation).ToList();
             var summary = new JsonObject
             {
                 ["GeneralIncome"] = orders.Sum(o => Row.Dec(o["order_receivable"])), ["OrderNumber"] = orders.Count,
                 ["sv_coupon_amount"] = orders.Sum(o => Row.Dec(o["sv_coupon_amount"])), ["free_amount"] = orders.Sum(o => Row.Dec(o["free_change"])),
                 ["startTime"] = request.Str("date"), ["endTime"] = request.Str("date2")
             };
-            var custom = new Dictionary<string, Dictionary<string, decimal>> { ["FreeSalesCustormPayment"] = new(), ["MemberSalesCustormPayment"] = new() };
+            var custom = new Dictionary<string, Dictionary<string, decimal>>
+            {
+                ["FreeSalesCustormPayment"] = new(), ["MemberSalesCustormPayment"] = new(), ["TopUpCustormPayment"] = new(), ["ChargeCustormPayment"] = new()
+            };
             foreach (var order in orders)
             {
                 bool member = !string.IsNullOrEmpty((string)order["user_cardno"]) && (string)order["user_cardno"] != "0";
@@ -43,24 +55,49 @@ static class ReportApi
                     }
                 }
             }
+            var (from, to) = Period(request.Int("day", 1), request.Str("date"), request.Str("date2"));
+            foreach (var topUp in store.Rows("recharges", s).Where(r => (DateTime)r["sv_mrr_date"] >= from && (DateTime)r["sv_mrr_date"] <= to
+                && (string.IsNullOrEmpty(operation) || (string)r["sv_mrr_operator"] == operation)))
+            {
+                string name = (string)topUp["sv_mrr_payment"];
+                var money = Row.Dec(topUp["sv_mrr_money"]);
+                summary["presenter_amount"] = Row.Dec(summary["presenter_amount"]) + Row.Dec(topUp["sv_mrr_present"]);
+                if (TopUps.TryGetValue(name, out var fields))
+                {
+                    summary[fields.Money] = Row.Dec(summary[fields.Money]) + money;
+                    summary[fields.Count] = Row.Dec(summary[fields.Count]) + 1;
+                }
+                else
+                {
+                    custom["TopUpCustormPayment"][name] = custom["TopUpCustormPayment"].GetValueOrDefault(name) + money;
+                    custom["ChargeCustormPayment"][name] = custom["ChargeCustormPayment"].GetValueOrDefault(name) + 1;
+                }
+            }
             foreach (var (field, list) in custom)
                 summary[field] = new JsonArray(list.Select(p => (JsonNode)new JsonObject { ["Payment"] = p.Key, ["Amount"] = p.Value }).ToArray());
             return Http.Ok(summary.ToJsonString());
         }));
 
-        // Products sold (ProductAnalysisModel) by seller between beginDate and endDate, best sellers first.
+        // Products sold (ProductAnalysisModel) by seller between beginDate and endDate, best sellers first, with their
+        // category; one page of pagesize rows (0: all).
         app.MapGet("/intelligent/GetIntelligentSalesList", (HttpRequest request) => store.Keyed(request, s =>
         {
             var orders = Orders(store, s, request.Int("type", 1), request.Str("beginDate"), request.Str("endDate"), request.Str("seller")).ToList();
+            var category = store.Rows("products", s).ToDictionary(p => (int)p["product_id"], p => (int)p["productcategory_id"]);
             var products = Dishes(orders).GroupBy(d => (string)d["product_name"])
-                .Select(g => new JsonObject { ["sv_mr_name"] = g.Key, ["count"] = g.Sum(d => Row.Dec(d["product_num"])), ["order_receivable"] = g.Sum(d => Row.Dec(d["product_total"])) })
+                .Select(g => new JsonObject
+                {
+                    ["sv_mr_name"] = g.Key, ["productcategory_id"] = category.GetValueOrDefault((int?)g.First()["product_id"] ?? 0),
+                    ["count"] = g.Sum(d => Row.Dec(d["product_num"])), ["order_receivable"] = g.Sum(d => Row.Dec(d["product_total"]))
+                })
                 .OrderByDescending(p => (decimal)p["count"]).ToList();
-            int size = request.Int("pagesize", 0);
+            int index = request.Int("page", 1), size = request.Int("pagesize", 0);
+            var page = Row.Page(products, index, size > 0 ? size : products.Count);
             return Http.Ok(new JsonObject
             {
-                ["ProList"] = new JsonArray((size > 0 ? products.Take(size) : products).ToArray<JsonNode>()),
+                ["ProList"] = page.Page,
                 ["Orderciunt"] = orders.Count, ["order_receivable"] = orders.Sum(o => Row.Dec(o["order_receivable"])),
-                ["Page"] = 1, ["PageSize"] = size, ["TotalPage"] = 1
+                ["Page"] = index, ["PageSize"] = size, ["TotalPage"] = page.Pages
             });
         }));
 
@@ -156,9 +193,17 @@ static class ReportApi
     /// </summary>
     static IEnumerable<JsonObject> Orders(Store store, Session s, int type, string begin, string end, string operatorId)
     {
+        var (from, to) = Period(type, begin, end);
+        return store.Rows("orders", s).Where(o => Row.Bool(o["sv_is_active"]) && (DateTime)o["order_datetime"] >= from && (DateTime)o["order_datetime"] <= to
+            && (string.IsNullOrEmpty(operatorId) || (string)o["order_operator"] == operatorId));
+    }
+
+    /// <summary>A report's period: begin to end when both are dates, else by type (see Orders).</summary>
+    static (DateTime From, DateTime To) Period(int type, string begin, string end)
+    {
         var today = DateTime.Today;
         var monday = today.AddDays(-(((int)today.DayOfWeek + 6) % 7));
-        var (from, to) = DateTime.TryParse(begin, out var b) && DateTime.TryParse(end, out var e) ? (b, e) : type switch
+        return DateTime.TryParse(begin, out var b) && DateTime.TryParse(end, out var e) ? (b, e) : type switch
         {
             2 or -1 => (today.AddDays(-1), today.AddTicks(-1)),
             3 => (monday, monday.AddDays(7).AddTicks(-1)),
@@ -168,8 +213,6 @@ static class ReportApi
             8 => (new DateTime(today.Year - 1, 1, 1), new DateTime(today.Year, 1, 1).AddTicks(-1)),
             _ => (today, today.AddDays(1).AddTicks(-1))
         };
-        return store.Rows("orders", s).Where(o => Row.Bool(o["sv_is_active"]) && (DateTime)o["order_datetime"] >= from && (DateTime)o["order_datetime"] <= to
-            && (string.IsNullOrEmpty(operatorId) || (string)o["order_operator"] == operatorId));
     }
 
     static readonly string[] OrderFields =

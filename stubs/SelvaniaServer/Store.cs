@@ -47,4 +47,7 @@ public sealed class Session
     public string UserId;
     public JsonObject Clerk;
     public string LoginPwd;
+
+    /// <summary>The operator id the client sends (salesclerk_id): the clerk's id, "0" for the shop's own account.</summary>
+    public string Operator => Clerk?["sv_employee_id"]?.ToString() ?? "0";
 }
