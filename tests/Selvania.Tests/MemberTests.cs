@@ -131,6 +131,23 @@ namespace Selvania.Tests
         }
 
         /// <summary>
+        /// MemberHome's statistics: the orders of members, what they paid, and who spent most; a walk-in guest's order is
+        /// not counted.
+        /// </summary>
+        [Fact]
+        public void MemberStatisticsComeFromTheMembersOrders()
+        {
+            var before = new MemberBLL().GetUser_Coutnt("");
+            var member = Add("韩雪", "T8001", "13600008001");
+            Shop.Sell("现金", member.member_id, Shop.Dish(102, "白切鸡", 58, 10));
+            Shop.Sell("现金", "0", Shop.Dish(102, "白切鸡", 58));
+
+            var after = new MemberBLL().GetUser_Coutnt("");
+            Assert.Equal((before.ordercount + 1, before.receivable_count + 580), (after.ordercount, after.receivable_count));
+            Assert.Equal(("韩雪", 580m), (after.topUser[0].sv_mr_name, after.topUser[0].sv_mw_sumamount));
+        }
+
+        /// <summary>
         /// A member's picture, uploaded as NewMemberController (JSON) and Member/NewMember (form) do, is served from the
         /// path the upload answers.
         /// </summary>

@@ -19,7 +19,13 @@ namespace Selvania.Tests
         private const string Clerk = "2";
         private static readonly string Begin = DateTime.Today.ToString("yyyy-MM-dd HH:mm:ss"), End = DateTime.Today.AddDays(1).AddSeconds(-1).ToString("yyyy-MM-dd HH:mm:ss");
 
-        public ReportTests(ServerFixture server) => server.Login("lisi", "888888");
+        private readonly ServerFixture server;
+
+        public ReportTests(ServerFixture server)
+        {
+            this.server = server;
+            server.Login("lisi", "888888");
+        }
 
         private static inteligemetemyzd Summary()
         {
@@ -90,6 +96,24 @@ namespace Selvania.Tests
         {
             Assert.True(IntelligentService.SuccessionAndExit(Global.Setting.Token, Clerk, Begin, End).succeed);
             Assert.Equal("交班时间有误", IntelligentService.SuccessionAndExit(Global.Setting.Token, Clerk, End, Begin).errmsg);
+        }
+
+        /// <summary>
+        /// ConnectController: after a handover (as ExitExecute records it) the next shift begins at its end, and the goods
+        /// sold fall under their categories.
+        /// </summary>
+        [Fact]
+        public void ShiftBeginsWhereTheLastHandoverEndedAndGoodsKeepTheirCategory()
+        {
+            var end = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            Assert.True(IntelligentService.SuccessionAndExit(Global.Setting.Token, Clerk, Begin, end).succeed);
+            server.Login("lisi", "888888");
+            Assert.Equal(end, Global.Setting.UserInfo.sv_ul_lastlogintime.ToString("yyyy-MM-dd HH:mm:ss"));
+
+            Shop.Sell("现金", "0", Shop.Dish(103, "拍黄瓜", 12), Shop.Dish(101, "宫保鸡丁", 38));
+            var analysis = IntelligentService.GetProductAnalysis(Global.Setting.Token, 4, end, End);
+            var sold = JsonConvert.DeserializeObject<ProductAnalysisModel>(analysis.values.ToString()).ProList;
+            Assert.Equal((2, 1), (sold.Single(q => q.sv_mr_name == "拍黄瓜").productcategory_id, sold.Single(q => q.sv_mr_name == "宫保鸡丁").productcategory_id));
         }
 
         /// <summary>
