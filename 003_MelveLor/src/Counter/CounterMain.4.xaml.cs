@@ -107,7 +107,7 @@ namespace MelveLor.Counter
                 label44.Text = "反结账单";
                 label44.Tag = true;
                 if (Global.Setting.IsDinner
-                    && _cateringTableModel.sv_table_using_state == EnumTableUsingState.Used)
+                    && _cateringTableModel.sv_table_using_state == EnumTableUsingState.WaitForState)
                 {
                     label3.Text = "清桌";
                     label3.Tag = true;
@@ -139,7 +139,7 @@ namespace MelveLor.Counter
         private void butgrid_MouseDown(object sender, MouseButtonEventArgs e)
         {
             if (carlist.contentList.Children.Count == 0 && Global.Setting.IsDinner
-                    && _cateringTableModel.sv_table_using_state == EnumTableUsingState.Used)
+                    && _cateringTableModel.sv_table_using_state == EnumTableUsingState.WaitForState)
             {
                 var loading = new Loading();
                 loading.Show();
