@@ -103,7 +103,7 @@ namespace Selvania.Common
         /// <param name="product">订单行</param>
         /// <param name="add">true: 退回 (剩余数量增加); false: 售出 (剩余数量减少)</param>
         /// <param name="settled">已结算: 沽清总数量同样调整</param>
-        public static void SetMinqing(order_product product, bool add = true, bool settled = false)
+        public static void SetMinqing(order_product product, bool add = false, bool settled = false)
         {
             if (product == null || !CanMinqing(product.product_id)) return;
             var item = Global.Setting.Products.First(q => q.OnlineId == product.product_id);

@@ -1,5 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
+using MelveLor.Counter.Table;
+using Model.Product;
+using Newtonsoft.Json;
 using Selvania.BLL;
 using Selvania.Common;
 using Selvania.DAL;
@@ -71,6 +74,38 @@ namespace Selvania.Tests
             var saved = ProductService.SaveCategory(Global.Setting.Token, new ProductCategory { Name = "白酒", ParentId = 4 });
             Assert.True(saved.IsSucc, saved.Msg);
             Assert.Equal(new[] { "啤酒", "白酒" }, ProductService.GetCategoryById(Global.Setting.Token, 4, 1, 100).Data.Select(q => q.Name));
+        }
+
+        /// <summary>
+        /// 套餐: the counter's product page (CounterMain.AsynLoadPage) carries the groups, dishes and member price
+        /// that Combination and AddDishes read from the dish.
+        /// </summary>
+        [Fact]
+        public void SetMealCarriesItsGroupsDishesAndMemberPrice()
+        {
+            int pages;
+            var set = Page("1,-1", 1, 20, "套餐", out pages).Single();
+            Assert.Equal(2, set.sv_product_type);
+            Assert.Equal(60, set.sv_p_memberprice);
+            Assert.Equal(new[] { "主菜", "小菜酒水" }, JsonConvert.DeserializeObject<List<sv_product_group>>(set.sv_groupjson).Select(q => q.name));
+            Assert.Equal(new[] { 101, 103, 105 }, JsonConvert.DeserializeObject<List<sv_combination_barcode>>((string)set.combination_new).Select(q => q.product_list_id));
+        }
+
+        /// <summary>
+        /// An order placed (CounterMain) lowers the sold-out remainder of the synchronised product; a returned dish raises it.
+        /// </summary>
+        [Fact]
+        public void OrderLowersTheSoldOutRemainderAndReturnRaisesIt()
+        {
+            Global.Setting.Products = ProductService.GetProductList(Global.Setting.Token, 1, 100).Data.Item2;
+            var chicken = Global.Setting.Products.Single(q => q.OnlineId == 102);
+            decimal left = chicken.QuantityOfMinqing;
+            var line = Shop.Dish(102, "白切鸡", 58, 2);
+
+            DataHelper.SetMinqing(line);
+            Assert.Equal(left - 2, chicken.QuantityOfMinqing);
+            DataHelper.SetMinqing(line, true);
+            Assert.Equal(left, chicken.QuantityOfMinqing);
         }
     }
 }

@@ -329,7 +329,8 @@ namespace MelveLor.Counter
                     foreach (var item in plist)
                     {
                         DishesItem dishes = new DishesItem(item.product_id);
-                        dishes.Z_MouseDown += Dishes_Z_MouseDown;
+                        //点菜时用服务器的商品（套餐分组、会员价等本地商品没有）
+                        dishes.Z_MouseDown += (s, a) => { ((DishesItemEntity)s).info = item; Dishes_Z_MouseDown(s, a); };
                         dishes.Width = dishesItemW;
                         dishes.Height = dishesItemH;
                         disheslist.Children.Add(dishes);
