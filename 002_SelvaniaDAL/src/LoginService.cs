@@ -208,6 +208,8 @@ namespace Selvania.DAL
                      else
                      {
                          user.OfflineId = lst[0].OfflineId;
+                         //新记录没有锁屏密码时保留原有的
+                         if (string.IsNullOrEmpty(user.PasswordOfLockScreen)) user.PasswordOfLockScreen = lst[0].PasswordOfLockScreen;
                          effectCount = db.Update(user);
                      }
                 }

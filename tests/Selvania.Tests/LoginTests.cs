@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Selvania.Common;
 using Selvania.Model;
 using Selvania.DAL;
+using Selvania.Model.Map;
 using Xunit;
 
 namespace Selvania.Tests
@@ -82,6 +84,25 @@ namespace Selvania.Tests
             Assert.Equal("3", DataHelper.GetUserConfigValue("ReceptionCashierSet", "IsAlertClearTable"));
             Assert.Equal("2", DataHelper.GetUserConfigValue("PrintMasterSwitchInTheKitchen", "PrintMasterSwitchInTheKitchen"));
             Assert.Equal("COM3", DataHelper.GetUserConfigValue("SetTardware", "SetTardware_port"));
+        }
+
+        /// <summary>
+        /// The lock-screen password (LockApply) outlasts the account's next login, which LoginForm records anew
+        /// when another account logged in between.
+        /// </summary>
+        [Fact]
+        public void LockScreenPasswordOutlastsTheNextLogin()
+        {
+            Assert.True(LoginService.UpdateLoginHistory(new LoginHistory { Account = "lisi", UserId = "10001" }).IsSucc);
+            using (var db = new DataBase())
+            {
+                var stored = db.Set<LoginHistory>().Single(q => q.Account == "lisi");
+                stored.PasswordOfLockScreen = "2468";
+                Assert.Equal(1, db.Update(stored));
+            }
+            Assert.True(LoginService.UpdateLoginHistory(new LoginHistory { Account = "lisi", UserId = "10001" }).IsSucc);
+            using (var db = new DataBase())
+                Assert.Equal("2468", db.Set<LoginHistory>().Single(q => q.Account == "lisi").PasswordOfLockScreen);
         }
     }
 }
