@@ -1,3 +1,4 @@
+using Selvania.Common;
 using System.Windows.Controls;
 
 namespace MelveLor.View.More
@@ -7,8 +8,8 @@ namespace MelveLor.View.More
         public HotKeySetting()
         {
             InitializeComponent();
-            // This is the only row, and it starts with no key because key defaults to null.
-            panel.Children.Add(new HotKeySettingItem("组合支付"));
+            // This is the only row; it shows the key saved under WpfShortcuts/组合支付.
+            panel.Children.Add(new HotKeySettingItem("组合支付", DataHelper.GetUserConfigValue("WpfShortcuts", "组合支付")));
         }
     }
 }

@@ -866,7 +866,7 @@ namespace MelveLor.ViewModel.More
                 var result = new ResultInfo<bool>();
                 try
                 {
-                    var model = DataHelper.GetUserConfigDetail("WpfShufflingFigure", "WpfShufflingFigure");
+                    var model = DataHelper.GetOrCreateUserConfigDetail("WpfShufflingFigure", "WpfShufflingFigure");
                     if (model == null)
                     {
                         result.Msg = "读取用户功能配置失败";

@@ -78,7 +78,9 @@ namespace MelveLor.ViewModel.Order
             dialog.funPartialMeiTuanDistribution += (distribution, tipAmount, shippingFee) =>
             {
                 PublicResources.remove(dialog);
-                Execute(() => OrderService.PrepareZbDispatchByOrderId(Global.Setting.Token, Order.order_id, shippingFee, tipAmount));
+                //0 商家自配送：按填写的配送员送出；1 美团配送：带配送费用和小费
+                if (distribution == 0) DeliveringExecute();
+                else Execute(() => OrderService.PrepareZbDispatchByOrderId(Global.Setting.Token, Order.order_id, shippingFee, tipAmount));
             };
             PublicResources.MainGrid.Children.Add(dialog);
         }
