@@ -25,7 +25,7 @@ namespace Selvania.Tests
             Assert.True(LoginService.UpdateLoginHistory(new LoginHistory { Account = "18800000001", UserId = "10001", Password = "y", IsSave = true }).IsSucc);
             Assert.Equal("y", LoginService.GetLastUser().Data.Password);
             using (var db = new DataBase())
-                Assert.Equal(2, db.Set<LoginHistory>().Count());
+                Assert.Equal(1, db.Set<LoginHistory>().Count(q => q.Account == "18800000001"));
 
             var printLog = new CateringKitchenPrinterDAL();
             Assert.True(printLog.AddPrintLog(new PrinterData { Ip = "127.0.0.1", Port = 9100, Name = "热菜厨房" }));
