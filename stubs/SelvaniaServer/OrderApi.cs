@@ -273,7 +273,7 @@ static class OrderApi
         Bills.Active(store, s).Select(b => (string)b["wt_nober"]).Concat(store.Rows("orders", s).Select(o => (string)o["order_running_id"])).ToHashSet();
 
     /// <summary>The next order number: today's date and a four-digit running number.</summary>
-    static string NextNumber(Store store, Session s)
+    internal static string NextNumber(Store store, Session s)
     {
         var prefix = DateTime.Today.ToString("yyyyMMdd");
         var last = Numbers(store, s).Where(n => n != null && n.Length == prefix.Length + 4 && n.StartsWith(prefix))

@@ -50,6 +50,7 @@ public static class Program
         OrderApi.Map(app, store);
         ReportApi.Map(app, store);
         OnlineApi.Map(app, store);
+        PushApi.Map(app, store);
         app.Start();
         var address = app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First();
         return (app, address);
