@@ -10,7 +10,7 @@ namespace Selvania.BLL
 {
     public class CommissionBLL : ICommissionBLL
     {
-        private ICommissionDAL cdal;
+        private ICommissionDAL cdal = new CommissionDAL();
         private IProductDAL pdal = new ProductDAL();
         private IGroupingDAL dal = new GroupingDAL();
         public CommissionBLL()
