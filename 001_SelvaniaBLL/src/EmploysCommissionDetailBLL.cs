@@ -77,10 +77,10 @@ namespace Selvania.BLL
                                 
                                 if (!string.IsNullOrWhiteSpace(commission.commission?.ToString()))
                                 {
-                                    // The employee match is a plain substring test on the
-                                    // comma-separated id list. Id 1 also matches rows listing 12
-                                    // or 21. The same test is used in every filter below.
-                                    var commissioninfodata = commissioninfolist.Where(x => x.sv_recordtable == commission.sv_configcode && (x.sv_commissionemployes != null && x.sv_commissionemployes.Contains(employee_id.ToString()))).ToList();
+                                    // The employee match compares each id in the
+                                    // comma-separated id list. The same test is used in every
+                                    // filter below.
+                                    var commissioninfodata = commissioninfolist.Where(x => x.sv_recordtable == commission.sv_configcode && (x.sv_commissionemployes != null && x.sv_commissionemployes.Split(',').Any(e => e.Trim() == employee_id.ToString()))).ToList();
                                     // Config id 4 counts top-up rows whose sv_mrr_type is 4, and
                                     // config id 5 counts those whose type is 0. Any other code or
                                     // id in this group adds an empty entry worth 0.
@@ -104,7 +104,7 @@ namespace Selvania.BLL
                             // returns nothing.
                             if(childindex1!=null)
                             {
-                              var commissionlist= commissioninfolist.Where(x => x.sv_recordtable == "order_product" && (x.sv_commissionemployes != null && x.sv_commissionemployes.Contains(employee_id.ToString()))).ToList();
+                              var commissionlist= commissioninfolist.Where(x => x.sv_recordtable == "order_product" && (x.sv_commissionemployes != null && x.sv_commissionemployes.Split(',').Any(e => e.Trim() == employee_id.ToString()))).ToList();
                               // Type 1 treats rows as order lines and applies per-product rates
                               // where they are set. Type 2, used just below for card openings,
                               // applies only the tiered category rate.
@@ -114,7 +114,7 @@ namespace Selvania.BLL
                             }
                             if (childindex2 != null )
                             {
-                                var commissionlist = commissioninfolist.Where(x => x.sv_recordtable == "sv_membercardrecharge" && (x.sv_commissionemployes != null && x.sv_commissionemployes.Contains(employee_id.ToString()))).ToList();
+                                var commissionlist = commissioninfolist.Where(x => x.sv_recordtable == "sv_membercardrecharge" && (x.sv_commissionemployes != null && x.sv_commissionemployes.Split(',').Any(e => e.Trim() == employee_id.ToString()))).ToList();
                                 var childdetailinfoList = SeniorCommissionCalculate(childindex2, commissionlist, 2,shareTheResults);                             
                                 Commissionsummoney += childdetailinfoList.Sum(x => x.CommissionMoney);
                               
@@ -138,7 +138,7 @@ namespace Selvania.BLL
                                 var childdetailinfo = new sv_CommissionSumInfoModel();
                                 if (!string.IsNullOrWhiteSpace(commission.commission?.ToString()))
                                 {
-                                    var commissioninfodata = commissioninfolist.Where(x => x.sv_recordtable == commission.sv_configcode && (x.sv_commissionemployes != null && x.sv_commissionemployes.Contains(employee_id.ToString()))).ToList();
+                                    var commissioninfodata = commissioninfolist.Where(x => x.sv_recordtable == commission.sv_configcode && (x.sv_commissionemployes != null && x.sv_commissionemployes.Split(',').Any(e => e.Trim() == employee_id.ToString()))).ToList();
                                     if (commission.sv_configcode == "sv_memberrechargerecord" && commission.sv_configid == 8)
                                     {
                                         double summoney = 0;
@@ -286,12 +286,12 @@ namespace Selvania.BLL
             var consumeuserinfolist = udal.getGetMoveUserShoplist(consumeuserids);
             foreach (var item in commissioninfolist)
             {
-                // The same substring test as the summary. Rows not crediting this employee still
+                // The same employee test as the summary. Rows not crediting this employee still
                 // get their shared amount set in the else branch, but no commission.
-                if (!string.IsNullOrWhiteSpace(item.sv_commissionemployes) && item.sv_commissionemployes.Contains(employee_id.ToString()))
+                if (!string.IsNullOrWhiteSpace(item.sv_commissionemployes) && item.sv_commissionemployes.Split(',').Any(e => e.Trim() == employee_id.ToString()))
                 {
                     //项目提成=(开卡提成+消费提成+商品提成+服务提成)
-                    var ProjectCommission = childlist.FirstOrDefault(x => x.sv_configcode == "ProjectCommission"); 
+                    var ProjectCommission = childlist == null ? null : childlist.FirstOrDefault(x => x.sv_configcode == "ProjectCommission"); 
                     // Rows with an empty record table are manual adjustments. They skip rate
                     // lookup and keep their stored commissionmoney.
                     if (ProjectCommission != null&&!string.IsNullOrWhiteSpace(item.sv_recordtable))
@@ -361,16 +361,15 @@ namespace Selvania.BLL
                 }
                 if (!string.IsNullOrWhiteSpace(item.user_id))
                 {
-                    // FirstOrDefault followed by .sv_us_name throws if the lookup has no user for
-                    // this id.
-                    item.username = userinfolist.FirstOrDefault(m => m.user_id == item.user_id).sv_us_name;
+                    // A user id the lookup has no user for gets an empty name.
+                    item.username = userinfolist?.FirstOrDefault(m => m.user_id == item.user_id)?.sv_us_name ?? "";
                 }
                 else
                 {
                     item.username = "";
                 }
                 if (!string.IsNullOrWhiteSpace(item.consumeuserid))
-                    item.consumeusername = consumeuserinfolist.FirstOrDefault(c => c.user_id == item.consumeuserid).sv_us_name;
+                    item.consumeusername = consumeuserinfolist?.FirstOrDefault(c => c.user_id == item.consumeuserid)?.sv_us_name ?? "";
                 else
                 {
                     // When no consuming user is recorded, the row's own user name is shown
@@ -461,8 +460,8 @@ namespace Selvania.BLL
     private List<sv_CommissionSumInfoModel> SeniorCommissionCalculate(List<sv_CommissionConfigModel> commissioninfolist, List<sv_EmploysCommissionDetailModel> Childlist, int type,int shareTheResults)
     {
         List<sv_CommissionSumInfoModel> CommissionChildList = new List<sv_CommissionSumInfoModel>(); 
-        // This value lives outside the loop, so a config with null commission reuses the rules
-        // parsed for the config before it.
+        // This value lives outside the loop and is reset for each config, so a config with null
+        // commission has no rules.
         var seniorcommissionratio = default(List<sv_CommissionModel>);
         string commissionname = string.Empty;
         foreach (var item in commissioninfolist)
@@ -473,11 +472,15 @@ namespace Selvania.BLL
             {
                 seniorcommissionratio = JsonConvert.DeserializeObject<List<sv_CommissionModel>>(item.commission.ToString());
             }
+            else
+            {
+                seniorcommissionratio = null;
+            }
             if (seniorcommissionratio != null && seniorcommissionratio.Count() > 0 )
             {
-                // Every named tier's ids are joined into one string and matched with Contains.
-                // Subcategory 1 therefore matches a name of 12, and every named tier is applied to
-                // the whole named set.
+                // Every named tier's ids are joined into one string. A row's subcategory is
+                // compared with each id in it, and each named tier takes only the rows its own
+                // name lists.
                 commissionname = string.Join(",", seniorcommissionratio.Where(c => c.sv_commissionname != null).Select(x => x.sv_commissionname).ToArray());
                 if (type == 1)
                 {
@@ -491,7 +494,7 @@ namespace Selvania.BLL
                             // For type 1, rows with a product-level rate (sv_p_commissionratio and
                             // type both ≥ 0) use that rate. All other rows use the tier's
                             // percentage.
-                            var result = Childlist.Where(x => !commissionname.Contains(x.productsubcategory_id.ToString())).ToList();                            
+                            var result = Childlist.Where(x => !commissionname.Split(',').Any(n => n.Trim() == x.productsubcategory_id.ToString())).ToList();
                             // A null sv_p_commissionratio fails the >= test, so such rows fall
                             // into resultList2.
                             var resultList = result.Where(x => x.sv_p_commissionratio >= 0 && x.sv_p_commissiontype>=0);
@@ -553,7 +556,7 @@ namespace Selvania.BLL
                         }
                         else if (!string.IsNullOrWhiteSpace(commissionname) && !string.IsNullOrWhiteSpace(childinfo.sv_commissionname))
                         {                            
-                            var result = Childlist.Where(x => commissionname.Contains(x.productsubcategory_id.ToString())).ToList();
+                            var result = Childlist.Where(x => childinfo.sv_commissionname.Split(',').Any(n => n.Trim() == x.productsubcategory_id.ToString())).ToList();
                             var resultList = result.Where(x => x.sv_p_commissionratio >= 0 && x.sv_p_commissiontype >= 0);
                             decimal ValuesmoneyData = 0;
                             double consumptionmoney = 0;
@@ -617,7 +620,7 @@ namespace Selvania.BLL
                         {
                             CommissionChildInfo.CommissionName = item.sv_configname;
                             double consumptionmoney = 0;                           
-                            var result = Childlist.Where(x => !commissionname.Contains(x.productsubcategory_id.ToString()));
+                            var result = Childlist.Where(x => !commissionname.Split(',').Any(n => n.Trim() == x.productsubcategory_id.ToString()));
                             foreach (var itemlist in result)
                             {
                                 if (itemlist.sv_commissionemployes == null||shareTheResults==0)
@@ -637,7 +640,7 @@ namespace Selvania.BLL
                         {
                             CommissionChildInfo.CommissionName = item.sv_configname;
                             double consumptionmoney = 0;                            
-                            var result = Childlist.Where(x => commissionname.Contains(x.productsubcategory_id.ToString()));
+                            var result = Childlist.Where(x => childinfo.sv_commissionname.Split(',').Any(n => n.Trim() == x.productsubcategory_id.ToString()));
                             foreach (var itemlist in result)
                             {
                                 if (itemlist.sv_commissionemployes == null||shareTheResults==0)
@@ -767,9 +770,9 @@ namespace Selvania.BLL
                         List<sv_CommissionModel> commissionlist = JsonConvert.DeserializeObject<List<sv_CommissionModel>>(Opencardinfo.commission.ToString());
                         if (commissionlist != null && commissionlist.Count() > 0)
                         {
-                            // This throws if any tier has a null sv_commissionname. It is a
-                            // substring match, so subcategory 1 can pick a tier listing 12.
-                            var commissionChildinfo = commissionlist.FirstOrDefault(x => x.sv_commissionname.Contains(CommissionDetailinfo.productsubcategory_id.ToString()));
+                            // This throws if any tier has a null sv_commissionname. Each id in
+                            // it is compared, so subcategory 1 does not pick a tier listing 12.
+                            var commissionChildinfo = commissionlist.FirstOrDefault(x => x.sv_commissionname.Split(',').Any(n => n.Trim() == CommissionDetailinfo.productsubcategory_id.ToString()));
                             if (commissionChildinfo == null)
                             {
                                 // The empty-name tier is the fallback used for subcategories no
