@@ -80,10 +80,9 @@ namespace Selvania.BLL
                 {
                     if (!string.IsNullOrWhiteSpace(item.user_id))
                     {
-                        // FirstOrDefault is read without a null check, so a member id with no shop
-                        // record throws here.
+                        // A member id with no shop record gets an empty name.
                         item.memberuserName =
-                            userinfolist.FirstOrDefault(m => m.user_id == item.user_id).sv_us_name;
+                            userinfolist.FirstOrDefault(m => m.user_id == item.user_id)?.sv_us_name ?? "";
                     }
                     else
                     {
@@ -92,10 +91,9 @@ namespace Selvania.BLL
 
                     if (!string.IsNullOrWhiteSpace(item.consumeuserid))
                     {
-                        // As above, a consumer id with no shop record throws when sv_us_name is
-                        // read.
+                        // As above, a consumer id with no shop record gets an empty name.
                         item.consumeusername =
-                            Sv_Usershoplist.FirstOrDefault(c => c.user_id == item.consumeuserid).sv_us_name;
+                            Sv_Usershoplist.FirstOrDefault(c => c.user_id == item.consumeuserid)?.sv_us_name ?? "";
                     }
                     else
                     {
