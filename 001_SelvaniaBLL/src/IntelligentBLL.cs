@@ -46,9 +46,9 @@ namespace Selvania.BLL
                     if (memberShops != null&&memberShops.Count>0)
                     {
                         // FirstOrDefault yields null when a member id has no matching shop, and
-                        // reading sv_us_name then throws; a name is only looked up when the order
+                        // the name is then left blank; a name is only looked up when the order
                         // carries a member id, otherwise it is blank.
-                        item.memberuserName = !string.IsNullOrWhiteSpace(item.memberuserid) ? memberShops.FirstOrDefault(m => m.user_id == item.memberuserid).sv_us_name : "";
+                        item.memberuserName = !string.IsNullOrWhiteSpace(item.memberuserid) ? (memberShops.FirstOrDefault(m => m.user_id == item.memberuserid)?.sv_us_name ?? "") : "";
                     }
                     if (consumeShops != null)
                     {
@@ -186,7 +186,7 @@ namespace Selvania.BLL
                     }
                     if (memberShops != null&&memberShops.Count>0)
                     {
-                        item.memberuserName = !string.IsNullOrWhiteSpace(item.memberuserid) ? memberShops.FirstOrDefault(m => m.user_id == item.memberuserid).sv_us_name : "";
+                        item.memberuserName = !string.IsNullOrWhiteSpace(item.memberuserid) ? (memberShops.FirstOrDefault(m => m.user_id == item.memberuserid)?.sv_us_name ?? "") : "";
                     }
 
                     if (consumeShops != null && consumeShops.Count > 0)
