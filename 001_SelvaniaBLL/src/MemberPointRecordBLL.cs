@@ -72,10 +72,9 @@ namespace Selvania.BLL
                 {
                     if (!string.IsNullOrWhiteSpace(item.user_id))
                     {
-                        // FirstOrDefault is read without a null check, so a user id with no shop
-                        // record throws here.
+                        // A user id with no shop record leaves the name null.
                         item.userName =
-                            userinfolist.FirstOrDefault(m => m.user_id == item.user_id).sv_us_name;
+                            userinfolist.FirstOrDefault(m => m.user_id == item.user_id)?.sv_us_name;
                     }
                     else
                     {
@@ -85,7 +84,7 @@ namespace Selvania.BLL
                     if (!string.IsNullOrWhiteSpace(item.consumeuserid))
                     {
                         item.consumeusername =
-                            Sv_Usershoplist.FirstOrDefault(c => c.user_id == item.consumeuserid).sv_us_name;
+                            Sv_Usershoplist.FirstOrDefault(c => c.user_id == item.consumeuserid)?.sv_us_name;
                     }
                     else
                     {
