@@ -317,7 +317,7 @@ namespace Selvania.BLL
         public sv_userinfo GetUserInfoDetail(string user_id, int type = 0, int distributorId = 0)
         {
             sv_userinfo ui = null;
-            ui = dal.GetUserInfoDetail(user_id, type,0);
+            ui = dal.GetUserInfoDetail(user_id, type, distributorId);
 
             return ui;
         }
