@@ -38,14 +38,14 @@ namespace Selvania.BLL
                 {
                     if (!string.IsNullOrWhiteSpace(item.user_id) && userinfolist != null)
                     {
-                        item.memberuserName = userinfolist.FirstOrDefault(m => m.user_id == item.user_id).sv_us_name;
+                        item.memberuserName = userinfolist.FirstOrDefault(m => m.user_id == item.user_id)?.sv_us_name ?? "";
                     }
                     else
                     {
                         item.memberuserName = "";
                     }
                     if (!string.IsNullOrWhiteSpace(item.consumeuserid))
-                        item.consumeusername = cuserinfolist.FirstOrDefault(c => c.user_id == item.consumeuserid).sv_us_name;
+                        item.consumeusername = cuserinfolist?.FirstOrDefault(c => c.user_id == item.consumeuserid)?.sv_us_name ?? "";
                     else
                         item.consumeusername = item.memberuserName;
                 }
@@ -67,7 +67,7 @@ namespace Selvania.BLL
                 {
                     if (!string.IsNullOrWhiteSpace(item.user_id))
                     {
-                        item.memberuserName = userinfolist.FirstOrDefault(m => m.user_id == item.user_id).sv_us_name;
+                        item.memberuserName = userinfolist?.FirstOrDefault(m => m.user_id == item.user_id)?.sv_us_name ?? "";
                     }
                     else
                     {
@@ -75,7 +75,7 @@ namespace Selvania.BLL
                     }
 
                     if (!string.IsNullOrWhiteSpace(item.consumeuserid))
-                        item.consumeusername = cuserinfolist.FirstOrDefault(c => c.user_id == item.consumeuserid).sv_us_name;
+                        item.consumeusername = cuserinfolist?.FirstOrDefault(c => c.user_id == item.consumeuserid)?.sv_us_name ?? "";
                     else
                         item.consumeusername = item.memberuserName;
                 }
@@ -186,14 +186,14 @@ namespace Selvania.BLL
                 {
                     if (!string.IsNullOrWhiteSpace(item.user_id)) 
                     {
-                        item.memberuserName = userinfolist.FirstOrDefault(m => m.user_id == item.user_id).sv_us_name;
+                        item.memberuserName = userinfolist?.FirstOrDefault(m => m.user_id == item.user_id)?.sv_us_name ?? "";
                     }
                     else
                     {
                         item.memberuserName = "";
                     }
                     if (!string.IsNullOrWhiteSpace(item.consumeuserid))
-                        item.consumeusername = cuserinfolist.FirstOrDefault(c => c.user_id == item.consumeuserid).sv_us_name;
+                        item.consumeusername = cuserinfolist?.FirstOrDefault(c => c.user_id == item.consumeuserid)?.sv_us_name ?? "";
                     else
                         item.consumeusername = item.memberuserName;
                 }
@@ -216,7 +216,7 @@ namespace Selvania.BLL
                     ChangModel citem = new ChangModel();
                     if (!string.IsNullOrWhiteSpace(item.user_id))
                     {
-                        citem.memberuserName = userinfolist.FirstOrDefault(m => m.user_id == item.user_id).sv_us_name;
+                        citem.memberuserName = userinfolist?.FirstOrDefault(m => m.user_id == item.user_id)?.sv_us_name ?? "";
                     }
                     else
                     {
@@ -224,7 +224,7 @@ namespace Selvania.BLL
                     }
                     if (!string.IsNullOrWhiteSpace(item.consumeuserid))
                     {
-                        citem.consumeusername = cuserinfolist.FirstOrDefault(c => c.user_id == item.consumeuserid).sv_us_name;
+                        citem.consumeusername = cuserinfolist?.FirstOrDefault(c => c.user_id == item.consumeuserid)?.sv_us_name ?? "";
                     }
                     else
                     {
