@@ -29,11 +29,10 @@ namespace DAL.Member
         {
             // total is assigned first so it holds 0 when the request fails or returns no values.
             total = 0;
-            // The query ignores most parameters: dengji, fenzhu, liusi, biaoqian and hasmoney are
-            // sent empty, key carries the token rather than the keyword, and range is sent twice
-            // with fixed values. Only page, top, sectkey, birthday and carno (sent as cardno) come
-            // from the caller.
-            CheckResult result = HttpUtils.Get("/api/user/GetMemberList?page=" + page + "&top=" + top + "&dengji=&fenzhu=&liusi=&sectkey=" + sectkey + "&biaoqian=&key=" + Global.Setting.Token + "&birthday=" + birthday + "&hasmoney=&range=false&range=0&cardno=" + carno);
+            // key carries the token rather than the keyword, and range is sent twice with fixed
+            // values. page, top, dengji, fenzhu, liusi, sectkey, biaoqian, birthday, hasmoney
+            // and carno (sent as cardno) come from the caller.
+            CheckResult result = HttpUtils.Get("/api/user/GetMemberList?page=" + page + "&top=" + top + "&dengji=" + dengji + "&fenzhu=" + fenzhu + "&liusi=" + liusi + "&sectkey=" + sectkey + "&biaoqian=" + biaoqian + "&key=" + Global.Setting.Token + "&birthday=" + birthday + "&hasmoney=" + hasmoney + "&range=false&range=0&cardno=" + carno);
             if (result.succeed && result.values != null)
             {
                 Values obj = JsonConvert.DeserializeObject<Values>(result.values.ToString());
