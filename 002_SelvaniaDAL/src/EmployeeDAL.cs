@@ -14,7 +14,7 @@ namespace Selvania.DAL
         {
             // Always asks for page 1 with up to 100 rows, so clerks past the first hundred are not
             // returned.
-            CheckResult result = HttpUtils.Get("/System/GetSalesclerkPageList?user_id=" + Common.Global.Setting.UserInfo.user_id + "&page=" + 1 + "&pagesize =" + 100);
+            CheckResult result = HttpUtils.Get("/System/GetSalesclerkPageList?user_id=" + Common.Global.Setting.UserInfo.user_id + "&page=" + 1 + "&pagesize=" + 100);
             if (result.succeed && result.Result != null)
             {
                 return Newtonsoft.Json.JsonConvert.DeserializeObject<List<SalesclerkModel>>(result.Result.ToString());
