@@ -63,10 +63,9 @@ namespace Selvania.DAL
             {
                 type = 1;
             }
-            // Only type and memberId reach the request; beginDate, endDate, id, key, liushui and
-            // the paging arguments are not sent, and the query always asks for page 1 with 20 rows
-            // and storeid -1.
-            var t = global::DAL.HttpUtils.Get("/intelligent/GetIntelligentSalesLists?payname=&day= &type=" + type + "&key=" + Selvania.Common.Global.Setting.Token + "&liushui=&page=1&pagesize=20&storeid=-1&memberId=" + memberId);
+            // Only type, memberId, the dates and the paging arguments reach the request; id, key
+            // and liushui are not sent, and the query always asks for storeid -1.
+            var t = global::DAL.HttpUtils.Get("/intelligent/GetIntelligentSalesLists?payname=&day= &type=" + type + "&key=" + Selvania.Common.Global.Setting.Token + "&date=" + beginDate + "&date2=" + endDate + "&liushui=&page=" + page + "&pagesize=" + pagesize + "&storeid=-1&memberId=" + memberId);
             if (t.succeed && t.values != null)
             {
                 ism = JsonConvert.DeserializeObject<Selvania.Model.IntelligentSalesModel>(t.values.ToString());
