@@ -159,6 +159,7 @@ namespace Selvania.DAL
             bool result = true;
 
             CheckResult checkResult = global::DAL.HttpUtils.Post("/api/user/DeleteMember?key=" + Common.Global.Setting.Token + "&memberId=" + meber_id + "&userId=" + user_id + "&sv_mr_modifier=" + sv_mr_modifier, "");
+            result = checkResult.succeed;
             return result;
         }
 

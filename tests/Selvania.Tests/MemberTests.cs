@@ -112,6 +112,7 @@ namespace Selvania.Tests
 
             int total;
             Assert.Empty(new MemberBLL().GetMemberList(null, null, null, null, null, null, 0, null, 0, 0, 1, 20, out total, "T6001"));
+            Assert.False(register.delete(member.member_id, Global.Setting.UserInfo.user_id));
         }
 
         /// <summary>
