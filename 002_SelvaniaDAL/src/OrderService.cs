@@ -232,9 +232,9 @@ namespace Selvania.DAL
         public static ResultInfo<bool> CancelOrderByOrderId(string token, EnumTakeOutFoodConfig dataType, string orderId, string reasonCode, string remark)
         {
             ResultInfo<bool> result = new ResultInfo<bool>();
-            // reasonCode and remark go into the query string unencoded, so free-text remarks with
-            // reserved characters change the parameters the server reads.
-            string url = $@"/api/TakeOutFood/CancelOrderByOrderId?orderId={orderId}&reasonCode={reasonCode}&dataType={dataType}&remark={remark}&key={token}";
+            // reasonCode goes into the query string as it stands; the free-text remark is URL
+            // encoded.
+            string url = $@"/api/TakeOutFood/CancelOrderByOrderId?orderId={orderId}&reasonCode={reasonCode}&dataType={dataType}&remark={Uri.EscapeDataString(remark ?? "")}&key={token}";
             var tempResult = new HttpHelper().HttpGet<CheckResult>(url);
             if (!tempResult.IsSucc)
             {
@@ -281,8 +281,8 @@ namespace Selvania.DAL
         public static ResultInfo<bool> AgreeRefundByOrderId(string token, EnumTakeOutFoodConfig dataType, string orderId, string reason)
         {
             ResultInfo<bool> result = new ResultInfo<bool>();
-            // reason is free text and is not URL encoded.
-            string url = $@"/api/TakeOutFood/AgreeRefundByOrderId?dataType={dataType}&orderId={orderId}&reason={reason}&key={token}";
+            // reason is free text and is URL encoded.
+            string url = $@"/api/TakeOutFood/AgreeRefundByOrderId?dataType={dataType}&orderId={orderId}&reason={Uri.EscapeDataString(reason ?? "")}&key={token}";
             var tempResult = new HttpHelper().HttpGet<CheckResult>(url);
             if (!tempResult.IsSucc)
             {
@@ -305,7 +305,7 @@ namespace Selvania.DAL
         public static ResultInfo<bool> RejectRefundByOrderId(string token, EnumTakeOutFoodConfig dataType, string orderId, string reason)
         {
             ResultInfo<bool> result = new ResultInfo<bool>();
-            string url = $@"/api/TakeOutFood/RejectRefundByOrderId?dataType={dataType}&orderId={orderId}&reason={reason}&key={token}";
+            string url = $@"/api/TakeOutFood/RejectRefundByOrderId?dataType={dataType}&orderId={orderId}&reason={Uri.EscapeDataString(reason ?? "")}&key={token}";
             var tempResult = new HttpHelper().HttpGet<CheckResult>(url);
             if (!tempResult.IsSucc)
             {
