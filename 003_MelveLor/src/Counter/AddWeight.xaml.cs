@@ -58,6 +58,14 @@ namespace MelveLor.Counter
         {
             // Stops a running countdown so Confirm is not called after the dialog is removed.
             timer.Stop();
+            autoRead.Checked -= AutoRead_Checked;
+            autoRead.Unchecked -= AutoRead_Unchecked;
+            zidong.Checked -= Zidong_Checked;
+            zidong.Unchecked -= Zidong_Unchecked;
+            zidong.IsChecked = false;
+            autoRead.IsChecked = false;
+            scales.ReceivedCallback -= OnReceivedOfAutoRead;
+            scales.ReceivedCallback -= OnReceivedOfTimer;
         }
 
         /// <summary>
