@@ -109,7 +109,7 @@ namespace MelveLor.Counter
                     pd.sv_p_barcode = sv_p_barcode.Text;
 
                     _entity.orderProduct.product_num = PublicResources.ToDouble(txtStartStock.Text.ToString());
-                    pd.sv_p_storage = Convert.ToDecimal(txtStartStock.Text);
+                    pd.sv_p_storage = Convert.ToDecimal(_entity.orderProduct.product_num);
 
                     _entity.orderProduct.product_unitprice = Convert.ToDecimal(sv_p_unitprice.Text);
                     pd.sv_p_unitprice = _entity.orderProduct.product_unitprice;
@@ -250,13 +250,13 @@ namespace MelveLor.Counter
                 txtStartStock.Text = _entity.orderProduct.product_num.ToString();
                 sv_p_unitprice.Text = _entity.orderProduct.product_unitprice.ToString();
                 sv_p_barcode.Text = _entity.orderProduct.sv_p_barcode;
-                productcategory.SelectedValue = _entity.orderProduct.productcategory_id;
+                productcategory.SelectedValue = _entity.orderProduct.productcategory_id.ToString();
             }
             //默认分类
             if (productcategory_id > 0)
-                productcategory.SelectedValue = productcategory_id;
+                productcategory.SelectedValue = productcategory_id.ToString();
             if (productsubcategory_id > 0)
-                productsubcategory.SelectedValue = productsubcategory_id;
+                productsubcategory.SelectedValue = productsubcategory_id.ToString();
 
         }
 
