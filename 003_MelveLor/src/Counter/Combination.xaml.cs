@@ -542,10 +542,6 @@ namespace MelveLor.Counter
             // The selection list is rebuilt on every OK, so an earlier failed attempt leaves no
             // stale picks.
             selectListCombination.Clear();
-            if (enEntity.orderProduct == null)
-                enEntity.orderProduct = new order_product();
-            enEntity.orderProduct.sv_product_tasteprice = 0;
-            enEntity.orderProduct.sv_taste_total_money = 0;
             foreach (var item in gridView.GetChildren())
             {
                 if (item is ChooseLable)
@@ -563,8 +559,6 @@ namespace MelveLor.Counter
                             return;
                         }
 
-                        this.enEntity.orderProduct.sv_product_tasteprice += (combination.tastePrice+combination.add_price);
-                        this.enEntity.orderProduct.sv_taste_total_money += (combination.tastePrice + combination.add_price);
                         this.selectListCombination.Add(combination);
                     }
                 }
@@ -604,6 +598,9 @@ namespace MelveLor.Counter
 
                 #region
 
+
+                if (enEntity.orderProduct == null)
+                    enEntity.orderProduct = new order_product();
 
                 if (enEntity.orderProduct.ProductTasteList == null)
                     enEntity.orderProduct.ProductTasteList = new List<OrderProductTasteModel>();
