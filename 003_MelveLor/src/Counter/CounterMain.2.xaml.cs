@@ -57,7 +57,7 @@ namespace MelveLor.Counter
                         {
                             TextPrompt.Show(result.Msg, 1000);
                         }
-                        else
+                        else if (result.Data != null)
                         {
                             withOutList = result.Data;
                             Taiwan = withOutList.sv_catering_grade;
@@ -152,12 +152,26 @@ namespace MelveLor.Counter
                 loading.Show();
                 ThreadHelper.CreateThread(() => {
                   
+                    try
+                    {
                         // A held order id, when set, is used instead of the table id.
                         if (_cateringTableModel.OperateWithoutListId>0)
                         {
                             withOutList = _cateringBll.GetGuandanmModelByTableId(0, _cateringTableModel.OperateWithoutListId, 0);
                         }
                         else withOutList = _cateringBll.GetGuandanmModelByTableId(_cateringTableModel.sv_table_id, 0, 0);
+                    }
+                    catch (Exception ex)
+                    {
+                        AppLogger.Error(ex.Message, ex);
+                        DispatcherHelper.Invoke(() =>
+                        {
+                            if (loading.IsCancel) return;
+                            loading.Close();
+                            TextPrompt.Show("取单时，程序发生错误", 1000);
+                        });
+                        return;
+                    }
                  
 
                     DispatcherHelper.Invoke(() =>
