@@ -6,6 +6,7 @@ using Selvania.Model.Map;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
@@ -58,12 +59,12 @@ namespace MelveLor.Counter
                 DispatcherHelper.Invoke(() =>
                 {
                     // The server call has already run by now. A cancelled loading window only
-                    // skips the slips and the screen update below.
-                    if (loading.IsCancel)
+                    // skips the slips and the screen update below when the call failed.
+                    if (loading.IsCancel && !cr.succeed)
                     {
                         return;
                     }
-                    loading.Close();
+                    if (!loading.IsCancel) loading.Close();
                     if (!cr.succeed)
                     {
                         TextPrompt.Show("退菜操作失败!" + cr.values);
@@ -71,6 +72,7 @@ namespace MelveLor.Counter
                     }
 
                     // 退菜单打印
+                    var backProducts = ctrList.Select(x => CloneByJson(x.entity.orderProduct)).ToList();
                     ThreadHelper.CreateThread(() =>
                     {
                         List<string> printlist = new List<string>();
@@ -83,9 +85,9 @@ namespace MelveLor.Counter
                         printtime.oddNmbers = withOutList.wt_nober;
                         printtime.tableNumber = withOutList.sv_catering_grade;
                         var foodNum = 0.0;
-                        foreach (PItem pc in ctrList)
+                        foreach (var pc in backProducts)
                         {
-                            var oep = pc.entity.orderProduct;
+                            var oep = pc;
                             // A set dish with a non-empty combination list sends one slip per
                             // component to that component's printer. A list of "[]" counts as
                             // empty and is printed as a plain dish.
@@ -183,6 +185,11 @@ namespace MelveLor.Counter
                 });
             });
         }
+        private static T CloneByJson<T>(T source)
+        {
+            return JsonConvert.DeserializeObject<T>(JsonConvert.SerializeObject(source));
+        }
+
         /// <summary>
         /// 退出界面
         /// </summary>
