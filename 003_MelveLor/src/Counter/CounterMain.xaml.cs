@@ -506,6 +506,7 @@ namespace MelveLor.Counter
                                                     {
                                                         drigak++;
                                                         string remsk = string.Empty;
+                                                        qc.note = remsk;
 
                                                         string[] yxb = item6.Value.Split('△');
 
