@@ -71,9 +71,12 @@ namespace MelveLor.Counter
 
         public bool isShow = true;
 
+        private readonly int onlineIdOfProduct;
+
         public DishesItem(int productId = 0)
         {
             InitializeComponent();
+            onlineIdOfProduct = productId;
             Product = Global.Setting.Products.FirstOrDefault(q => q.OnlineId == productId);
             if (Product == null)
                 Product = new Product();
@@ -124,7 +127,7 @@ namespace MelveLor.Counter
                    
                         // The product is re-read by id, so the tile shows the entry now in the
                         // list rather than the one found at construction.
-                        Product = Global.Setting.Products.FirstOrDefault(q => q.OnlineId == Product.OnlineId);
+                        Product = Global.Setting.Products.FirstOrDefault(q => q.OnlineId == onlineIdOfProduct);
                     
                     Update();
                 }),
@@ -333,6 +336,7 @@ namespace MelveLor.Counter
 
                 //判断库存或沽清为 0 时，控制无法添加
                 //按钮添加时需要判断库存。沽清
+                if (Product == null) return;
                 var iscanminqing = DataHelper.CanMinqing(Product.OnlineId);
 
                 if (iscanminqing)
