@@ -27,6 +27,7 @@ namespace MelveLor.Counter
         public HomePageTable()
         {
             InitializeComponent();
+            Unloaded += (s, e) => PublicResources.lanralor_refresh_desk_Switch -= HomePageTable_lanralor_refresh_desk_Switch;
         }
 
         public event EventHandler Z_Return;
@@ -314,6 +315,7 @@ namespace MelveLor.Counter
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
             // Every refresh-desk signal reloads all tables.
+            PublicResources.lanralor_refresh_desk_Switch -= HomePageTable_lanralor_refresh_desk_Switch;
             PublicResources.lanralor_refresh_desk_Switch += HomePageTable_lanralor_refresh_desk_Switch;
 
             // This spreads the leftover space over the tiles. With ActualWidth 800 there are (800
