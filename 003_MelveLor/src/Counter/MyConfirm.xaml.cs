@@ -44,7 +44,11 @@ namespace MelveLor.Counter
 
 
         public void btnOK_Click(object sender, RoutedEventArgs e) {
-            if (Convert.ToDouble(txtCount.Text) > MaxSum) {
+            double value;
+            if (!double.TryParse(txtCount.Text, out value)) {
+                PublicResources.MainGrid.Children.Add(new TextPrompt("输入的数量不是数字", 1000));
+            }
+            else if (value > MaxSum) {
                 PublicResources.MainGrid.Children.Add(new TextPrompt("输入数量大于实际数量（" + MaxSum + "）", 1000));
             }
             else {
