@@ -55,8 +55,8 @@ namespace MelveLor.Counter
 
                         chooseLable.Model = item;
                         chooseLable.ChooseItem += new EventHandler(Lable_ChooseItem);
-                        // setSelectTaste also points listTaste at the item's own list, so later
-                        // toggles edit that list directly.
+                        // setSelectTaste also sets listTaste to a copy of the item's own list, so
+                        // later toggles edit the copy until confirmed.
                         chooseLable.IsChoose = setSelectTaste(item);
                         TasteList.Add(chooseLable);
                     }
@@ -154,7 +154,7 @@ namespace MelveLor.Counter
             bool ss = false;
             if (selectChooseLable != null && selectChooseLable.Model != null)
                 {
-                    listTaste = ((sv_combination_barcode)selectChooseLable.Model).listTaste;
+                    listTaste = ((sv_combination_barcode)selectChooseLable.Model).listTaste?.ToList();
                     if (listTaste != null && listTaste.Count > 0)
                     {
                         ss = listTaste.Where(o => o.Id == item.Id).Count() > 0;
