@@ -44,7 +44,7 @@ namespace MelveLor.Counter
                 }
                 foreach (order_product op in PublicResources.orderList.prlist)
                 {
-                    if (op.product_id.Equals(chooseLable.Index))
+                    if (pItem != null && op == pItem.entity.orderProduct)
                     {
                         op.sv_is_rouse = chooseLable.IsChoose ? 1 : 0;
                     }
