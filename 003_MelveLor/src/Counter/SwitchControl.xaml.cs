@@ -126,7 +126,7 @@ namespace MelveLor.Counter
                 }
                 ischecked = true;
                 // yi is the distance still to travel. A positive value moves right.
-                yi += this.Width/2;
+                yi += this.ActualWidth/2;
                 grid.Background = open;
             }
             else
@@ -137,7 +137,7 @@ namespace MelveLor.Counter
                 }
                 ischecked = false;
 
-                yi -= this.Width/2;
+                yi -= this.ActualWidth/2;
                 grid.Background = new SolidColorBrush(Color.FromRgb(0x3c, 0x46, 0x47));
             }
             animation();
