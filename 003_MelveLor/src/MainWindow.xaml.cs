@@ -190,7 +190,7 @@ namespace MelveLor
         {
             // A template from the user config replaces print_template outright. The local default
             // file is read and merged only when that value is empty.
-            System.Threading.ThreadPool.QueueUserWorkItem(a =>
+            ThreadHelper.QueueUserWorkItem(() =>
                 {
                     ///成功了情况获取接口的数据
                     string tempString = DataHelper.GetUserConfigValue("PrintTheTemplate", "PrintTheTemplate", "");
