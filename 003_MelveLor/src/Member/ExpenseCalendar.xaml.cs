@@ -75,7 +75,7 @@ namespace MelveLor.Member
 
                     // The total is recomputed here as order_money plus order_money2 per order,
                     // replacing the service's value: orders of (30, 5) and (20, 0) give ¥55.
-                    entity.TotalAmount = entity.OrderList.Sum(i => i.order_money+i.order_money2);
+                    entity.TotalAmount = entity.OrderList == null ? 0 : entity.OrderList.Sum(i => i.order_money+i.order_money2);
                     totalA.Text = "¥"+entity.TotalAmount;
 
                 }, System.Windows.Threading.DispatcherPriority.Normal);
@@ -87,7 +87,7 @@ namespace MelveLor.Member
 
             // Export only runs after a load that returned orders; otherwise a short prompt is
             // shown.
-            if(entity!=null&&entity.OrderList.Count>0)
+            if(entity!=null&&entity.OrderList!=null&&entity.OrderList.Count>0)
             {
                 List<SalesOrderModel> list = new List<SalesOrderModel>();
 
@@ -96,6 +96,7 @@ namespace MelveLor.Member
                 foreach (var item in entity.OrderList)
                 {
                     SalesOrderModel salesOrderModel = null;
+                    if (item.prlist == null) continue;
                     for (int i = 0; i < item.prlist.Count; i++)
                     {
                         salesOrderModel = new SalesOrderModel();
