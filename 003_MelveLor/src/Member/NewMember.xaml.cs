@@ -283,7 +283,7 @@ namespace MelveLor.Member
                     {
                         // No minus sign is allowed, so negative amounts are rejected. An empty
                         // field is stored as 0.
-                        if (Regex.IsMatch(additem.InputValue, @"^\d*[.]?\d*$"))
+                        if (Regex.IsMatch(additem.InputValue, @"^(\d+[.]?\d*|[.]\d+)?$"))
                         {
                             memberRegisterModel.sv_mrr_money = string.IsNullOrEmpty(additem.InputValue) ? 0 : Convert.ToDecimal(additem.InputValue);
                         }
@@ -297,7 +297,7 @@ namespace MelveLor.Member
                     else if (additem.Name == "sv_mrr_present")
                     {
                         // Same rule as the opening amount: no sign is allowed and empty means 0.
-                        if (Regex.IsMatch(additem.InputValue, @"^\d*[.]?\d*$"))
+                        if (Regex.IsMatch(additem.InputValue, @"^(\d+[.]?\d*|[.]\d+)?$"))
                         {
                             memberRegisterModel.sv_mrr_present = string.IsNullOrEmpty(additem.InputValue) ? 0 : Convert.ToDecimal(additem.InputValue);
                         }
@@ -535,6 +535,11 @@ namespace MelveLor.Member
                                                 g_ic4442Result = Selvania.Common.URFHelper.URFWriteCardNo(length + memberRegisterModel.sv_mr_cardno, DataHelper.GetUserConfigValue("SetTardware", "SetTardware_pwd", ""), 0, 115200);
                                             }
                                         }
+                                        if (!g_ic4442Result.Success)
+                                        {
+                                            result.Msg = g_ic4442Result.Message;
+                                            return;
+                                        }
                                     }
                                 }
                             }
@@ -552,6 +557,7 @@ namespace MelveLor.Member
                                     checkResult = imemberBLL.Addmemberregister(memberRegisterModel);
                                 else
                                     checkResult = imemberBLL.Updatememberregister(memberRegisterModel);
+                                result.Msg = checkResult.ToErrorMsg(m => { PublicEnum.UserMenber code; return Enum.TryParse(m, out code) ? code.ToString() : m; });
                             }
                             result.IsSucc = checkResult.succeed;
                         }
