@@ -53,6 +53,10 @@ namespace MelveLor.Member
         /// </summary>
         public void show()
         {
+            // A new search with fewer pages loads its page 1.
+            if (NowPage > totalPage && totalPage > 0)
+                NowPage = 1;
+
             // label is the previous arrow and greys out on page 1. label1 is the next arrow and
             // greys out on the last page.
             if(NowPage <=1)
