@@ -59,13 +59,13 @@ namespace MelveLor.OrderList
             if (distribution == 1) {
                 // The pattern allows only digits and one optional dot, so signs are rejected. It
                 // also matches an empty string, which is why empty is checked separately.
-                if (string.IsNullOrEmpty(shippingFee.Text) || !System.Text.RegularExpressions.Regex.IsMatch(shippingFee.Text, @"^\d*[.]?\d*$"))
+                if (string.IsNullOrEmpty(shippingFee.Text) || shippingFee.Text == "." || !System.Text.RegularExpressions.Regex.IsMatch(shippingFee.Text, @"^\d*[.]?\d*$"))
                 {
                     PublicResources.MainGrid.Children.Add(new View.Controls.TextPrompt("配送费用必须是正数！", 1000));
                     shippingFee.Focus();
                     return;
                 }
-                if (string.IsNullOrEmpty(tipAmount.Text) || !System.Text.RegularExpressions.Regex.IsMatch(tipAmount.Text, @"^\d*[.]?\d*$"))
+                if (string.IsNullOrEmpty(tipAmount.Text) || tipAmount.Text == "." || !System.Text.RegularExpressions.Regex.IsMatch(tipAmount.Text, @"^\d*[.]?\d*$"))
                 {
                     PublicResources.MainGrid.Children.Add(new View.Controls.TextPrompt("配送小费必须是正数！", 1000));
                     tipAmount.Focus();
