@@ -59,7 +59,7 @@ namespace MelveLor.OutOfSomething
             if (Z_Ok != null)
             {
                 // The pattern accepts digits with at most one decimal point.
-                if (!Regex.IsMatch(textBox.Text, @"^\d*[.]?\d*$"))
+                if (!Regex.IsMatch(textBox.Text, @"^(?=.*\d)\d*[.]?\d*$"))
                 {
                     PublicResources.MainGrid.Children.Add(new View.Controls.TextPrompt("份数只能是大于0的数字！",1000));
                     return;
@@ -98,7 +98,7 @@ namespace MelveLor.OutOfSomething
         /// </summary>
         private void image1_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            if (!Regex.IsMatch(textBox.Text, @"^\d*[.]?\d*$"))
+            if (!Regex.IsMatch(textBox.Text, @"^(?=.*\d)\d*[.]?\d*$"))
             {
                 textBox.Text = "0";
             }
@@ -111,7 +111,7 @@ namespace MelveLor.OutOfSomething
 
         private void image2_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            if (!Regex.IsMatch(textBox.Text, @"^\d*[.]?\d*$"))
+            if (!Regex.IsMatch(textBox.Text, @"^(?=.*\d)\d*[.]?\d*$"))
             {
                 textBox.Text = "0";
             }
