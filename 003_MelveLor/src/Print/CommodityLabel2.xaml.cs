@@ -34,6 +34,7 @@ namespace MelveLor.Print
         public CommodityLabel2(PrintEntity entity)
         {
             InitializeComponent();
+            this.entity = entity;
             maingrid.Width = 314.96062992125985;
             PublicResources.findEle(this.maingrid, AllLabel, Te_MouseEnter, Te_MouseLeave, Te_MouseDown);
             if (Selvania.Common.Global.Setting.IsDinner)
