@@ -44,7 +44,7 @@ namespace MelveLor.Print
                 beizhu.Text = entity.remark;
             }
             PublicResources.findEle(maingrid, AllLabel, Te_MouseEnter, Te_MouseLeave, Te_MouseDown);
-            PublicResources.SetPrintSize(maingrid, "KitchenPlaySingle", false);
+            PublicResources.SetPrintSize(maingrid, this.templateName, false);
             this.entity = entity;
             this.OrderNolable.Text = entity.OrderNo;
             if (string.IsNullOrEmpty(entity.OrderNo))
