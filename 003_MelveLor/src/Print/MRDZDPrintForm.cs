@@ -57,6 +57,10 @@ namespace MelveLor.Print
             this.HeaderImage = this.getImage(this.Header_Image);
             this.MembersImage = this.getImage(this.Members_Image);
             this.BottomImage = this.getImage(this.Bottom_Image);
+            if (this.HeaderImage == null || this.MembersImage == null || this.BottomImage == null)
+            {
+                return;
+            }
             this.pd.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(this.Print_Content_grid);
             // PaperSize works in hundredths of an inch, and Print_Content_grid draws each image
             // pixel as one such unit, so images of 300, 500 and 200 px give a 10-inch page.
@@ -79,12 +83,14 @@ namespace MelveLor.Print
             }
             else
             {
-                // With one copy, printerName is not applied and the document's default printer is
-                // used.
+                // When printerName is empty, the document's default printer is used.
+                if (!string.IsNullOrEmpty(this.printerName))
+                {
+                    this.pd.PrinterSettings.PrinterName = this.printerName;
+                }
                 if (this.copies > 1)
                 {
                     this.pd.PrinterSettings.Copies = this.copies;
-                    this.pd.PrinterSettings.PrinterName = this.printerName;
                 }
                 this.pd.Print();
             }
@@ -216,7 +222,10 @@ namespace MelveLor.Print
                 myreponse = myrequest.GetResponse();
                 using (System.IO.Stream dStream = myreponse.GetResponseStream())
                 {
-                    WebImage = Image.FromStream(dStream);
+                    using (Image streamImage = Image.FromStream(dStream))
+                    {
+                        WebImage = new Bitmap(streamImage);
+                    }
                 }
                 return WebImage;
             }
