@@ -859,13 +859,15 @@ namespace MelveLor.Print
                             // null. An empty name instead removes the cashier label below.
                             string Salesclerk = Selvania.Common.Global.Setting.Salesclerk.SalesclerkName ?? Selvania.Common.Global.Setting.UserInfo.sv_code_Name;
 
+                            HeaderList = new List<HeadDataLine>();
+                            FooterList = new List<HeadDataLine>();
                             HeaderList.Add(new HeadDataLine() { Content = "交接班小结", Align = TextAlignEnum.Center, TextFontSize = 20, Columns = 1 });
 
 
                             FooterList.Add(new HeadDataLine() { Content = "开始时间", Align = TextAlignEnum.Left, TextFontSize = 12, Columns = 1 });
                             FooterList.Add(new HeadDataLine() { Content = string.IsNullOrEmpty(entity.startTime) ? "" : Convert.ToDateTime(entity.startTime).ToString("yyyy-MM-dd HH:mm:ss"), Align = TextAlignEnum.Right, TextFontSize = 12 });
                             FooterList.Add(new HeadDataLine() { Content = "结束时间", Align = TextAlignEnum.Left, TextFontSize = 12, Columns = 1 });
-                            FooterList.Add(new HeadDataLine() { Content = string.IsNullOrEmpty(entity.startTime) ? "" : Convert.ToDateTime(entity.endTime).ToString("yyyy-MM-dd HH:mm:ss"), Align = TextAlignEnum.Right, TextFontSize = 12 });
+                            FooterList.Add(new HeadDataLine() { Content = string.IsNullOrEmpty(entity.endTime) ? "" : Convert.ToDateTime(entity.endTime).ToString("yyyy-MM-dd HH:mm:ss"), Align = TextAlignEnum.Right, TextFontSize = 12 });
                             FooterList.Add(new HeadDataLine() { Content = "收银员", Align = TextAlignEnum.Left, TextFontSize = 12, Columns = 1 });
                             if (!string.IsNullOrEmpty(Salesclerk))
                             {
@@ -904,7 +906,8 @@ namespace MelveLor.Print
                             if (entity.xreceivable > 0 || entity.sxreceivable > 0 || entity.zreceivable > 0 || entity.szreceivable > 0
                                 || entity.wreceivable > 0 || entity.swreceivable > 0 || entity.syreceivable > 0 || entity.yreceivable > 0
                                 || entity.mreceivable > 0 || entity.smreceivable > 0 || entity.kreceivable > 0 || entity.skreceivable > 0
-                                || entity.sreceivable > 0 || entity.ssreceivable > 0 || entity.sszreceivable > 0)
+                                || entity.sreceivable > 0 || entity.ssreceivable > 0 || entity.sszreceivable > 0
+                                || entity.creceivable > 0 || (entity.zjzreceivable + entity.szjzreceivable) > 0 || (entity.wjzreceivable + entity.swjzreceivable) > 0)
                             {
                                 if (entity.xreceivable > 0 || entity.sxreceivable > 0)
                                 {
@@ -1176,9 +1179,8 @@ namespace MelveLor.Print
                             CustormPrintForm.FooterList = FooterList;
                             CustormPrintForm.BodyList = BodyList;
                             CustormPrintForm.HeaderList = HeaderList;
-                            // printCount is read from the instance field. It is 0 on a fresh
-                            // instance and 1 after any template print has reset it.
-                            CustormPrintForm.printCount = (short)printCount;
+                            // The copy count comes from this printer's configured count.
+                            CustormPrintForm.printCount = (short)item.sv_print_count;
                             // Four blank title lines fill the same four slots that printmess
                             // builds for template prints.
                             CustormPrintForm.TitleList = new List<HeadDataLine>() { new HeadDataLine(), new HeadDataLine(), new HeadDataLine(), new HeadDataLine() };
