@@ -553,6 +553,8 @@ namespace MelveLor.Print
             {
                 return;
             }
+            if (label.Tag == null)
+                return;
             foreach (TextBlock item in (PublicResources.editLabelList))
             {
                 // Unnamed TextBlocks cannot be mapped back to a field, so they are not saved.
