@@ -134,6 +134,11 @@ namespace MelveLor.Print
                             {
                                 if (disheslist.Children.Count > i)
                                 {
+                                    dishes_selectProduct = new DishesItem(list[i].product_id);
+                                    dishes_selectProduct.Z_MouseDown += Dishes_Z_MouseDown;
+                                    dishes_selectProduct.Width = dishesItemW;
+                                    dishes_selectProduct.Height = dishesItemH;
+                                    disheslist.Children[i] = dishes_selectProduct;
                                 }
                                 else
                                 {
@@ -275,7 +280,7 @@ namespace MelveLor.Print
         {
             // Every key press, not only Enter, starts a new query from page 1.
             page = 1;
-            AsynLoadPage();
+            Dispatcher.BeginInvoke(new Action(AsynLoadPage), System.Windows.Threading.DispatcherPriority.Background);
         }
 
         private void image_MouseDown(object sender, MouseButtonEventArgs e)
@@ -302,7 +307,7 @@ namespace MelveLor.Print
             foreach (DishesItem item in disheslist.Children)
             {
                 sv_product sp = ProductEx.ToSvProduct(item.Product);
-                if (sp != null)
+                if (sp != null && item.Visibility == Visibility.Visible)
                 {
                     PrintEn pe = new PrintEn();
                     pe.TabList = new List<string>();
@@ -332,6 +337,7 @@ namespace MelveLor.Print
         /// <param name="e"></param>
         void Productcategory_ChooseItem(object sender, EventArgs e)
         {
+            classmenu_Copy.classMenuInfo = null;
             page = 1;
             AsynLoadPage();
             classmenu_Copy.RemoveAll();
@@ -438,11 +444,11 @@ namespace MelveLor.Print
         /// <param name="categoryid"></param>
         private void GetSubCategory(int categoryid)
         {
-            page = 1;
-            AsynLoadPage();
             subwpmenu.Children.Clear();
             // With the Tag cleared, later loads send -1 for the sub-category until one is chosen.
             subwpmenu.Tag = null;
+            page = 1;
+            AsynLoadPage();
             var query = Selvania.Common.Global.Setting.ProductCategories.Where(q => q.ParentId == categoryid).ToList<ProductCategory>();
             foreach (var item in query)
             {
