@@ -99,6 +99,8 @@ namespace MelveLor.Printer
             fontSize = 9;
             // Used only to measure text, so sizes are available before any printer page exists.
             g = CreateGraphics();
+            // Every print job, including one started from the preview dialog, starts from the logo.
+            pd.BeginPrint += (s, ev) => { record = new int[5] { -1, -1, -1, -1, -1 }; };
         }
         public System.Drawing.Graphics CreateGraphics()
         {
@@ -282,9 +284,9 @@ namespace MelveLor.Printer
                 webResponse = webRequest.GetResponse();
 
                 using (var webStream = webResponse.GetResponseStream())
+                using (Image streamImage = Image.FromStream(webStream))
                 {
-                    image = Image.FromStream(webStream);
-                    
+                    image = new Bitmap(streamImage);
                 }
                 int start_pos = 0;
                 if (imageData.Align == TextAlignEnum.Center)
@@ -299,8 +301,8 @@ namespace MelveLor.Printer
                 }
                 int Y = this.pf_line * this.lineHeight;
                 // The image is not drawn when it would pass the bottom, so it moves whole to the
-                // next page and is downloaded again there.
-                if (Y + imageData.Height > printableHeight)
+                // next page and is downloaded again there, unless it already starts at the top.
+                if (Y > 0 && Y + imageData.Height > printableHeight)
                     return false;
                 RectangleF aa = new RectangleF(start_pos, Y, imageData.Width, imageData.Height);
                 e.Graphics.DrawImage(image, aa);
@@ -312,7 +314,8 @@ namespace MelveLor.Printer
             catch (System.Exception e2)
             {
                 System.IO.File.AppendAllText("veldano.log1." + DateTime.Now.Ticks.ToString() + ".log", imageData.ImageString+"--"+e2.Message, System.Text.Encoding.Default);
-                return false;
+                // An image that cannot be loaded is skipped so the rest of the receipt still prints.
+                return true;
             }
             finally
             {
@@ -739,6 +742,9 @@ namespace MelveLor.Printer
         /// </summary>
         public bool BindGoodsDataWithGrid(PrintPageEventArgs e, HeadDataLine headDataLine,int index,bool isLast)
         {
+            // A row at the top of a continuation page starts the table again on that page.
+            if (this.pf_line == 0)
+                tableStarty = this.lineHeight;
             this.pf_line++;
             var str_format = new StringFormat();
             str_format.LineAlignment = StringAlignment.Center;
@@ -746,7 +752,10 @@ namespace MelveLor.Printer
             int Y = this.pf_line * this.lineHeight;
             int height = GetHeight(0);
             if (Y + height > printableHeight)
+            {
+                DrawTableClose(e, Y - 5);
                 return false;
+            }
             for (int j = 0; j < dataArr.Length; j++)
             {
                 
@@ -787,6 +796,22 @@ namespace MelveLor.Printer
             return true;
         }
         /// <summary>
+        /// Closes the part of the table on the current page with vertical, top and bottom rules.
+        /// </summary>
+        private void DrawTableClose(PrintPageEventArgs e, int bottom)
+        {
+            int right = tableStartX;
+            for (int i = 0; i < TitleList.Count; i++)
+            {
+                int x = GetStartPosxWithGrid(i, this.TitleList);
+                right = x + GetWidthWithGird(i);
+                e.Graphics.DrawLine(Pens.Black, x, tableStarty - 5, x, bottom);
+            }
+            e.Graphics.DrawLine(Pens.Black, right, tableStarty - 5, right, bottom);
+            e.Graphics.DrawLine(Pens.Black, tableStartX, tableStarty - 5, right, tableStarty - 5);
+            e.Graphics.DrawLine(Pens.Black, tableStartX, bottom, right, bottom);
+        }
+        /// <summary>
         /// Each cell gets a top rule 5 units above its text.
         /// </summary>
         public void DrawTableLine(PrintPageEventArgs e, int x, int y, int w, int h, bool isLast, bool isend)
@@ -794,9 +819,9 @@ namespace MelveLor.Printer
             e.Graphics.DrawLine(Pens.Black, x, y - 5, x + w, y - 5);
             if (isLast) {
                 e.Graphics.DrawLine(Pens.Black, x, y + h, x + w, y + h);
-                // Vertical and bottom rules are drawn only with the last row and run from the
-                // table top down, so each column line covers all rows in one stroke. tableStarty
-                // must already be set by the last header line.
+                // Vertical and bottom rules are drawn with the last row, or at a page break, and
+                // run from the table top on that page down, so each column line covers all rows in
+                // one stroke. tableStarty is set by the last header line or by a continuation page.
                 e.Graphics.DrawLine(Pens.Black, x, tableStarty- 5, x, y + h);
                 if (isend)
                 {
