@@ -820,6 +820,7 @@ namespace MelveLor.Printer
                     myNetworkStream.Write(sendbyte, 0, sendbyte.Length);
                     byte[] Buffer2 = new byte[tcpClient.Available];
                     length = myNetworkStream.Read(Buffer2, 0, Buffer2.Length);
+                    Buffer = Buffer2;
                     if (length == 0)
                     {
                         int count = 0;
@@ -985,6 +986,7 @@ namespace MelveLor.Printer
                     myNetworkStream.Write(sendbyte, 0, sendbyte.Length);
                     byte[] Buffer2 = new byte[tcpClient.Available];
                     length = myNetworkStream.Read(Buffer2, 0, Buffer2.Length);
+                    Buffer = Buffer2;
                     if (length == 0)
                     {
                         int count = 0;
