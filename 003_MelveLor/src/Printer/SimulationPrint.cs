@@ -249,7 +249,7 @@ namespace MelveLor.Printer
             if (double.IsNaN(ui.Width))
             {
                 wi = ui.ActualWidth;
-                if (double.IsNaN(ui.ActualWidth))
+                if (double.IsNaN(ui.ActualWidth) || ui.ActualWidth <= 0)
                 {
                     wi = 300;
                 }
@@ -257,7 +257,7 @@ namespace MelveLor.Printer
             if (double.IsNaN(ui.Height))
             {
                 he = ui.ActualHeight;
-                if (double.IsNaN(ui.ActualHeight))
+                if (double.IsNaN(ui.ActualHeight) || ui.ActualHeight <= 0)
                 {
                     he = 300;
                 }
