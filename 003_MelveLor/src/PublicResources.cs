@@ -642,10 +642,13 @@ public static List<System.Windows.Controls.TextBlock> editLabelList = new List<S
         public static void InitSocket()
         {
             socket = IO.Socket(Selvania.Common.Global.SocketUrl);
+            bool listenersRegistered = false;
             socket.On(Socket.EVENT_CONNECT, (e) =>
             {
-                // The user_id payload is built once per connect and reused for every registration
-                // emit below.
+                if (listenersRegistered) return;
+                listenersRegistered = true;
+                // The user_id payload is built on the first connect and reused for every
+                // registration emit below.
                 JObject jObject = new JObject(new JProperty("user_id", Selvania.Common.Global.Setting.UserInfo.user_id));
                 socket.On("common_alluser", (data) =>
                 {
@@ -806,7 +809,7 @@ public static List<System.Windows.Controls.TextBlock> editLabelList = new List<S
                         if (!isPrint)
                         {
                             List<order_list> listOrder = new OderBLL().GetMobileOrderListPrintByUserId(string.Empty, false);
-                            Selvania.Common.AppLogger.Info("关闭自动接单，订单数量：" + listOrder.Count);
+                            Selvania.Common.AppLogger.Info("关闭自动接单，订单数量：" + listOrder?.Count);
                             if (listOrder != null && listOrder.Count > 0)
                             {
                                 //播放提示音
@@ -818,7 +821,7 @@ public static List<System.Windows.Controls.TextBlock> editLabelList = new List<S
 
                         //列表打印
                         var dataList = new OderBLL().GetMobileOrderListPrintByUserId(string.Empty, true);
-                        Selvania.Common.AppLogger.Info("自动接单，订单数量：" + dataList.Count);
+                        Selvania.Common.AppLogger.Info("自动接单，订单数量：" + dataList?.Count);
                         if (dataList != null && dataList.Count > 0)
                         {
                             //不为空，外卖小票打印
