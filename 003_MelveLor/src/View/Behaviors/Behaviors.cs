@@ -58,7 +58,8 @@ namespace MelveLor.View.Behaviors
         protected override void OnDetaching()
         {
             base.OnDetaching();
-            attachCtrl.RemoveHandler(Control.MouseLeftButtonDownEvent, this.HandlerOfMouseDown);
+            if (this.HandlerOfMouseDown != null)
+                attachCtrl.RemoveHandler(Control.MouseLeftButtonDownEvent, this.HandlerOfMouseDown);
         }
 
         private void OnMouseDown(object sender, RoutedEventArgs e)
@@ -267,16 +268,17 @@ namespace MelveLor.View.Behaviors
                     // Panel 500 wide and row 400 wide give proportion 1.25, so a 100-wide child
                     // becomes 125.
                     double proportion = (double)wrap.ActualWidth / w;
-                    double x = 0;
+                    double x = 0, rowHeight = 0;
                     // Rows are only re-arranged when a following child overflows, so the last row
                     // keeps the panel's own layout.
                     for (; start < i; start++)
                     {
                         double w1 = wrap.Children[start].DesiredSize.Width * proportion;
                         wrap.Children[start].Arrange(new Rect(x, y, w1, wrap.Children[start].DesiredSize.Height));
+                        rowHeight = Math.Max(rowHeight, wrap.Children[start].DesiredSize.Height);
                         x += w1;
                     }
-                    y += wrap.Children[i].DesiredSize.Height;
+                    y += rowHeight;
                     w = wrap.Children[i].DesiredSize.Width;
                 }
             }
@@ -424,11 +426,12 @@ namespace MelveLor.View.Behaviors
             var text = AssociatedObject.Text;
             var selected = AssociatedObject.SelectedText;
             if (!string.IsNullOrEmpty(selected))
-                text = text.Replace(selected, string.Empty);
+                text = text.Remove(AssociatedObject.SelectionStart, AssociatedObject.SelectionLength);
+            text = text.Insert(AssociatedObject.SelectionStart, e.Text);
             // Matches accepts a match anywhere in the text, so the pattern needs ^ and $ to
             // restrict the whole value. "\d" alone accepts "a1b". Pasted text does not raise
             // PreviewTextInput and is not checked here.
-            var match = Regex.Matches(text + e.Text, Reg);
+            var match = Regex.Matches(text, Reg);
             if (match.Count <= 0)
                 e.Handled = true;
         }
