@@ -60,17 +60,19 @@ namespace MelveLor.View.Behaviors
 
                     //第一个元素的左边距是0
                     var x = 0.0;
+                    var rowHeight = 0.0;
 
                     // hang stops at i, so the overflowing child opens the next row.
                     for (; hang < i; hang++)
                     {
                         var h = wp.Children[hang].DesiredSize.Width * percent;
                         wp.Children[hang].Arrange(new Rect(x, y, h, wp.Children[hang].DesiredSize.Height));
+                        rowHeight = Math.Max(rowHeight, wp.Children[hang].DesiredSize.Height);
 
                         x += h;
                     }
 
-                    y += wp.Children[i].DesiredSize.Height;
+                    y += rowHeight;
                     // The running width restarts with the overflowing child.
                     width = wp.Children[i].DesiredSize.Width;
                 }
