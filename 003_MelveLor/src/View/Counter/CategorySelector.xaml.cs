@@ -206,14 +206,14 @@ namespace MelveLor.View.Counter
             btn_add_two.Style = AddButtonStyle ?? defaultAddButtonStyle;
             var style = CategoryButtonStyle ?? defaultCategoryButtonStyle;
             radio_all_two.Style = style;
-            if (CategoryId == 0)
+            if (CategoryId == -1)
                 radio_all_two.IsChecked = true;
 
             // Fits as many 122-wide cells as the width allows and then spreads the leftover. For
             // example, 500 / 4 = 125, minus 2 for the 1-pixel margins gives 123. Before layout,
             // ActualWidth is 0 and the width becomes 120.
             double width = 122;
-            if (wrap_two.ActualWidth != 0)
+            if (wrap_two.ActualWidth >= width)
                 width = wrap_two.ActualWidth / (int)(wrap_two.ActualWidth / width);
             width -= 2;
             btn_add_two.Width = radio_all_two.Width = width;
