@@ -83,9 +83,10 @@ namespace MelveLor.View.Member
                     allMembers.AddRange(membersInfo.Data.Item2);
                 } while (isLastPage && count < pageSize);
 
-                // Item1 is the rows fetched by this call. Item2 is true when the page end matches
-                // the server total, e.g. page 2 of 30 with a total of 60.
-                resultInfo.Data = new Tuple<int, bool>(count, pageIndex * pageSize == total);
+                // Item1 is the rows fetched by this call. Item2 is true when the page end reaches
+                // or passes the total, pageSize times the server's page count, e.g. page 2 of 30
+                // with a total of 60, or page 1 when no member matches.
+                resultInfo.Data = new Tuple<int, bool>(count, pageIndex * pageSize >= total);
                 resultInfo.IsSucc = true;
                 return resultInfo;
             }
@@ -126,7 +127,7 @@ namespace MelveLor.View.Member
                     allMembers.AddRange(membersInfo.Data.Item2);
                 } while (isLastPage && count < pageSize);
 
-                resultInfo.Data = new Tuple<int, bool>(count, pageIndex * pageSize == total);
+                resultInfo.Data = new Tuple<int, bool>(count, pageIndex * pageSize >= total);
                 resultInfo.IsSucc = true;
                 return resultInfo;
             }
