@@ -173,9 +173,9 @@ namespace MelveLor.View.Minqing
                     IsBlockEnd = ret.Data.Item2.Count == blockSize;
                     allProducts.AddRange(ret.Data.Item2);
                 } while (IsBlockEnd && tempCount < pageSize);
-                // The second value is true when the blocks fetched exactly cover the total. For
+                // The second value is true when the blocks fetched reach or pass the total. For
                 // example, 2 × 20 = 40 when the total is 40.
-                result.Data = new Tuple<int, bool>(tempCount, blockIndex * blockSize == total);
+                result.Data = new Tuple<int, bool>(tempCount, blockIndex * blockSize >= total);
                 result.IsSucc = true;
                 return result;
             }
@@ -220,7 +220,7 @@ namespace MelveLor.View.Minqing
                     allProducts.AddRange(ret.Data.Item2);
                 } while (IsBlockEnd && tempCount < pageSize);
 
-                result.Data = new Tuple<int, bool>(tempCount, blockIndex * blockSize == total);
+                result.Data = new Tuple<int, bool>(tempCount, blockIndex * blockSize >= total);
                 result.IsSucc = true;
                 return result;
             }
@@ -243,6 +243,7 @@ namespace MelveLor.View.Minqing
 
             // Rebuilds the visible list from every product cached so far, using the same filter as
             // the fetch loop.
+            wrap_products.Children.RemoveRange(1, wrap_products.Children.Count - 1);
             products = allProducts.Where(q => q.CategoryType == 0 && q.ProductType != 2 && (CategoryIdOfSecond == -1 || q.CategoryIdOfSecond == CategoryIdOfSecond)).ToList();
             AddProducts(products);
         }
