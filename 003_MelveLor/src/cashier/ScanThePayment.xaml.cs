@@ -71,9 +71,14 @@ namespace MelveLor.cashier
                     }
                     else if (_memberPrepaid != null)
                     {
-                        // If the first two characters are not digits, Convert.ToInt32 throws a
-                        // FormatException.
-                        int pioneer = Convert.ToInt32(searchTB.Text.Substring(0, 2));
+                        // If the first two characters are not digits, the code is refused.
+                        int pioneer;
+                        if (!int.TryParse(searchTB.Text.Substring(0, 2), out pioneer))
+                        {
+                            PublicResources.MainGrid.Children.Add(new MelveLor.View.Controls.TextPrompt("请填写正确的支付码!", 1000));
+                            searchTB.SelectAll();
+                            return;
+                        }
                         // Prefixes 10–15 are refused when the top-up method is 支付宝, and prefixes
                         // 25–30 are refused when it is 微信. Any other prefix passes.
                         if ((pioneer.Equals(10) || pioneer.Equals(11) || pioneer.Equals(12) || pioneer.Equals(13) || pioneer.Equals(14) || pioneer.Equals(15))
