@@ -83,7 +83,7 @@ namespace UpDate
             List<string> OldList = ReadXml("update.xml");
             DownloadFile(ServerUrl + "update.xml", "update2.xml",false);
             List<string> NewList = ReadXml("update2.xml");
-            while (!isbll&& NewList.Count==0)
+            if (!isbll&& NewList.Count==0)
             {
                 File.Delete("update2.xml");
                 DownloadFile(ServerUrl + "update.xml", "update2.xml", false);
@@ -248,6 +248,7 @@ namespace UpDate
                     Directory.CreateDirectory("NewVersion");
                 }
                 int count = 0;
+                isbll = false;
                 if (updateLines != null && updateLines.Count > 0)
                 {
                     this.Dispatcher.Invoke(new System.Action(() => { this.Visibility = Visibility.Visible; }));
@@ -296,7 +297,7 @@ namespace UpDate
                     DirectoryInfo d = new DirectoryInfo(System.Environment.CurrentDirectory);
                     bool isVisible = (bool)this.Dispatcher.Invoke(new Func<bool>(() => this.Visibility == Visibility.Visible));
                     //备份原文件
-                    if (isVisible)
+                    if (isVisible && !isbll)
                     {
                         foreach (FileInfo fileInfo in d.GetFiles())
                         {
