@@ -105,14 +105,13 @@ namespace Selvania.Model {
         /// 注册方式
         /// </summary>
         public string sv_ul_regtype {
-            // Always returns the field's initial text, because no code path assigns to it.
+            // The field's initial text until a value is assigned.
             get {
                 return this._sv_ul_regtype;
             }
-            // Assigns to the value parameter only, so setting this property leaves the result
-            // unchanged.
+            // Stores the assigned value for later reads.
             set {
-                value = this._sv_ul_regtype;
+                this._sv_ul_regtype = value;
             }
         }
         /// <summary>
@@ -162,13 +161,13 @@ namespace Selvania.Model {
         /// 分销商标识
         /// </summary>
         public int distributor_id {
-            // Always 1 from the initializer, because the setter does not write the field.
+            // 1 from the initializer until a value is assigned.
             get {
                 return this._distributor_id;
             }
-            // Assigning here has no effect on later reads.
+            // Stores the assigned value for later reads.
             set {
-                value = this._distributor_id;
+                this._distributor_id = value;
             }
         }
         /// <summary>
