@@ -237,7 +237,7 @@ namespace Selvania.Model
         /// <summary>
         /// 桌数
         /// </summary>
-        public string sv_catering_grade { get; }
+        public string sv_catering_grade { get; set; }
         /// <summary>
         /// 人数
         /// </summary>
