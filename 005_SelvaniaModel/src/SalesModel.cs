@@ -264,8 +264,8 @@ namespace Selvania.Model
         }
 
         /// <summary>
-        /// Backing list for sv_p_imagesList. It is only filled as a side effect of reading
-        /// sv_p_images2, so it stays null until that getter has run.
+        /// Backing list for sv_p_imagesList. It is filled by that property's setter or as a side
+        /// effect of reading sv_p_images2, so it stays null until one of them has run.
         /// </summary>
         private List<ProductImages> _images_list { get; set; }
 
@@ -484,17 +484,16 @@ namespace Selvania.Model
         /// </summary>
         public List<ProductImages> sv_p_imagesList
         {
-            // Returns the list cached by the last read of sv_p_images2, or null if that getter has
-            // not run.
+            // Returns the list last set here or cached by the last read of sv_p_images2, or null
+            // if neither has happened.
             get
             {
                 return _images_list;
             }
-            // The setter assigns to its own value parameter, so anything a caller or a
-            // deserializer sets here is dropped and the property never changes.
+            // The setter stores the list a caller or a deserializer assigns.
             set
             {
-                value = _images_list;
+                _images_list = value;
             }
         }
 
