@@ -18,11 +18,11 @@ namespace Selvania.Model {
         /// 计算值，总消费积分
         /// </summary>
         public int sv_mw_sumExpensePoint {
-            // Returns 0 unless both totals are positive and the lifetime total is at least the
-            // available points. Example: sum 500, available 120 gives 380. Sum 500, available 0
-            // gives 0, not 500.
+            // Returns 0 unless the lifetime total is positive, the available points are not negative
+            // and the lifetime total is at least the available points. Example: sum 500, available
+            // 120 gives 380. Sum 500, available 0 gives 500.
             get {
-                if (this.sv_mw_sumpoint > 0 && this.sv_mw_availablepoint > 0 && this.sv_mw_sumpoint >= this.sv_mw_availablepoint) {
+                if (this.sv_mw_sumpoint > 0 && this.sv_mw_availablepoint >= 0 && this.sv_mw_sumpoint >= this.sv_mw_availablepoint) {
                     return this.sv_mw_sumpoint - this.sv_mw_availablepoint;
                 } else {
                     return 0;
