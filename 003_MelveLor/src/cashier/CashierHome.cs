@@ -845,7 +845,7 @@ namespace MelveLor.cashier
                     return;
                 }
 
-                if (!Regex.IsMatch(paidin.Text, @"^\d*[.]?\d*$"))
+                if (paidin.Text == "." || !Regex.IsMatch(paidin.Text, @"^\d*[.]?\d*$"))
                 {
                     PublicResources.MainGrid.Children.Add(new TextPrompt("修改后的实收金额，只能输入数字", 1000));
                     return;
