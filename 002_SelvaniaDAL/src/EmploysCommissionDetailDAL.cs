@@ -13,7 +13,7 @@ namespace Selvania.DAL
     {
         public bool AddManuallyAdjustMoney(string commissionemployes, double sv_consumptionmoney, string sv_user_id, int Adjusttype, string sv_remark, string consumeuserid, string sv_operator)
         {
-            return HttpUtils.Get("/api/EmploysCommissionDetail/AddManuallyAdjustMoney?key=" + Global.Setting.Token + "&commissionemployes=" + commissionemployes + "&sv_consumptionmoney=" + sv_consumptionmoney + "&sv_user_id=" + sv_user_id + "&Adjusttype=" + Adjusttype + "&sv_remark=" + sv_remark + "&consumeuserid=" + consumeuserid + "&sv_operator=" + sv_operator).succeed;
+            return HttpUtils.Get("/api/EmploysCommissionDetail/AddManuallyAdjustMoney?key=" + Global.Setting.Token + "&commissionemployes=" + commissionemployes + "&sv_consumptionmoney=" + sv_consumptionmoney + "&sv_user_id=" + sv_user_id + "&Adjusttype=" + Adjusttype + "&sv_remark=" + Uri.EscapeDataString(sv_remark ?? "") + "&consumeuserid=" + consumeuserid + "&sv_operator=" + sv_operator).succeed;
         }
 
         public List<sv_EmploysCommissionDetailModel> GetEmploysCommissionDetail(int employee_id, string userid, string configtype, DateTime StartDate, DateTime EndDate, string branchid, int pageIndex, int pageSize, out double BasicSalary, out string employeename, bool has_topup_opencard, bool has_order_details, bool has_service_details)

@@ -29,7 +29,7 @@ namespace Selvania.DAL
 
         public bool UpdateIntegral(int type, string member_id, int integral, string userId, string sv_operator, string sv_mpr_reason, bool rankDemotion, bool availableIntegralSwitch, bool isPromote)
         {
-            return HttpUtils.Get("/api/MemberPointRecord/UpdateIntegral?key=" + Global.Setting.Token + "&type=" + type + "&member_id=" + member_id + "&integral=" + integral + "&userId=" + userId + "&sv_operator=" + sv_operator + "&sv_mpr_reason=" + sv_mpr_reason + "&rankDemotion=" + rankDemotion + "&availableIntegralSwitch=" + availableIntegralSwitch + "&isPromote=" + isPromote).succeed;
+            return HttpUtils.Get("/api/MemberPointRecord/UpdateIntegral?key=" + Global.Setting.Token + "&type=" + type + "&member_id=" + member_id + "&integral=" + integral + "&userId=" + userId + "&sv_operator=" + sv_operator + "&sv_mpr_reason=" + Uri.EscapeDataString(sv_mpr_reason ?? "") + "&rankDemotion=" + rankDemotion + "&availableIntegralSwitch=" + availableIntegralSwitch + "&isPromote=" + isPromote).succeed;
         }
 	}
 }
