@@ -54,16 +54,16 @@ namespace Selvania.BLL
             {
                 // The ids are joined with ',' between them for a quoted IN list, so two ids a and
                 // b become a','b, with no outer quotes added.
-                string usererid = string.Join("','", list.Where(x => x.user_id != null).Select(x => x.user_id)
+                string userids = string.Join("','", list.Where(x => x.user_id != null).Select(x => x.user_id)
                     .Distinct().ToArray());
-                List<sv_usershop> userinfolist = udal.getGetMoveUserShoplist(usererid);
+                List<sv_usershop> userinfolist = udal.getGetMoveUserShoplist(userids);
 
                 // Null consumer ids are not filtered out before this join.
-                string useridy = string.Join("','", list.Select(x => x.consumeuserid)
+                string consumeuserids = string.Join("','", list.Select(x => x.consumeuserid)
                     .Distinct().ToArray());
-                List<sv_usershop> Sv_Usershoplist = udal.getGetMoveUserShoplist(useridy);
+                List<sv_usershop> Sv_Usershoplist = udal.getGetMoveUserShoplist(consumeuserids);
 
-                var userar = udal.getuserinfolist(userid);
+                var operatorlist = udal.getuserinfolist(userid);
 
                 // -1 for page index and size is passed to ask for clerks without paging.
                 var saleslist = sdal.GetSalesclerkPageList(userid, -1, -1);
@@ -106,12 +106,12 @@ namespace Selvania.BLL
 
                         // A user account matching the operator id replaces any clerk name set
                         // above.
-                        if (userar != null && userar.Count > 0)
+                        if (operatorlist != null && operatorlist.Count > 0)
                         {
-                            var audar = userar.FirstOrDefault(x => x.user_id == item.sv_operator);
-                            if (audar != null)
+                            var operatorinfo = operatorlist.FirstOrDefault(x => x.user_id == item.sv_operator);
+                            if (operatorinfo != null)
                             {
-                                item.sv_operatorname = audar.sv_ul_name;
+                                item.sv_operatorname = operatorinfo.sv_ul_name;
                             }
                         }
                     }

@@ -304,8 +304,8 @@ namespace MelveLor.Counter
             loading.Show();
             ThreadHelper.CreateThread(() =>
             {
-                var reuEntityaaaa = _cateringTableBll.OperateCateringTableByOperateType(model);
-                if (!reuEntityaaaa.succeed)
+                var operateResult = _cateringTableBll.OperateCateringTableByOperateType(model);
+                if (!operateResult.succeed)
                     return;
                 DispatcherHelper.Invoke(() =>
                 {

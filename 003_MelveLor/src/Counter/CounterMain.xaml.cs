@@ -274,21 +274,21 @@ namespace MelveLor.Counter
                                                     countNumber += item2.product_num;
                                                     string netPrintProName_of_SinglePrint = string.Empty;//单个打印
                                                     if (item2.sv_product_type != 2) netPrintProName_of_SinglePrint += item2.product_num;//厨打时,套餐不加入总数中
-                                                    string drimaak = string.Empty;
-                                                    drimaak += (item2.sv_product_type == 2 ? "#" : "") + item2.product_name;
+                                                    string productText = string.Empty;
+                                                    productText += (item2.sv_product_type == 2 ? "#" : "") + item2.product_name;
 
                                                     if (item2.sv_product_type != 2 && string.IsNullOrWhiteSpace(item2.sv_p_unit) == false)
                                                     {
-                                                        drimaak += "(" + item2.sv_p_unit + ")";
+                                                        productText += "(" + item2.sv_p_unit + ")";
                                                     }
 
                                                     if (item2.sv_is_rouse == 1)
-                                                        drimaak += "[" + "等叫" + "]";
+                                                        productText += "[" + "等叫" + "]";
 
                                                     // 显示买赠
                                                     if (item2.sv_product_is_give)
                                                     {
-                                                        drimaak = drimaak + "[赠]";
+                                                        productText = productText + "[赠]";
                                                     }
 
 
@@ -298,12 +298,12 @@ namespace MelveLor.Counter
                                                     decimal rate = item2.product_discount / 10;
                                                     if (rate > 0 && rate < 1)
                                                     {
-                                                        drimaak += "(" + rate * 100 + "%)";
+                                                        productText += "(" + rate * 100 + "%)";
                                                     }
 
                                                     //网络打印用
                                                     string netPrintProName = string.Empty;
-                                                    netPrintProName += number + "," + drimaak;
+                                                    netPrintProName += number + "," + productText;
 
                                                     netPrintProName_of_SinglePrint += "," + ((item2.sv_product_type == 2 ? "#" : "") + item2.product_name) + (item2.sv_is_rouse == 1 ? "[等叫]" : "") + (item2.sv_product_is_give ? "[赠]" : "");
 
@@ -499,12 +499,12 @@ namespace MelveLor.Counter
                                             ThreadHelper.CreateThread(() =>
                                             {
 
-                                                int drigak = 0;
+                                                int ticketIndex = 0;
                                                 if (Global.Setting.IsCatering)
                                                 {
                                                     foreach (var item6 in proPro)
                                                     {
-                                                        drigak++;
+                                                        ticketIndex++;
                                                         string remsk = string.Empty;
                                                         qc.note = remsk;
 
@@ -538,7 +538,7 @@ namespace MelveLor.Counter
                                                         // Shows entries on this ticket and the ticket's
                                                         // position among all tickets. Example: 3 entries on
                                                         // the second of 4 tickets gives "3(2/4)".
-                                                        qc.amount = li.Count.ToString() + "(" + drigak + "/" + proPro.Count.ToString() + ")";//显示该单为几张厨打单中的几张厨打
+                                                        qc.amount = li.Count.ToString() + "(" + ticketIndex + "/" + proPro.Count.ToString() + ")";//显示该单为几张厨打单中的几张厨打
 
                                                         qc.title = "厨打分单" + isAdd;
                                                         qc.PrintInfo("KitchenPlaySingle");

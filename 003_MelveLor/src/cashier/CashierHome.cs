@@ -1195,8 +1195,8 @@ namespace MelveLor.cashier
                         if (lblDueIn.Text != "待收")
                             money += (p - r);
                         string portname = cfg.sv_detail_value;
-                        int badurt = DataHelper.GetUserConfigValue("Set_Hardware_CusDisplay", "Set_Hardware_CusDisplay_Baud", "2400").ToObject<int>();
-                        new EventHelper().CustomerDisplay(portname, badurt, "One", 8, 3, money.ToString("0.##"));
+                        int baudRate = DataHelper.GetUserConfigValue("Set_Hardware_CusDisplay", "Set_Hardware_CusDisplay_Baud", "2400").ToObject<int>();
+                        new EventHelper().CustomerDisplay(portname, baudRate, "One", 8, 3, money.ToString("0.##"));
                     }
                 })
             });
@@ -1228,8 +1228,8 @@ namespace MelveLor.cashier
             if (cfg != null && cfg.sv_detail_is_enable)
             {
                 string portname = cfg.sv_detail_value;
-                int badurt = DataHelper.GetUserConfigValue("Set_Hardware_CusDisplay", "Set_Hardware_CusDisplay_Baud", "2400").ToObject<int>();
-                new EventHelper().CustomerDisplay(portname, badurt, "One", 8, 4, change.Text);
+                int baudRate = DataHelper.GetUserConfigValue("Set_Hardware_CusDisplay", "Set_Hardware_CusDisplay_Baud", "2400").ToObject<int>();
+                new EventHelper().CustomerDisplay(portname, baudRate, "One", 8, 4, change.Text);
             }
             ol = PublicResources.orderList;
             ol.consumeusername = Global.Setting.UserInfo.sv_us_name;
