@@ -54,16 +54,16 @@ namespace Selvania.BLL
             {
                 // The ids are joined with ',' between them for a quoted IN list, so two ids a and
                 // b become a','b, with no outer quotes added.
-                string usererid = string.Join("','", list.Where(x => x.user_id != null).Select(x => x.user_id)
+                string userids = string.Join("','", list.Where(x => x.user_id != null).Select(x => x.user_id)
                     .Distinct().ToArray());
-                List<sv_usershop> userinfolist = udal.getGetMoveUserShoplist(usererid);
+                List<sv_usershop> userinfolist = udal.getGetMoveUserShoplist(userids);
 
                 // Null consumer ids are not filtered out before this join.
-                string useridy = string.Join("','", list.Select(x => x.consumeuserid)
+                string consumeuserids = string.Join("','", list.Select(x => x.consumeuserid)
                     .Distinct().ToArray());
-                List<sv_usershop> Sv_Usershoplist = udal.getGetMoveUserShoplist(useridy);
+                List<sv_usershop> Sv_Usershoplist = udal.getGetMoveUserShoplist(consumeuserids);
 
-                var userar = udal.getuserinfolist(userid);
+                var operatorlist = udal.getuserinfolist(userid);
 
                 // -1 for page index and size is passed to ask for clerks without paging.
                 var saleslist = sdal.GetSalesclerkPageList(userid, -1, -1);
@@ -72,10 +72,9 @@ namespace Selvania.BLL
                 {
                     if (!string.IsNullOrWhiteSpace(item.user_id))
                     {
-                        // FirstOrDefault is read without a null check, so a user id with no shop
-                        // record throws here.
+                        // A user id with no shop record leaves the name null.
                         item.userName =
-                            userinfolist.FirstOrDefault(m => m.user_id == item.user_id).sv_us_name;
+                            userinfolist.FirstOrDefault(m => m.user_id == item.user_id)?.sv_us_name;
                     }
                     else
                     {
@@ -85,7 +84,7 @@ namespace Selvania.BLL
                     if (!string.IsNullOrWhiteSpace(item.consumeuserid))
                     {
                         item.consumeusername =
-                            Sv_Usershoplist.FirstOrDefault(c => c.user_id == item.consumeuserid).sv_us_name;
+                            Sv_Usershoplist.FirstOrDefault(c => c.user_id == item.consumeuserid)?.sv_us_name;
                     }
                     else
                     {
@@ -107,12 +106,12 @@ namespace Selvania.BLL
 
                         // A user account matching the operator id replaces any clerk name set
                         // above.
-                        if (userar != null && userar.Count > 0)
+                        if (operatorlist != null && operatorlist.Count > 0)
                         {
-                            var audar = userar.FirstOrDefault(x => x.user_id == item.sv_operator);
-                            if (audar != null)
+                            var operatorinfo = operatorlist.FirstOrDefault(x => x.user_id == item.sv_operator);
+                            if (operatorinfo != null)
                             {
-                                item.sv_operatorname = audar.sv_ul_name;
+                                item.sv_operatorname = operatorinfo.sv_ul_name;
                             }
                         }
                     }
