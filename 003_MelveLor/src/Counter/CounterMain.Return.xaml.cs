@@ -72,7 +72,7 @@ namespace MelveLor.Counter
                     }
 
                     // 退菜单打印
-                    var backProducts = ctrList.Select(x => CloneByJson(x.entity.orderProduct)).ToList();
+                    var backProducts = ctrList.Select(x => JsonConvert.DeserializeObject<order_product>(JsonConvert.SerializeObject(x.entity.orderProduct))).ToList();
                     ThreadHelper.CreateThread(() =>
                     {
                         List<string> printlist = new List<string>();
@@ -85,9 +85,8 @@ namespace MelveLor.Counter
                         printtime.oddNmbers = withOutList.wt_nober;
                         printtime.tableNumber = withOutList.sv_catering_grade;
                         var foodNum = 0.0;
-                        foreach (var pc in backProducts)
+                        foreach (var oep in backProducts)
                         {
-                            var oep = pc;
                             // A set dish with a non-empty combination list sends one slip per
                             // component to that component's printer. A list of "[]" counts as
                             // empty and is printed as a plain dish.
@@ -185,11 +184,6 @@ namespace MelveLor.Counter
                 });
             });
         }
-        private static T CloneByJson<T>(T source)
-        {
-            return JsonConvert.DeserializeObject<T>(JsonConvert.SerializeObject(source));
-        }
-
         /// <summary>
         /// 退出界面
         /// </summary>

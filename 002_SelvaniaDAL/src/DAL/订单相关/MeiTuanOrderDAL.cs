@@ -2,7 +2,7 @@ using Selvania.Common;
 using Selvania.IDAL.订单相关;
 using Selvania.Model;
 using Newtonsoft.Json;
-using System.Net;
+using System;
 
 namespace DAL.订单相关
 {
@@ -24,7 +24,7 @@ namespace DAL.订单相关
         {
             // The reason text is URL encoded; the order id is concatenated as is. Only the query
             // string carries data; the body and the last argument are always empty.
-            CheckResult result = HttpUtils.Post("/api/TakeOutFood/AgreeRefundByOrderId?dataType=" + dataType + "&orderId=" + orderId + "&reason=" + WebUtility.UrlEncode(reason) + "&key=" + Global.Setting.Token, "", "");
+            CheckResult result = HttpUtils.Post("/api/TakeOutFood/AgreeRefundByOrderId?dataType=" + dataType + "&orderId=" + orderId + "&reason=" + Uri.EscapeDataString(reason ?? "") + "&key=" + Global.Setting.Token, "", "");
             return result;
         }
 
@@ -37,7 +37,7 @@ namespace DAL.订单相关
         /// <returns></returns>
         public CheckResult RejectRefundByOrderId(EnumTakeOutFoodConfig dataType, string orderId, string reason)
         {
-            CheckResult result = HttpUtils.Post("/api/TakeOutFood/RejectRefundByOrderId?dataType=" + dataType + "&orderId=" + orderId + "&reason=" + WebUtility.UrlEncode(reason) + "&key=" + Global.Setting.Token, "", "");
+            CheckResult result = HttpUtils.Post("/api/TakeOutFood/RejectRefundByOrderId?dataType=" + dataType + "&orderId=" + orderId + "&reason=" + Uri.EscapeDataString(reason ?? "") + "&key=" + Global.Setting.Token, "", "");
             return result;
         }
 
@@ -86,7 +86,7 @@ namespace DAL.订单相关
         {
             // reasonCode is passed through as text; no check here limits it to the codes listed in
             // the summary.
-            CheckResult result = HttpUtils.Post("/api/TakeOutFood/CancelOrderByOrderId?orderId=" + orderId + "&reasonCode=" + reasonCode + "&dataType=" + dataType + "&remark=" + WebUtility.UrlEncode(remark) + "&key=" + Global.Setting.Token, "", "");
+            CheckResult result = HttpUtils.Post("/api/TakeOutFood/CancelOrderByOrderId?orderId=" + orderId + "&reasonCode=" + reasonCode + "&dataType=" + dataType + "&remark=" + Uri.EscapeDataString(remark ?? "") + "&key=" + Global.Setting.Token, "", "");
             return result;
         }
 
