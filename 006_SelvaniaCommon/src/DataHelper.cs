@@ -103,11 +103,12 @@ namespace Selvania.Common
         /// <param name="product">订单行</param>
         /// <param name="add">true: 退回 (剩余数量增加); false: 售出 (剩余数量减少)</param>
         /// <param name="settled">已结算: 沽清总数量同样调整</param>
-        public static void SetMinqing(order_product product, bool add = false, bool settled = false)
+        /// <param name="num">调整的数量, 默认为订单行的数量</param>
+        public static void SetMinqing(order_product product, bool add = false, bool settled = false, double? num = null)
         {
             if (product == null || !CanMinqing(product.product_id)) return;
             var item = Global.Setting.Products.First(q => q.OnlineId == product.product_id);
-            var quantity = (decimal)product.product_num * (add ? 1 : -1);
+            var quantity = (decimal)(num ?? product.product_num) * (add ? 1 : -1);
             item.QuantityOfMinqing = System.Math.Max(0M, item.QuantityOfMinqing + quantity);
             if (settled) item.TotalQuantityOfMinqing = System.Math.Max(0M, item.TotalQuantityOfMinqing + quantity);
             Global.Setting.Products = Global.Setting.Products.ToList();

@@ -506,7 +506,7 @@ namespace MelveLor.Counter
                             #region 退套餐
                             infoSum.Clear();
                             // Header line of the total ticket for the whole set.
-                            infoSum.Add(orderPro.product_num + ",#" + orderPro.product_name + ",,,,");
+                            infoSum.Add(sum + ",#" + orderPro.product_name + ",,,,");
                             List<sv_combination_barcode> itemx = JsonConvert.DeserializeObject<List<sv_combination_barcode>>(orderPro.combination_new);
                             if (itemx != null && itemx.Count > 0)
                             {
@@ -514,7 +514,7 @@ namespace MelveLor.Counter
                                 {
                                     info.Clear();
                                     //套餐条品部分
-                                    var ty = orderPro.product_num + ",#" + orderPro.product_name + ",,";
+                                    var ty = sum + ",#" + orderPro.product_name + ",,";
                                     ty = ty + jjm.product_id + "|" + jjm.sv_printer_ip + "|" + jjm.sv_printer_port + ",,";
                                     info.Add(ty);
                                     // Component quantity is the returned quantity times its count
@@ -549,7 +549,7 @@ namespace MelveLor.Counter
                             }
                             pPrintEn.amount = allSum.ToString();
                             pPrintEn.TabList = infoSum;
-                            pPrintEn.title = "退菜总单";
+                            pPrintEn.title = t + "退菜总单";
                             pPrintEn.PrintInfo("FoodBackALL");
                             #endregion
                         }
@@ -578,7 +578,7 @@ namespace MelveLor.Counter
                             pPrintEn.PrintInfo("FoodBack");
 
                             // The total ticket reuses the same line and amount.
-                            pPrintEn.title = "退菜总单";
+                            pPrintEn.title = t + "退菜总单";
                             pPrintEn.PrintInfo("FoodBackALL");
 
                         }
@@ -588,7 +588,7 @@ namespace MelveLor.Counter
 
                     var item = p.entity.orderProduct;
                     // Passes true for a return and false for a cancelled return.
-                    DataHelper.SetMinqing(item, !(status == 2));
+                    DataHelper.SetMinqing(item, !(status == 2), num: sum);
                     operate setCount = p.SetCount;
 
                     // Outside catering the line just shows the lower count, marked with "-".
@@ -837,11 +837,10 @@ namespace MelveLor.Counter
             var orderPro = p.entity.orderProduct;
             decimal totle = 0;
             // Cancelling a gift restores the total. Giving leaves totle at 0, so a given line
-            // totals 0. Example: packing 1, taste 3, price 10 × 2 at discount 0.8 gives
-            // (1+3+20)×0.8 = 19.2. A discount of 0 counts as 1.
+            // totals 0. Example: unit price 12 × 2 gives 24.
             if (orderPro.sv_product_is_give)
             {
-                totle = ((orderPro.sv_is_packing ? orderPro.sv_packing_unitprice : 0) + orderPro.sv_product_tasteprice + orderPro.product_price * (decimal)orderPro.product_num) * ((orderPro.product_discount == 0) ? 1 : orderPro.product_discount);
+                totle = orderPro.product_unitprice * (decimal)orderPro.product_num;
             }
 
             ThreadHelper.CreateThread(() =>

@@ -16,8 +16,8 @@ namespace MelveLor.Counter
         public event EventHandler FromOK;
         public ChooseLable selectChooseLable { get; set; }
         /// <summary>
-        /// Running surcharge: each option's price multiplied by product_number, added on tick and
-        /// subtracted on untick.
+        /// Running surcharge: starts from the dish's own tastePrice when the control loads; each
+        /// option's price multiplied by product_number, added on tick and subtracted on untick.
         /// </summary>
         public decimal tastePrice = 0m;
         public List<Selvania.Model.CashierTasteInfoModel> listTaste = new List<Selvania.Model.CashierTasteInfoModel>();
@@ -33,6 +33,7 @@ namespace MelveLor.Counter
         {
             // model and selectChooseLable must be set before the control loads. When model is
             // null, no options are bound.
+            tastePrice = ((sv_combination_barcode)selectChooseLable.Model).tastePrice;
             if (model != null)
             {
                 //做法绑定

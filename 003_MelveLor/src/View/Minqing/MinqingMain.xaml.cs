@@ -215,8 +215,8 @@ namespace MelveLor.View.Minqing
                 }
 
                 ret.Data = list;
-                // Local flags are cleared only when every product succeeded. If any fails, only
-                // the message is shown and no local product changes.
+                // Local flags are cleared for the products that succeeded. If any fails, the
+                // message is shown as well.
                 ret.IsSucc = list.Count == products.Count;
                 if (!ret.IsSucc)
                 {
@@ -231,7 +231,6 @@ namespace MelveLor.View.Minqing
                     if (!ret.IsSucc)
                     {
                         TextPrompt.Show(ret.Msg);
-                        return;
                     }
                     foreach (var item in ret.Data)
                     {

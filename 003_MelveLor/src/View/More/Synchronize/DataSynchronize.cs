@@ -20,11 +20,10 @@ namespace MelveLor.View.More.Synchronize
         /// </summary>
         public void BeginAll()
         {
-            // SyncProduct is left out of BeginAll and StopAll, so it runs only when begun
-            // directly.
             SyncUserConfig.Begin();
             SyncPrintConfig.Begin();
             SyncProductCategory.Begin();
+            SyncProduct.Begin();
             // SyncEmployee.Begin stops its previous run first, so calling BeginAll again restarts
             // that sync instead of doubling it.
             SyncEmployee.Begin();
@@ -38,6 +37,7 @@ namespace MelveLor.View.More.Synchronize
             SyncUserConfig.Stop();
             SyncPrintConfig.Stop();
             SyncProductCategory.Stop();
+            SyncProduct.Stop();
             SyncEmployee.Stop();
             SyncPrinterAssociation.Stop();
         }

@@ -215,9 +215,8 @@ namespace MelveLor.View.More.Synchronize
         {
             // An empty result leaves the shared list and its reference unchanged.
             if (products.Count == 0) return;
-            // If any incoming product has a zero TotalQuantityOfMinqing, every incoming product
-            // whose shared copy holds a positive value takes that value. This includes products
-            // that arrived with a nonzero value.
+            // If any incoming product has a zero TotalQuantityOfMinqing, each incoming product
+            // that arrived with zero and whose shared copy holds a positive value takes that value.
             if (products.Any(q => q.TotalQuantityOfMinqing == 0M))
             {
                 var otherProducts = Global.Setting.Products.Where(q => q.TotalQuantityOfMinqing > 0M).ToList();
@@ -226,7 +225,7 @@ namespace MelveLor.View.More.Synchronize
                     foreach (var product in products)
                     {
                         var otherProduct = otherProducts.FirstOrDefault(q => q.OnlineId == product.OnlineId);
-                        if (otherProduct != null) product.TotalQuantityOfMinqing = otherProduct.TotalQuantityOfMinqing;
+                        if (otherProduct != null && product.TotalQuantityOfMinqing == 0M) product.TotalQuantityOfMinqing = otherProduct.TotalQuantityOfMinqing;
                     }
                 }
             }
