@@ -1034,6 +1034,7 @@ public static List<System.Windows.Controls.TextBlock> editLabelList = new List<S
                                         {
                                             g++;
                                             var note2 = string.Empty;
+                                            printEn.note = note2;
                                             var cc = item.Value.Split('△');
                                             var tabList = new List<string>();
                                             foreach (var info in cc)
@@ -1058,13 +1059,10 @@ public static List<System.Windows.Controls.TextBlock> editLabelList = new List<S
 
                                             printEn.TabList = tabList;
 
-                                            // amount reads "rows on this slip(slip index/rows in
-                                            // allPro)". Example: three plain dishes, two for
-                                            // printer A and one for B, print "2(1/3)" and then
-                                            // "1(2/3)". allPro also counts combo parents and
-                                            // components, so the divisor is a row count, not a
-                                            // slip count.
-                                            printEn.amount = tabList.Count + "(" + g + "/" + allPro.Count + ")";
+                                            // amount reads "rows on this slip(slip index/slips)".
+                                            // Example: three plain dishes, two for printer A and
+                                            // one for B, print "2(1/2)" and then "1(2/2)".
+                                            printEn.amount = tabList.Count + "(" + g + "/" + proPro.Count + ")";
                                             printEn.title = "外卖厨打分单";
                                             printEn.PrintInfo("KitchenPlaySingle");
 
@@ -1407,6 +1405,7 @@ public static List<System.Windows.Controls.TextBlock> editLabelList = new List<S
                             {
                                 i++;
                                 var note2 = string.Empty;
+                                printEn.note = item.sv_remarks;
                                 var cc = item2.Value.Split('△');
                                 var proList = new List<string>();
                                 foreach (var info in cc)
@@ -1428,7 +1427,7 @@ public static List<System.Windows.Controls.TextBlock> editLabelList = new List<S
 
                                 printEn.TabList = proList;
 
-                                printEn.amount = proList.Count + "(" + i + "/" + allPro.Count + ")";
+                                printEn.amount = proList.Count + "(" + i + "/" + proPro.Count + ")";
 
                                 // add is appended to every title, e.g. "(加菜)" for add-dish orders.
                                 printEn.title = "厨打分单" + add;
@@ -1605,9 +1604,9 @@ public static List<System.Windows.Controls.TextBlock> editLabelList = new List<S
         {
             foreach (var item in Selvania.Common.Global.Setting.PrinterModels)
             {
-                // Only the first enabled printer whose sv_binding_template contains MuBanName is
+                // Only the first enabled printer whose sv_binding_template lists MuBanName is
                 // used. Height is set only when positive.
-                if (item.sv_binding_template.IndexOf(MuBanName) >= 0 && item.sv_enabled)
+                if (FindIsBeing(item.sv_binding_template.Split(','), MuBanName) && item.sv_enabled)
                 {
                     IPAddress address;
                     if (IPAddress.TryParse(item.sv_printer_ip, out address))

@@ -174,7 +174,8 @@ namespace MelveLor.Member
                             AddMemberItem1 phone = new AddMemberItem1() { TitleContent = "手机号码:", ToolContent = "欢迎短信", Name = "sv_mr_mobile", IsRequired = true, InputValue = entity.sv_mr_mobile };
                             phone.Tool_MouseDown += new EventHandler(Tool_MouseDown);
                             block.Add(phone);
-                            // The password cannot be edited here. It only shows a fixed mask.
+                            // The password cannot be edited here. It only shows a fixed mask, and
+                            // saving keeps the member's own password.
                             block.Add(new AddMemberItem() { TitleContent = "会员密码:", Name = "sv_mr_pwd", IsEnabled = false, InputValue = "*********" });
                             AddMemberItem2 user = new AddMemberItem2() { TitleContent = "会员称谓:", Name = "sv_mr_nick", ListItemObject = sv_uc_callnameListObject, InputValue = entity.sv_mr_nick };
                             block.Add(user);
@@ -275,7 +276,7 @@ namespace MelveLor.Member
                     {
                         memberRegisterModel.sv_mr_name = additem.InputValue;
                     }
-                    else if (additem.Name == "sv_mr_pwd")
+                    else if (additem.Name == "sv_mr_pwd" && additem.IsPassword)
                     {
                         memberRegisterModel.sv_mr_pwd = additem.password.Password;
                     }

@@ -370,7 +370,7 @@ namespace MelveLor.ViewModel.Bill
                         category.GoodsList.Add(new GoodsInfo { Name = product.sv_mr_name, Count = product.count.ToObject<decimal>(), TotalPrice = product.order_receivable });
                     }
                     data.CategoryList = data.CategoryList.Where(q => q.GoodsList.Count > 0).ToList();
-                    data.TotalOfCategory = data.CategoryList.Sum(q => q.TotalPrice);
+                    data.TotalOfCategory = data.CategoryList.Sum(q => q.GoodsList.Sum(g => g.TotalPrice));
                     data.CategoryList.ForEach(category =>
                     {
                         category.Count = category.GoodsList.Sum(q => q.Count);
