@@ -99,6 +99,24 @@ namespace Selvania.Tests
             Assert.Contains(pending, q => q.Ip == "127.0.0.1" && q.Port == port);
         }
 
+        /// <summary>
+        /// The second row of a wrapped dish name (",MNOPQRSTUVWXY,,", as body() builds it) starts under 菜名, past the
+        /// empty quantity column.
+        /// </summary>
+        [Fact]
+        public void WrappedNameRowStartsUnderTheNameColumn()
+        {
+            var ticket = Ticket();
+            // the 80 mm widths NetPrintHelper.Print gives the four columns
+            var widths = new[] { 4, 24, 8, 8 };
+            for (int i = 0; i < widths.Length; i++) ticket.TitleList[i].Width = widths[i];
+            ticket.BodyList = new List<HeadDataLine> { new HeadDataLine { Content = ",MNOPQRSTUVWXY,," } };
+
+            var sent = Encoding.ASCII.GetString(MelveLor.Printer.PrintService.jsonCateringParse(ticket));
+
+            Assert.Contains("    MNOPQRSTUVWXY", sent);
+        }
+
         private static string Hex(byte[] bytes) => System.BitConverter.ToString(bytes);
     }
 }

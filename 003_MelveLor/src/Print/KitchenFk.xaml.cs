@@ -83,14 +83,14 @@ namespace MelveLor.Print
             else
             {
 
-                // Data rows start at grid row 1, below the header row. Only cells 0 and 1 are
-                // placed, so no cell lands in the pPrice3 column.
+                // Data rows start at grid row 1, below the header row. Cells 0 to 2 are placed,
+                // the price cell in the pPrice3 column.
                 for (int rowNum = 0; rowNum < entity.TableList.Count; rowNum++)
                 {
                     for (int i = 0; i < entity.TableList[rowNum].Count; i++)
                     {
 
-                        if (i == 2)
+                        if (i == 3)
                         {
                             break;
                         }

@@ -1072,7 +1072,7 @@ namespace MelveLor.Print
                             FooterList.Add(new HeadDataLine() { Content = "充值金额", TextFontSize = 12, Align = TextAlignEnum.Right });
                             // Each channel row adds one count line for every recharge record with
                             // that payment name. The bank-card row counts records whose payment
-                            // name is "银联卡".
+                            // name is "银行卡".
                             if (entity.zmoney > 0 || entity.ymoney > 0 || entity.xmoney > 0 || entity.wmoney > 0 || entity.wxjzmoney > 0 || entity.zjzmoney > 0)
                             {
                                 if (entity.zmoney > 0)
@@ -1093,7 +1093,7 @@ namespace MelveLor.Print
                                     FooterList.Add(new HeadDataLine() { Content = "银行卡", TextFontSize = 12, Columns = 1 });
                                     for (int i = 0; i < entity.memberrechargerecordList.Count; i++)
                                     {
-                                        if (entity.memberrechargerecordList[i].sv_topup_payment == "银联卡")
+                                        if (entity.memberrechargerecordList[i].sv_topup_payment == "银行卡")
                                         {
                                             FooterList.Add(new HeadDataLine() { Content = "" + entity.memberrechargerecordList[i].sv_topup_count + "", TextFontSize = 12, Align = TextAlignEnum.Center });
                                         }
@@ -1184,7 +1184,7 @@ namespace MelveLor.Print
                             // Four blank title lines fill the same four slots that printmess
                             // builds for template prints.
                             CustormPrintForm.TitleList = new List<HeadDataLine>() { new HeadDataLine(), new HeadDataLine(), new HeadDataLine(), new HeadDataLine() };
-                            CustormPrintForm.printerName = item.sv_printer_ip;
+                            Externs.SetDefaultPrinter(item.sv_printer_ip);
                             CustormPrintForm.pageWidth = item.sv_labelprint_width;
                             CustormPrintForm.pageType = 0;
                             CustormPrintForm.isLine = true;
@@ -1254,7 +1254,7 @@ namespace MelveLor.Print
         /// <summary>
         /// Printers named by Windows printer name print the flow document. Printers with an IP
         /// address get bytes over a socket. A printCount argument overrides the configured count
-        /// only for printers named by Windows printer name.
+        /// of every printer.
         /// </summary>
         public static void Print(PageInfo pageInfo, PrinterTemplateType templateType, int? printCount = null)
         {
@@ -1282,12 +1282,12 @@ namespace MelveLor.Print
                 ThreadHelper.QueueUserWorkItem(n =>
                 {
                     // The bytes are built once on a worker item and sent to each network printer
-                    // in turn, so the caller is not blocked. Each network printer uses its own
-                    // configured count.
+                    // in turn, so the caller is not blocked. Each network printer uses printCount
+                    // when it is given, else its own configured count.
                     var data = new NetPrintBuilder(pageInfo).ToByte();
                     foreach (var printer in n)
                     {
-                        NetPrintHelper.SendSocketMsg(printer.ip, printer.port.ToObject<int>(), printer.printCount, data, "");
+                        NetPrintHelper.SendSocketMsg(printer.ip, printer.port.ToObject<int>(), printCount.HasValue ? printCount.Value : printer.printCount, data, "");
                     }
                 }, netPrinters);
             }

@@ -36,7 +36,7 @@ namespace MelveLor.Print
             this.Visibility = Visibility.Hidden;
 
             PublicResources.findEle(maingrid, AllLabel, Te_MouseEnter, Te_MouseLeave, Te_MouseDown);
-            PublicResources.SetPrintSize(maingrid, "KitchenPlaySingle", false);
+            PublicResources.SetPrintSize(maingrid, "PushFood", false);
 
             this.entity = entity;
 

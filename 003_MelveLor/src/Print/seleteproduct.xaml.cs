@@ -302,8 +302,8 @@ namespace MelveLor.Print
 
         private void PrintAll_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            // Unlike Print_MouseDown, each tile prints one label, and the name is put in as it
-            // stands.
+            // Unlike Print_MouseDown, each tile prints one label. Commas in the name and specs
+            // are turned into spaces, as there.
             foreach (DishesItem item in disheslist.Children)
             {
                 sv_product sp = ProductEx.ToSvProduct(item.Product);
@@ -316,7 +316,7 @@ namespace MelveLor.Print
                     {
                         speces = "[" + sp.sv_p_specs + "]";
                     }
-                    pe.TabList.Add("1," + sp.sv_p_name + speces + ",¥" + sp.sv_p_unitprice + ",0," + sp.sv_p_artno + "," + sp.sv_p_barcode);
+                    pe.TabList.Add("1," + sp.sv_p_name.Replace(',', ' ') + speces.Replace(',', ' ') + ",¥" + sp.sv_p_unitprice + ",0," + sp.sv_p_artno + "," + sp.sv_p_barcode);
                     pe.PrintInfo("Clothing");
                 }
             }

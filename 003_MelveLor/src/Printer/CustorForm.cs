@@ -681,9 +681,9 @@ namespace MelveLor.Printer
             str_format.LineAlignment = StringAlignment.Center;
             string[] dataArr = headDataLine.Content.Split(new char[] { ',' });
             int Y = this.pf_line * this.lineHeight;
-            // Only the top edge is checked, so a row may start just above the limit and run past
-            // it.
-            if (Y > printableHeight)
+            // The row's height is added, so a row that would run past the limit moves whole to
+            // the next page.
+            if (Y + GetHeight(0) > printableHeight)
                 return false;
             for (int j = 0; j < dataArr.Length; j++)
             {
@@ -723,7 +723,7 @@ namespace MelveLor.Printer
                 str_format.Alignment = StringAlignment.Near;
                 this.pf_line++;
                 Y = Y + this.lineHeight;
-                if (Y > printableHeight)
+                if (Y + GetHeight(1) > printableHeight)
                     return false;
                 System.Drawing.RectangleF rect = new System.Drawing.RectangleF(GetStartPosx(1), Y- 5, (float)this.getPrintwidth(), GetHeight(1));
                 if (TitleList[1].FontStyleType == 1)

@@ -198,8 +198,8 @@ namespace MelveLor.Printer
             string str = content;
             int len = GetLength(content);//获取字符所占实际长度
             // Text is never cut short: a field at or over its width passes through unchanged, and
-            // an empty field gets no padding. Example: "可乐" (4 columns) at width 8 gets 4 spaces.
-            if (!string.IsNullOrEmpty(str) && len < length)
+            // an empty field is padded too. Example: "可乐" (4 columns) at width 8 gets 4 spaces.
+            if (len < length)
             {
                 for (int i = 0; i < length - len; i++)
                 {
