@@ -80,9 +80,9 @@ namespace Selvania.BLL
                 {
                     consumeShops = udal.getGetMoveUserShoplist(str);
                 }
-                // This list starts empty and nothing fills it here, so the operator-name block
-                // further down does nothing as written.
-                var salesclerkList = new List<SalesclerkModel>();
+                // The shop's clerks, for the operator names further down; -1 for page index and
+                // size asks for them without paging.
+                var salesclerkList = _iSalesclerkDAL.GetSalesclerkPageList(Setting.UserInfo.user_id, -1, -1);
                 foreach (var item in model.ReportExportList)
                 {
                     string discountType = "无折扣";

@@ -40,9 +40,9 @@ namespace Selvania.DAL
         public Selvania.Model.ProductAnalysisModel GetProductAnalysis(int type, String beginDate, String endDate, int page, int top)
         {
             Selvania.Model.ProductAnalysisModel pam = new Selvania.Model.ProductAnalysisModel();
-            // The page argument is not sent; top is passed as the page size, and the seller is
-            // always the clerk in the current settings.
-            var t = global::DAL.HttpUtils.Get("/intelligent/GetIntelligentSalesList?type= " + type + "&beginDate=" + beginDate + "&key=" + Selvania.Common.Global.Setting.Token + "&endDate=" + endDate + "&pagesize=" + top + "&seller=" + Selvania.Common.Global.Setting.Salesclerk.SalesclerkId);
+            // top is passed as the page size, and the seller is always the clerk in the current
+            // settings.
+            var t = global::DAL.HttpUtils.Get("/intelligent/GetIntelligentSalesList?type= " + type + "&beginDate=" + beginDate + "&key=" + Selvania.Common.Global.Setting.Token + "&endDate=" + endDate + "&page=" + page + "&pagesize=" + top + "&seller=" + Selvania.Common.Global.Setting.Salesclerk.SalesclerkId);
             if (t.succeed && t.values != null)
             {
                 pam = JsonConvert.DeserializeObject<Selvania.Model.ProductAnalysisModel>(t.values.ToString());

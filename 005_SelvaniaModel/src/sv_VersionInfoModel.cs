@@ -38,12 +38,12 @@ namespace Selvania.Model
         /// </summary>
         private int _versionnumber = 1;
         /// <summary>
-        /// Always reads 1, because the setter does not write the field.
+        /// Reads 1 until a value is set.
         /// </summary>
         public int versionnumber
         {
             get { return this._versionnumber; }
-            set { value = this._versionnumber; }
+            set { this._versionnumber = value; }
         }
         /// <summary>
         /// Child list, for returning several versions in one object.
