@@ -61,19 +61,20 @@ namespace MelveLor
             {
                 string key = string.Empty;
                 
-                    key = e.Key.ToString();
+                    key = e.Key == Key.System ? e.SystemKey.ToString() : e.Key.ToString();
                 
 
                 if (key.ToString() == "F2")
                 {
                     PublicResources.MainGrid.Children.Add(new View.Controls.TextPrompt("保存失败！！F2是读卡器读取会员卡的快捷键，请重新换一个键", 1000)); 
+                    return;
                 }
 
                 if (select != null)
                 {
                     if ((select.Children[1] as TextBlock).Text != null && !string.IsNullOrEmpty((select.Children[1] as TextBlock).Text.ToString()))
                     {
-                        if ((((select.Children[1] as TextBlock).Text.ToString().ToLower().IndexOf("control") >= 0) || ((select.Children[1] as TextBlock).Text.ToString().ToLower().IndexOf("shift") >= 0)) || ((select.Children[1] as TextBlock).Text.ToString().ToLower().IndexOf("menu") >= 0))
+                        if ((((select.Children[1] as TextBlock).Text.ToString().ToLower().IndexOf("ctrl") >= 0) || ((select.Children[1] as TextBlock).Text.ToString().ToLower().IndexOf("shift") >= 0)) || ((select.Children[1] as TextBlock).Text.ToString().ToLower().IndexOf("alt") >= 0))
                         {
                             if ((select.Children[1] as TextBlock).Text.ToString().IndexOf("+") >= 0)
                             {

@@ -20,12 +20,12 @@ namespace Selvania.Model
         /// <summary>
         /// 对应表的主键int型
         /// </summary>
-        public string sv_relation_int_id { get; set; }
+        public int sv_relation_int_id { get; set; }
 
         /// <summary>
         /// 对应表的主键飞int类型
         /// </summary>
-        public int sv_relation_string_id { get; set; }
+        public string sv_relation_string_id { get; set; }
 
         /// <summary>
         /// 自定义字段对应的值

@@ -60,9 +60,8 @@ namespace Selvania.Model {
         /// object each time. Read it once if it is used in a loop.
         /// </summary>
         public dynamic sv_uc_callnameList {
-            // The cast to dynamic makes the overload choice happen at run time from the actual
-            // stored type.
-            get { return Newtonsoft.Json.JsonConvert.DeserializeObject((dynamic)sv_uc_callname); }
+            // Only text is parsed; a null or an already parsed value is returned as it is.
+            get { return sv_uc_callname is string ? Newtonsoft.Json.JsonConvert.DeserializeObject((string)sv_uc_callname) : sv_uc_callname; }
         }
         /// <summary>
         /// 会员等级

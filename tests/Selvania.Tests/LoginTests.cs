@@ -22,6 +22,7 @@ namespace Selvania.Tests
             var login = server.Login();
             Assert.True(login.IsSucc, login.Msg);
             Assert.Equal("10001", login.Data.Item1.user_id);
+            Assert.Null(Global.Setting.UserInfo.userconfig.sv_uc_callnameList);
 
             var config = LoginService.GetUserConfig(Global.Setting.Token);
             Assert.True(config.IsSucc, config.Msg);

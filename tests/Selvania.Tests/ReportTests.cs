@@ -60,6 +60,8 @@ namespace Selvania.Tests
             var before = Sold("卤牛肉");
             Shop.Sell("现金", "0", Shop.Dish(104, "卤牛肉", 98, 1.5));
             Assert.Equal(before + 1.5m, Sold("卤牛肉"));
+            var yesterday = new global::DAL.Intelligent.IntelligentDAL().GetIntelligentSalesList("", 4, "", DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd HH:mm:ss"), DateTime.Today.AddSeconds(-1).ToString("yyyy-MM-dd HH:mm:ss"), seller: Clerk);
+            Assert.DoesNotContain(yesterday.ProList, q => q.sv_mr_name == "卤牛肉");
         }
 
         [Fact]

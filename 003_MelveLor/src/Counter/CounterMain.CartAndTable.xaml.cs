@@ -305,13 +305,16 @@ namespace MelveLor.Counter
             ThreadHelper.CreateThread(() =>
             {
                 var operateResult = _cateringTableBll.OperateCateringTableByOperateType(model);
-                if (!operateResult.succeed)
-                    return;
                 DispatcherHelper.Invoke(() =>
                 {
                     if (loading.IsCancel)
                         return;
                     loading.Close();
+                    if (!operateResult.succeed)
+                    {
+                        TextPrompt.Show("换台失败");
+                        return;
+                    }
                     if (Global.Setting.IsDinner)
                     {
                         PublicResources.homePageTable.Load();

@@ -142,7 +142,7 @@ namespace MelveLor.Counter
             ThreadHelper.CreateThread(() =>
             {
                 var cr = _orderBll.UpdateTableRowByRowName("without_product", "sv_is_rouse=" + 2,
-                    " sv_without_product_id  in  (" + ids + ")", null);
+                    " sv_without_product_id  in  (" + ids.TrimEnd(',') + ")", null);
 
                 DispatcherHelper.Invoke(() =>
                 {

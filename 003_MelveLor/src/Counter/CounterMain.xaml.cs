@@ -172,6 +172,7 @@ namespace MelveLor.Counter
                                         if (!resultB.IsSucc)
                                         {
                                             View.Controls.TextPrompt.Show(resultB.Msg);
+                                            orderProductList.ForEach(q => q.product_discount = q.product_discount / 10);
                                         }
                                         else
                                         {

@@ -161,6 +161,8 @@ namespace MelveLor.Member
             {
                 //提示用户无数据
                 View.Controls.TextPrompt.Show("", 1000);
+                this.paging.TotalPage = this.total;
+                this.listItemControl.ForEach(item => item.Visibility = Visibility.Hidden);
             }
             else
             {

@@ -29,6 +29,8 @@ namespace MelveLor.Print
             InitializeComponent();
             this.title.Text = name;
             this.q1.Text = geige;
+            this.retailPrice.Text += price;
+            this.articleNumb.Text += huohao;
             Barcode barcode1 = null;
             // A null barcode builds no Barcode, which leaves the image panel empty and the text
             // line blank.

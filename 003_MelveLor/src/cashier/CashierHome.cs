@@ -1476,6 +1476,7 @@ namespace MelveLor.cashier
                                 {
                                     Title = "会员密码",
                                     Confirmed = (pwd) => InputPwd_continueFun(),
+                                    Cancelled = RestoreTasteMoney,
                                     Verify = (pwd) => new ResultInfo<bool> { IsSucc = pwd == memberRegisterModel.sv_mr_pwd }
                                 }.Show();
                             }
@@ -1517,7 +1518,10 @@ namespace MelveLor.cashier
                     loading.Close();
                     IsSettling = false;
                     if (!cr.succeed)
+                    {
                         TextPrompt.Show("结算失败：" + cr.errmsg);
+                        RestoreTasteMoney();
+                    }
                     else
                     {
                         ol.order_running_id = cr.Result + "";
@@ -1527,6 +1531,25 @@ namespace MelveLor.cashier
                 }, DispatcherPriority.Normal);
             }, ThreadPriority.Normal);
             #endregion
+        }
+
+        /// <summary>
+        /// 结账未完成时还原扣除的口味金额
+        /// </summary>
+        private void RestoreTasteMoney()
+        {
+            if (ol.prlist != null)
+            {
+                foreach (var item in ol.prlist)
+                {
+                    if (!item.sv_product_is_give && item.sv_return_status != (int)StatusModel.已退)
+                    {
+                        item.product_unitprice += item.sv_taste_single_money;
+                        item.product_total += item.sv_taste_total_money;
+                    }
+                }
+            }
+            CalculatePrice();
         }
 
         void jiFenDiXian_Click(object sender, RoutedEventArgs e)
@@ -1744,9 +1767,9 @@ namespace MelveLor.cashier
             {
                 ol.order_payment = "支付宝记账";
             }
+            var printerData = ol.ToPrinterTemplateData(Global.Setting.UserInfo, memberRegisterModel);
             ThreadHelper.CreateThread(() =>
             {
-                var printerData = ol.ToPrinterTemplateData(Global.Setting.UserInfo, memberRegisterModel);
                 printerData.Title = "预结单";
                 var pageinfo = printerData.ToTemplate(PrinterTemplateType.结账单);
                 DispatcherHelper.Invoke(() =>

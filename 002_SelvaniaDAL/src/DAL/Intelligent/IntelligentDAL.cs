@@ -12,8 +12,8 @@ namespace DAL.Intelligent
            string payname = "", string storeid = "", string seller = "",
            string product = "", int page = 1, int pagesize = 6, string memberId = "")
         {
-            // Builds the request path from Setting.Token and memberId, not from the key argument.
-            string str = "/Intelligent/GetIntelligentSalesList?key=" + Setting.Token + "&memberId=" + memberId + "";
+            // Builds the request path from Setting.Token and the filters, not from the key argument.
+            string str = "/Intelligent/GetIntelligentSalesList?key=" + Setting.Token + "&id=" + id + "&type=" + type + "&beginDate=" + beginDate + "&endDate=" + endDate + "&liushui=" + liushui + "&payname=" + payname + "&storeid=" + storeid + "&seller=" + seller + "&product=" + product + "&page=" + page + "&pagesize=" + pagesize + "&memberId=" + memberId + "";
             var result = HttpUtils.Get(str);
             // Values are checked for null before ToString, so a successful reply with no body also
             // falls through to the empty model.

@@ -22,7 +22,7 @@ namespace MelveLor.View.Controls
             var ok = new Button { Content = "确定", IsDefault = true };
             var cancel = new Button { Content = "取消", IsCancel = true };
             ok.Click += (s, e) => OnConfirm();
-            cancel.Click += (s, e) => Close();
+            cancel.Click += (s, e) => { Close(); Cancelled?.Invoke(); };
             Body.Children.Add(title);
             Body.Children.Add(tip);
             Body.Children.Add(pwd);
@@ -52,6 +52,11 @@ namespace MelveLor.View.Controls
         /// 密码验证通过后执行, 参数为输入的密码
         /// </summary>
         public Action<string> Confirmed { get; set; }
+
+        /// <summary>
+        /// 取消输入后执行
+        /// </summary>
+        public Action Cancelled { get; set; }
 
         /// <summary>
         /// 验证密码

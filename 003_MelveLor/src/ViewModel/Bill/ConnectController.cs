@@ -199,12 +199,12 @@ namespace MelveLor.ViewModel.Bill
                         end = now.Date.AddSeconds(-1);
                         break;
                     case 7:
-                        begin = begin.ToWeekDay(DayOfWeek.Monday).Date;
-                        end = end.ToWeekDay(DayOfWeek.Sunday).AddDays(1).Date.AddSeconds(-1);
+                        begin = now.ToWeekDay(DayOfWeek.Monday).Date;
+                        end = now.ToWeekDay(DayOfWeek.Sunday).AddDays(1).Date.AddSeconds(-1);
                         break;
                     case 3:
-                        begin = begin.ToMonthDay(1).Date;
-                        end = end.AddMonths(1).ToMonthDay(1).Date.AddSeconds(-1);
+                        begin = now.ToMonthDay(1).Date;
+                        end = now.AddMonths(1).ToMonthDay(1).Date.AddSeconds(-1);
                         break;
                     case 0:
                     case 2:

@@ -296,6 +296,8 @@ namespace MelveLor.ViewModel.Member
                 AmountOfGive = null;
                 Tips = null;
                 integral = null;
+                RegisterModel.sv_user_givingtype = 0;
+                RegisterModel.sv_detail_value = 0;
             }
             else
             {

@@ -708,7 +708,7 @@ namespace MelveLor.ViewModel.More
                     }
                     TextPrompt.Show(string.Empty, 1000);
                     SwitchOfScalesAutomaticDetermine = isEnable;
-                    if (isEnable)
+                    if (isEnable || SwitchOfScales)
                         ScalesReader.Instance.Start();
                     else
                         ScalesReader.Instance.Stop();
