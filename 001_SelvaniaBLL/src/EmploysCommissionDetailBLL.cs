@@ -710,11 +710,10 @@ namespace Selvania.BLL
             }
         }
         summoney = Math.Round(consumptionmoney,2);
-        // Because && binds tighter than ||, any tier with sv_maxmoney 0 matches whatever the
-        // total, so it acts as an open top bracket. If one comes before the matching tier in the
-        // list, it is taken instead. Example: tiers 0–1000 at 3% and 1000–0 at 5%; a total of 1500
-        // gets 5%, which is 75.
-        var commissionratio = commissionratioinfo.FirstOrDefault(c => c.sv_minmoney <= consumptionmoney && c.sv_maxmoney  >= consumptionmoney || c.sv_maxmoney == 0);
+        // A tier with sv_maxmoney 0 has no upper bound, so it acts as an open top bracket from
+        // its minimum. Example: tiers 0–1000 at 3% and 1000–0 at 5%; a total of 1500 gets 5%,
+        // which is 75.
+        var commissionratio = commissionratioinfo.FirstOrDefault(c => c.sv_minmoney <= consumptionmoney && (c.sv_maxmoney  >= consumptionmoney || c.sv_maxmoney == 0));
         if(commissionratio!=null)
         {
             ratio = commissionratio.sv_commissionratio;

@@ -350,11 +350,11 @@ namespace MelveLor
             else if (type == "+")
             {
                 entity.orderProduct.product_total += (entity.orderProduct.product_total / Convert.ToDecimal(entity.orderProduct.product_num)) * (Convert.ToDecimal(count) - Convert.ToDecimal(entity.orderProduct.product_num));
-                entity.orderProduct.sv_taste_total_money += entity.orderProduct.sv_taste_total_money / Convert.ToDecimal(entity.orderProduct.product_num);
-                entity.orderProduct.ProductPackTotalMoney += entity.orderProduct.ProductPackTotalMoney / Convert.ToDecimal(entity.orderProduct.product_num);
-                entity.orderProduct.ProductTasteTotalMoney += entity.orderProduct.ProductTasteTotalMoney / Convert.ToDecimal(entity.orderProduct.product_num);
-                entity.orderProduct.ProductChargingTotalMoney += entity.orderProduct.ProductChargingTotalMoney / Convert.ToDecimal(entity.orderProduct.product_num);
-                entity.orderProduct.ProductSpecTotalMoney += entity.orderProduct.ProductSpecTotalMoney / Convert.ToDecimal(entity.orderProduct.product_num);
+                entity.orderProduct.sv_taste_total_money += entity.orderProduct.sv_taste_total_money / Convert.ToDecimal(entity.orderProduct.product_num) * (Convert.ToDecimal(count) - Convert.ToDecimal(entity.orderProduct.product_num));
+                entity.orderProduct.ProductPackTotalMoney += entity.orderProduct.ProductPackTotalMoney / Convert.ToDecimal(entity.orderProduct.product_num) * (Convert.ToDecimal(count) - Convert.ToDecimal(entity.orderProduct.product_num));
+                entity.orderProduct.ProductTasteTotalMoney += entity.orderProduct.ProductTasteTotalMoney / Convert.ToDecimal(entity.orderProduct.product_num) * (Convert.ToDecimal(count) - Convert.ToDecimal(entity.orderProduct.product_num));
+                entity.orderProduct.ProductChargingTotalMoney += entity.orderProduct.ProductChargingTotalMoney / Convert.ToDecimal(entity.orderProduct.product_num) * (Convert.ToDecimal(count) - Convert.ToDecimal(entity.orderProduct.product_num));
+                entity.orderProduct.ProductSpecTotalMoney += entity.orderProduct.ProductSpecTotalMoney / Convert.ToDecimal(entity.orderProduct.product_num) * (Convert.ToDecimal(count) - Convert.ToDecimal(entity.orderProduct.product_num));
             }
             #endregion
             //set

@@ -506,6 +506,8 @@ namespace MelveLor.Member
                         {
                             int Len = Convert.ToInt32(result.Message.Substring(0, 2));
                             Search.Str = result.Message.Substring(2, Len);
+                            this.currPage = 1;
+                            this.birthday = 0;
                             load();
                         }
                     }

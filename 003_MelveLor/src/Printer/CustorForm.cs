@@ -456,7 +456,7 @@ namespace MelveLor.Printer
         /// </summary>
         public int GetStartPosxWithGrid(int i, System.Collections.Generic.List<HeadDataLine> titleList)
         {
-            int start_pos= this.getPrintwidth() -pagePadding*2;
+            int start_pos= this.getPrintwidth();
             if (i > 0)
             {
                 for (int j = titleList.Count - 1; j >= i; j--)

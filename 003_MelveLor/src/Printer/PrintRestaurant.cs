@@ -177,8 +177,8 @@ namespace MelveLor.Printer
                         // Height of one label row: the label height in hundredths of an inch
                         // divided by the summed RowNum of the single-column lines. Example: 30 mm
                         // with RowNum 1, 2 and 3 gives 118.1 / 6 = 19. Lines whose Columns is
-                        // still 0 are not counted, because they become 1 only inside the loop.
-                        int labelLineHeight2 = (int)(labelHeight / 25.4 * 100 / header.Where(r => r.Columns == 1).Sum(m => m.RowNum));//一行的高度
+                        // still 0 are counted as well, because they become 1 inside the loop.
+                        int labelLineHeight2 = (int)(labelHeight / 25.4 * 100 / header.Where(r => r.Columns <= 1).Sum(m => m.RowNum));//一行的高度
 
                         int labelWidth2 = (int)(labelWidth / 25.4 * 100);
                         float y = 5; //定义画笔起始坐标
@@ -250,11 +250,11 @@ namespace MelveLor.Printer
                             // y moves down only when the next line is single-column. A
                             // multi-column line therefore shares the band of the line before it,
                             // and the band grows by the RowNum of the later of the two. Columns is
-                            // read here before 0 becomes 1, so a following 0 line also stays on
-                            // the same band.
+                            // read here before 0 becomes 1, so a following 0 line counts as
+                            // single-column.
                             if (k < header.Count - 1)//数据列数
                             {
-                                if (header[k + 1].Columns == 1)
+                                if (header[k + 1].Columns <= 1)
                                 {
                                     y += header[k].RowNum * labelLineHeight2;//所有一列数据布局的，等于增加行的值距离；
                                 }

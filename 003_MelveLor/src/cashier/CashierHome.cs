@@ -635,7 +635,7 @@ namespace MelveLor.cashier
         private void SelectCoupon_funGetCoupon(CouponModel couponModel)
         {
             //判断修改之前是否有优惠券，有优惠券拿之前优惠券对象还原修改数据
-            if (_couponModel != null && couponModel == null)
+            if (_couponModel != null && (couponModel == null || couponModel.sv_record_id != _couponModel.sv_record_id))
             {
                 //如果是抵现
                 if (_couponModel.sv_coupon_type == (int)ActivitesType.抵现)
@@ -1114,7 +1114,7 @@ namespace MelveLor.cashier
                             memberRegisterModel = l[0];
                             sv_mr_name.Text = l[0].sv_mr_name;    //会员姓名
                             sv_ml_name.Text = l[0].sv_ml_name;
-                            sv_ml_commondiscount.Text = "(" + (Convert.ToDecimal(l[0].sv_ml_commondiscount) * 10) + "%)";
+                            sv_ml_commondiscount.Text = "(" + (l[0].sv_ml_commondiscount.ToObject<decimal>() * 10) + "%)";
                             sv_mw_availablepoint.Text = l[0].sv_mw_availablepoint + "";
                             sv_mw_availableamount.Text = l[0].sv_mw_availableamount + "";
                             sv_mw_sumamount.Text = l[0].sv_mw_sumamount + "";
@@ -1236,7 +1236,7 @@ namespace MelveLor.cashier
             ol.user_cardno = memberRegisterModel != null ? memberRegisterModel.member_id : "0";
             ol.sv_mr_name = memberRegisterModel?.sv_mr_name;
             ol.user_id = Global.Setting.UserInfo.user_id;
-            ol.sv_member_discount = memberRegisterModel == null ? 1 : (Convert.ToDecimal(memberRegisterModel.sv_ml_commondiscount) / 10);
+            ol.sv_member_discount = memberRegisterModel == null ? 1 : (memberRegisterModel.sv_ml_commondiscount.ToObject<decimal>() / 10);
             ol.sv_remarks = textBox.Text;
             ol.order_change = Convert.ToDecimal(paidin.Text);
             ol.sv_give_change = Convert.ToDecimal(change.Text);
@@ -1437,7 +1437,7 @@ namespace MelveLor.cashier
                                 }
                                 item.KitchenPrinter = null;
                                 item.sv_product_print_status = (int)printStatus.正常打印;
-                                item.product_orig_discount = memberRegisterModel == null ? 0 : (Convert.ToDecimal(memberRegisterModel.sv_ml_commondiscount) / 10);
+                                item.product_orig_discount = memberRegisterModel == null ? 0 : (memberRegisterModel.sv_ml_commondiscount.ToObject<decimal>() / 10);
                                 item.order_stutia = (int)item.sv_return_status;
                             }
                         }
@@ -1588,7 +1588,7 @@ namespace MelveLor.cashier
             ol.user_cardno = memberRegisterModel != null ? memberRegisterModel.member_id : "0";
             ol.sv_mr_name = memberRegisterModel?.sv_mr_name;
             ol.user_id = Global.Setting.UserInfo.user_id;
-            ol.sv_member_discount = memberRegisterModel == null ? 1 : (Convert.ToDecimal(memberRegisterModel.sv_ml_commondiscount) / 10);
+            ol.sv_member_discount = memberRegisterModel == null ? 1 : (memberRegisterModel.sv_ml_commondiscount.ToObject<decimal>() / 10);
             ol.sv_remarks = textBox.Text;
             ol.order_change = Convert.ToDecimal(paidin.Text);
             ol.sv_give_change = Convert.ToDecimal(change.Text);
@@ -1744,7 +1744,7 @@ namespace MelveLor.cashier
                     }
                     item.KitchenPrinter = null;
                     item.sv_product_print_status = (int)printStatus.正常打印;
-                    item.product_orig_discount = memberRegisterModel == null ? 0 : (Convert.ToDecimal(memberRegisterModel.sv_ml_commondiscount) / 10);
+                    item.product_orig_discount = memberRegisterModel == null ? 0 : (memberRegisterModel.sv_ml_commondiscount.ToObject<decimal>() / 10);
                     item.order_stutia = (int)item.sv_return_status;
                 }
             }
@@ -2066,12 +2066,12 @@ namespace MelveLor.cashier
             switch (a.auto.ToObject<int>())
             {
                 case 0:
-                    r = sumMonery.ToString("f1");
+                    r = (Math.Truncate(sumMonery * 10) / 10).ToString("f1");
                     r = r.Remove(r.Length - 1);
                     s = decimal.Parse(r);
                     break;
                 case 1:
-                    r = sumMonery.ToString("f2");
+                    r = (Math.Truncate(sumMonery * 100) / 100).ToString("f2");
                     r = r.Remove(r.Length - 1);
                     s = decimal.Parse(r);
                     break;

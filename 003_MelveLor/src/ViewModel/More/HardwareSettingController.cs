@@ -916,7 +916,12 @@ namespace MelveLor.ViewModel.More
                             TextPrompt.Show(result.Msg, 1000);
                         }
                         else
+                        {
+                            files = new List<string>();
+                            isClear = false;
+                            hasImages = ImagesOfSecondScreen.Count > 0;
                             TextPrompt.Show(string.Empty, 1000);
+                        }
                     }, DispatcherPriority.Normal);
                 }
             });
